@@ -1,0 +1,180 @@
+using AutoMapper;
+using BusinessObject;
+using DataAccess.Generic;
+using DataAccess.Interface;
+using DataAccess.Model;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+
+namespace DataAccess.Entities
+{
+    public class ItemDB : IItemDB
+    {
+        #region Mapper
+        static IMapper mapper = MapperSetting.Current.Setting;
+        static IMapper mapperdb = MapperSetting.Current.Setting;
+        #endregion
+        public void UpdateItem(PartMaster itemmaster)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var partitemmaster = mapper.Map<PA_PART>(itemmaster);
+                unitOfWork.Repository<PA_PART>().Update(partitemmaster);
+                unitOfWork.Save();
+
+                try
+                {
+                    unitOfWork.ExecuteSqlForStringReturn("USP_INSERTPRICESUPPORTLOG @PARTID,@CREATEDBY,@FROMDATE,@TODATE,@PRICESUPPORT", new object[] {
+                       new SqlParameter("@PARTID",itemmaster.PART_ID),
+                        new SqlParameter("@CREATEDBY",itemmaster.CREATEDBY),
+                         new SqlParameter("@FROMDATE",itemmaster.FROM_DATE),
+                          new SqlParameter("@TODATE",itemmaster.TO_DATE),
+                           new SqlParameter("@PRICESUPPORT",itemmaster.DISCOUNTAMOUNT??0)
+                    });
+                }
+                catch (Exception ex)
+                {
+
+                }
+
+            }
+        }
+        public OemMaster GetOemById(int OemId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var oemmaster = unitOfWork.Repository<MST_OEM>().GetById(OemId);
+                return mapper.Map<OemMaster>(oemmaster);
+            }
+        }
+        public UmoMaster GetUmoById(int UmoId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var umomaster = unitOfWork.Repository<MST_UOM>().GetById(UmoId);
+                return mapper.Map<UmoMaster>(umomaster);
+            }
+        }
+        public VehicleTypeMaster GetVehicleTypeById(int VehicleTypeId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var vehicleTypemaster = unitOfWork.Repository<MST_VEHICLETYPE>().GetById(VehicleTypeId);
+                return mapper.Map<VehicleTypeMaster>(vehicleTypemaster);
+            }
+        }
+        public List<PartMaster> GetAllItem()
+        {
+
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var itemList = unitOfWork.Repository<PA_PART>().GetAll();
+                return mapperdb.Map<List<PartMaster>>(itemList);
+            }
+        }
+        public List<PartMaster> GetAllItemByPlantId(int plantId)
+        {
+
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var itemList = unitOfWork.Repository<PartMaster>().GetEntityByExecuteSql("USP_GETALLPARTLIST @PLANTID", new object[] {
+                   new SqlParameter("@PLANTID",plantId)
+                }).ToList();
+
+                return itemList;
+            }
+        }
+        public void updateStock(System.Data.DataTable dtStock)
+        {
+
+            var unitOfWork = new UnitOfWork();
+
+            var DSRTYPE = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
+            DSRTYPE.TypeName = "[dbo].[PARTSTOCK]";
+            DSRTYPE.Value = dtStock;
+
+            unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { DSRTYPE });
+         
+        }
+
+        
+        public string insertSAPart(System.Data.DataTable parttable)
+        {
+            var DSRTYPE = new SqlParameter("@SYNCPARTSTG", System.Data.SqlDbType.Structured);
+            DSRTYPE.TypeName = "[dbo].[SYNCPARTSTG]";
+            DSRTYPE.Value = parttable;
+
+            try
+            {
+                using (IUnitOfWork unitOfWork = new UnitOfWork())
+                {
+                    unitOfWork.ExecuteSqlForStringReturn("USP_SYNCPART_STG @SYNCPARTSTG", new object[] { DSRTYPE });
+                }
+                return "Successfully saved";
+            }
+            catch (Exception ex)
+            {
+                return "";
+            }
+
+        }
+
+        public DataSet GetItemByPlantId(int PlantId)
+        {
+
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var itemList = unitOfWork.GetDataSetByExecuteSql("USP_GETALLPARTLIST", new object[] {
+                    new SqlParameter("@PLANTID",PlantId)
+                });
+
+                return itemList;
+            }
+        }
+
+        public void UpdateItemByExcel(System.Data.DataTable populatedtabel, int userId)
+        {
+            var unitOfWork = new UnitOfWork();
+
+            var tvp = new SqlParameter("@PARTHDR", System.Data.SqlDbType.Structured);
+            tvp.TypeName = "[dbo].[PARTHDR]";
+            tvp.Value = populatedtabel;
+            try
+            {
+                unitOfWork.ExecuteSql("USP_PARTUPDATEBYEXCEL @PARTHDR,@USERID", new object[] { tvp,  new SqlParameter("@USERID",userId)});
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        public void ResetpriceSupport()
+        {
+
+            var unitOfWork = new UnitOfWork();
+
+            try
+            {
+                unitOfWork.ExecuteSql("USP_RESETPRICESUPPORT", new object[0]);
+            }
+            catch (Exception ex)
+            {
+
+            }
+            
+
+            
+        }
+    }
+}

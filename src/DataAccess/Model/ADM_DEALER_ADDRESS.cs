@@ -1,0 +1,32 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class ADM_DEALER_ADDRESS
+    {
+        public ADM_DEALER_ADDRESS()
+        {
+        }
+    
+        public int DEALER_ADDRESS_ID { get; set; }
+        public Nullable<int> DEALER_ID { get; set; }
+        public string DEALERADDRESS1 { get; set; }
+        public string DEALERADDRESS2 { get; set; }
+        public string LANDMARK { get; set; }
+        public int PIN_ID { get; set; }
+        public int CITY_ID { get; set; }
+        public string CONTACTPERSON { get; set; }
+        public string MOBILENO { get; set; }
+        public Nullable<decimal> PHONENO { get; set; }
+        public string EMAIL { get; set; }
+        public string IS_DEFAULT { get; set; }
+        public Nullable<System.DateTime> BIRTHDATE { get; set; }
+        public string MAINDEALERCODE { get; set; }
+    
+        public virtual ADM_DEALER ADM_DEALER { get; set; }
+        public virtual CM_CITY CM_CITY { get; set; }
+        public virtual CM_PIN CM_PIN { get; set; }
+        public virtual ADM_DEALER_ADDRESS ADM_DEALER_ADDRESS1 { get; set; }
+        public virtual ADM_DEALER_ADDRESS ADM_DEALER_ADDRESS2 { get; set; }
+    }
+}

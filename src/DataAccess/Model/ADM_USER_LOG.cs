@@ -1,0 +1,32 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class ADM_USER_LOG
+    {
+        public ADM_USER_LOG()
+        {
+        }
+    
+        public int USERLOG_ID { get; set; }
+        public Nullable<int> USER_ID { get; set; }
+        public Nullable<int> DEALER_ID { get; set; }
+        public Nullable<int> EMP_ID { get; set; }
+        public Nullable<int> USERTYPE_ID { get; set; }
+        public string USERCODE { get; set; }
+        public string PASSWORD { get; set; }
+        public string ISUSERLOGGEDIN { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public string IsAdmin { get; set; }
+        public string PASSWORDRESETTOKEN { get; set; }
+        public Nullable<System.DateTime> PASSWORDRESETEXPIRTION { get; set; }
+        public Nullable<int> ROLEID { get; set; }
+        public string ISBLOCK { get; set; }
+        public Nullable<System.DateTime> LOGDATE { get; set; }
+        public string BLOCKREASON { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class CASETYPE_EMP_MAPPING
+    {
+        public CASETYPE_EMP_MAPPING()
+        {
+        }
+    
+        public int CASEEMPID { get; set; }
+        public int CASETYPEID { get; set; }
+        public Nullable<int> DEPARTMENTID { get; set; }
+        public Nullable<int> EMPID { get; set; }
+        public Nullable<int> FOLLOWUPID { get; set; }
+        public Nullable<int> WORKINGDAYS { get; set; }
+        public Nullable<int> DISPLAYORDER { get; set; }
+        public string APPROVAL_REQUIRED { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+        public Nullable<int> REVISION { get; set; }
+    
+        public virtual CM_CASETYPE CM_CASETYPE { get; set; }
+    }
+}

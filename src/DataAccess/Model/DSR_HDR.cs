@@ -1,0 +1,35 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data.Entity;
+    
+    public class DSR_HDR
+    {
+        public DSR_HDR()
+        {
+            this.DSR_PLANEDCITIES = new HashSet<DSR_PLANEDCITIES>();
+            this.DSR_DTL = new HashSet<DSR_DTL>();
+        }
+    
+        public int PLANID { get; set; }
+        public string PLANCODE { get; set; }
+        public Nullable<System.DateTime> PLANDATE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+        public Nullable<int> DAYTYPEID { get; set; }
+        public Nullable<int> CREATERID { get; set; }
+        public Nullable<int> APPROVALID { get; set; }
+        public Nullable<int> STATUS { get; set; }
+        public string IS_APPROVED { get; set; }
+        public string REMARKS { get; set; }
+        public Nullable<int> PLANTID { get; set; }
+        public Nullable<int> EMP_ID { get; set; }
+    
+        public virtual CM_PLANT CM_PLANT { get; set; }
+        public virtual ICollection<DSR_PLANEDCITIES> DSR_PLANEDCITIES { get; set; }
+        public virtual ICollection<DSR_DTL> DSR_DTL { get; set; }
+    }
+}

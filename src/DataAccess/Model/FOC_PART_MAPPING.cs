@@ -1,0 +1,17 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Data.Entity;
+    
+    public class FOC_PART_MAPPING
+    {
+        public int MAPPINGID { get; set; }
+        public Nullable<int> FOCSCHEMEID { get; set; }
+        public Nullable<int> FOCPARTID { get; set; }
+        public Nullable<int> FOCPARTQTY { get; set; }
+        public Nullable<int> REVISIONNO { get; set; }
+    
+        public virtual FOC_SCHEME_HDR FOC_SCHEME_HDR { get; set; }
+        public virtual PA_PART PA_PART { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class MST_DAYTYPE
+    {
+        public int DAYTYPE_ID { get; set; }
+        public string DAYTYPECODE { get; set; }
+        public string DAYTYPENAME { get; set; }
+        public string DAYREMARKS { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+        public string ISCITYDISPLAY { get; set; }
+    }
+}

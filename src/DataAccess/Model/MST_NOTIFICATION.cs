@@ -1,0 +1,14 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class MST_NOTIFICATION
+    {
+        public int ID { get; set; }
+        public string DESCRIPTION { get; set; }
+        public string IMAGENAME { get; set; }
+        public string IMAGEURL { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string CREATEDBY { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class SCHEME_APPLICABLE_ON
+    {
+        public SCHEME_APPLICABLE_ON()
+        {
+            this.SCHEME_HDR = new HashSet<SCHEME_HDR>();
+        }
+    
+        public int APPLY_ON_ID { get; set; }
+        public string CODE { get; set; }
+        public string APPLY_ON_NAME { get; set; }
+        public string APPLY_ON_DESCRIPTION { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public System.DateTime CREATEDON { get; set; }
+        public string MODIFYBY { get; set; }
+        public Nullable<System.DateTime> MODIFYON { get; set; }
+    
+        public virtual ICollection<SCHEME_HDR> SCHEME_HDR { get; set; }
+    }
+}

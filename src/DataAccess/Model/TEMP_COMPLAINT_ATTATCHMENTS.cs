@@ -1,0 +1,14 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TEMP_COMPLAINT_ATTATCHMENTS
+    {
+        public int Id { get; set; }
+        public Nullable<int> PartId { get; set; }
+        public Nullable<int> UserId { get; set; }
+        public Nullable<int> DealerId { get; set; }
+        public string ImageName1 { get; set; }
+        public string ImageName2 { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TRAVELNORMS_DTL
+    {
+        public int TRAVELNORMSDTLID { get; set; }
+        public Nullable<int> TRAVELNORMSID { get; set; }
+        public Nullable<int> CITYCLASSID { get; set; }
+        public Nullable<int> TRAVELCOMPID { get; set; }
+        public Nullable<decimal> TRAVELAMOUNT { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+    
+        public virtual MST_CITYCLASS MST_CITYCLASS { get; set; }
+        public virtual MST_TRAVELCOMPONENT MST_TRAVELCOMPONENT { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TRAVEL_APPROVAL_DTL
+    {
+        public int TVLAPPROVALDTLID { get; set; }
+        public Nullable<int> TVLAPPROVALID { get; set; }
+        public Nullable<int> APPROVAL_DESIGNATIONID { get; set; }
+        public Nullable<System.DateTime> CREATED_DATE { get; set; }
+        public string CREATED_BY { get; set; }
+        public Nullable<int> APPROVALLEVEL { get; set; }
+        public string ISFINALAPPROVAL { get; set; }
+    
+        public virtual TRAVEL_APPROVAL_HDR TRAVEL_APPROVAL_HDR { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TRAVEL_ATTECHMENT
+    {
+        public int ID { get; set; }
+        public Nullable<int> TRVLEXPID { get; set; }
+        public string FILENAME { get; set; }
+        public Nullable<int> CREATEDID { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TRAVEL_EXP_APPROVAL
+    {
+        public int TRVLEXPAPRID { get; set; }
+        public Nullable<int> TRVLEXPID { get; set; }
+        public Nullable<int> APPROVALID { get; set; }
+        public Nullable<int> STATUS { get; set; }
+        public string REMARKS { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace DataAccess.Model
+{
+    using System;
+    
+    public partial class TRAVEL_EXP_NORMANDVALUE
+    {
+        public int TRVLEXPNORMID { get; set; }
+        public Nullable<int> TRVLEXPID { get; set; }
+        public Nullable<int> TRAVELCOMPID { get; set; }
+        public Nullable<decimal> NORMVALUE { get; set; }
+        public Nullable<decimal> ACTUALVALUE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+    }
+}
