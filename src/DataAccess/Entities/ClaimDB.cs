@@ -48,6 +48,18 @@ namespace DataAccess.Entities
         }
         #endregion
 
+        #region GetClaimSubCatDtlByClaimReasonId
+        public List<ClaimReasonSubcategoryMaster> GetClaimSubCatDtlByClaimReasonId(int claimReasonId)
+        {
+            using (IUnitOfWork _UOW = new UnitOfWork())
+            {
+                List<CLAIMREASON_SUBCATEGORY_MAPPPING> subCategoryList = _UOW.Repository<CLAIMREASON_SUBCATEGORY_MAPPPING>().GetAll().Where(m => m.CLAIMREASONID == claimReasonId).ToList();
+                List<ClaimReasonSubcategoryMaster> List = mapper.Map<List<ClaimReasonSubcategoryMaster>>(subCategoryList);
+                return List;
+            }
+        }
+        #endregion
+
         #region GetAllClaimByUserID
         public List<ClaimHdrMaster> GetAllClaimByUserID(int userId)
         {

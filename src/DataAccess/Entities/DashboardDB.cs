@@ -1,6 +1,5 @@
 using AutoMapper;
 using BusinessObject;
-using BusinessObject.Generic;
 using DataAccess.Generic;
 using DataAccess.Interface;
 using System;

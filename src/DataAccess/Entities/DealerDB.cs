@@ -208,6 +208,15 @@ namespace DataAccess.Entities
             }
         }
 
+        public List<DealerMaster> GetAllDealerList()
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = uow.Repository<ADM_DEALER>().GetAll().ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
         public List<DealerMaster> GetAllDealerByStatus(int userId)
         {
             using (IUnitOfWork uow = new UnitOfWork())
@@ -284,6 +293,26 @@ namespace DataAccess.Entities
             }
         }
 
+        public List<DealerProductCategoryMaster> GetAllDealerProductByDealerId(int DealerId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var result = (from pd in uow.Repository<ADM_DEALER_PRODUCTCATEGORY>().GetAll()
+                              join pc in uow.Repository<CM_PRODUCT_CATEGORY>().GetAll() on pd.PRODUCTCATEGORY_ID equals pc.PRODUCTCATEGORY_ID
+                              where pd.DEALER_ID == DealerId
+                              select new { ProductCategory = pd, CategoryName = pc.CATEGORYNAME }).ToList();
+
+                var ListDealerProductCategoryMaster = new List<DealerProductCategoryMaster>();
+                foreach (var data in result)
+                {
+                    var productCategoryModel = mapper.Map<ADM_DEALER_PRODUCTCATEGORY, DealerProductCategoryMaster>(data.ProductCategory);
+                    productCategoryModel.CategoryName = data.CategoryName;
+                    ListDealerProductCategoryMaster.Add(productCategoryModel);
+                }
+                return ListDealerProductCategoryMaster;
+            }
+        }
+
         public List<DealerMaster> GetFilteredDealersByGeography(int? countryId, int? zoneId, int? territoryId, int? stateId, int? districtId, int? cityId, int? partyId, int? partyGrpHdrId)
         {
             using (IUnitOfWork uow = new UnitOfWork())
@@ -302,12 +331,110 @@ namespace DataAccess.Entities
             }
         }
 
+        public List<DealerMaster> GetDealerByZoneId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join address in uow.Repository<ADM_DEALER_ADDRESS>().GetAll() on dealer.DEALER_ID equals address.DEALER_ID
+                                            join city in uow.Repository<CM_CITY>().GetAll() on address.CITY_ID equals city.CITY_ID
+                                            join district in uow.Repository<CM_DISTRICT>().GetAll() on city.DISTRICT_ID equals district.DISTRICT_ID
+                                            join zoneState in uow.Repository<CM_ZONE_STATE>().GetAll() on district.STATE_ID equals zoneState.STATE_ID
+                                            where dealer.ISACTIVE == "Y" && address.IS_DEFAULT == "Y" && zoneState.ZONE_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
+        public List<DealerMaster> GetDealerByTerritoryId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join address in uow.Repository<ADM_DEALER_ADDRESS>().GetAll() on dealer.DEALER_ID equals address.DEALER_ID
+                                            join city in uow.Repository<CM_CITY>().GetAll() on address.CITY_ID equals city.CITY_ID
+                                            join territoryDistrict in uow.Repository<CM_TERRITORY_DISTRICT>().GetAll() on city.DISTRICT_ID equals territoryDistrict.DISTRICT_ID
+                                            where dealer.ISACTIVE == "Y" && address.IS_DEFAULT == "Y" && territoryDistrict.TERRITORY_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
+        public List<DealerMaster> GetDealerByStateId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join address in uow.Repository<ADM_DEALER_ADDRESS>().GetAll() on dealer.DEALER_ID equals address.DEALER_ID
+                                            join city in uow.Repository<CM_CITY>().GetAll() on address.CITY_ID equals city.CITY_ID
+                                            join district in uow.Repository<CM_DISTRICT>().GetAll() on city.DISTRICT_ID equals district.DISTRICT_ID
+                                            where dealer.ISACTIVE == "Y" && address.IS_DEFAULT == "Y" && district.STATE_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
+        public List<DealerMaster> GetDealerByDistrictId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join address in uow.Repository<ADM_DEALER_ADDRESS>().GetAll() on dealer.DEALER_ID equals address.DEALER_ID
+                                            join city in uow.Repository<CM_CITY>().GetAll() on address.CITY_ID equals city.CITY_ID
+                                            where dealer.ISACTIVE == "Y" && address.IS_DEFAULT == "Y" && city.DISTRICT_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
+        public List<DealerMaster> GetDealerByCityId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join address in uow.Repository<ADM_DEALER_ADDRESS>().GetAll() on dealer.DEALER_ID equals address.DEALER_ID
+                                            where dealer.ISACTIVE == "Y" && address.IS_DEFAULT == "Y" && address.CITY_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
+        public List<DealerMaster> GetDealerByDealerGrpId(int id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER> dealers = (from dealer in uow.Repository<ADM_DEALER>().GetAll()
+                                            join partyGrpDtl in uow.Repository<PARTY_GROUP_DTL>().GetAll() on dealer.DEALER_ID equals partyGrpDtl.PARTY_ID
+                                            where dealer.ISACTIVE == "Y" && partyGrpDtl.PARTYGRPHDR_ID == id
+                                            select dealer).ToList();
+                return mapper.Map<List<ADM_DEALER>, List<DealerMaster>>(dealers);
+            }
+        }
+
         public List<DealerMaster> GetDealerOfUserAreasByUserID(int userId, string TYPE)
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 List<DealerMaster> dealerModel = uow.Repository<DealerMaster>().GetEntityByExecuteSql("USP_GETDEALERBYUSERAREA @USERID,@TYPE", new SqlParameter("@USERID", userId), new SqlParameter("@TYPE", TYPE)).ToList();
                 return dealerModel;
+            }
+        }
+
+        public List<DealerAddressMaster> GetAllDealerAddressList()
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER_ADDRESS> dealerAddress = uow.Repository<ADM_DEALER_ADDRESS>().GetAll().ToList();
+                return mapper.Map<List<ADM_DEALER_ADDRESS>, List<DealerAddressMaster>>(dealerAddress);
+            }
+        }
+
+        public List<DealerAddressMaster> GetDealerAddressByDealerId(int DealerId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<ADM_DEALER_ADDRESS> dealerAddress = uow.Repository<ADM_DEALER_ADDRESS>().GetAll().Where(s => s.DEALER_ID == DealerId).ToList();
+                return mapper.Map<List<ADM_DEALER_ADDRESS>, List<DealerAddressMaster>>(dealerAddress);
             }
         }
 

@@ -42,6 +42,20 @@ namespace DataAccess.Entities
         }
 
         /// <summary>
+        /// Get the District by DistrictId
+        /// </summary>
+        /// <param name="district_id"></param>
+        /// <returns></returns>
+        public DistrictMaster GetByDistrictId(int district_id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var district = uow.Repository<CM_DISTRICT>().GetById(district_id);
+                return mapper.Map<CM_DISTRICT, DistrictMaster>(district);
+            }
+        }
+
+        /// <summary>
         /// Get All the District
         /// </summary>
         /// <returns></returns>
@@ -113,6 +127,55 @@ namespace DataAccess.Entities
                 var lst = uow.Repository<CM_DISTRICT>().GetAll().Where(m => m.ISACTIVE == "Y" && m.STATE_ID == stateId).ToList();
                 return mapper.Map<List<CM_DISTRICT>, List<BusinessObject.DistrictMaster>>(lst);
 
+            }
+        }
+
+
+        /// <summary>
+        /// Function To Get the List of District By CountryId
+        /// </summary>
+        /// <returns></returns>
+        public List<DistrictMaster> GetAllDistrictByCountryId(int CountryId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var lst = (from district in uow.Repository<CM_DISTRICT>().GetAll()
+                           join state in uow.Repository<CM_STATE>().GetAll() on district.STATE_ID equals state.STATE_ID
+                           where district.ISACTIVE == "Y" && state.COUNTRY_ID == CountryId
+                           select district).ToList();
+                return mapper.Map<List<CM_DISTRICT>, List<DistrictMaster>>(lst);
+            }
+        }
+
+        /// <summary>
+        /// Function To Get the List of District By TerritoryId
+        /// </summary>
+        /// <returns></returns>
+        public List<DistrictMaster> GetAllDistrictByTerritoryId(int TerritoryId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var lst = (from district in uow.Repository<CM_DISTRICT>().GetAll()
+                           join territoryDistrict in uow.Repository<CM_TERRITORY_DISTRICT>().GetAll() on district.DISTRICT_ID equals territoryDistrict.DISTRICT_ID
+                           where district.ISACTIVE == "Y" && territoryDistrict.TERRITORY_ID == TerritoryId
+                           select district).ToList();
+                return mapper.Map<List<CM_DISTRICT>, List<DistrictMaster>>(lst);
+            }
+        }
+
+        /// <summary>
+        /// Function To Get the List of District By ZoneId
+        /// </summary>
+        /// <returns></returns>
+        public List<DistrictMaster> GetAllDistrictByZoneId(int ZoneId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var lst = (from district in uow.Repository<CM_DISTRICT>().GetAll()
+                           join zoneState in uow.Repository<CM_ZONE_STATE>().GetAll() on district.STATE_ID equals zoneState.STATE_ID
+                           where district.ISACTIVE == "Y" && zoneState.ZONE_ID == ZoneId
+                           select district).ToList();
+                return mapper.Map<List<CM_DISTRICT>, List<DistrictMaster>>(lst);
             }
         }
     }

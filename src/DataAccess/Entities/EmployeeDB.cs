@@ -55,6 +55,29 @@ namespace DataAccess.Entities
             }
         }
 
+        public EmployeeMaster GetEmpDtlByEmployeeId(int EmployeeId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                var empDtl = (from emp in unitOfWork.Repository<Model.CM_EMP>().GetAll()
+                              join dept in unitOfWork.Repository<Model.CM_DEPARTMENT>().GetAll() on emp.DEPARTMENT_ID equals dept.DEPARTMENT_ID into depts
+                              from dept in depts.DefaultIfEmpty()
+                              join desig in unitOfWork.Repository<Model.CM_DESIGNATION>().GetAll() on emp.DESIGNATION_ID equals desig.DESIGNATION_ID into desigs
+                              from desig in desigs.DefaultIfEmpty()
+                              where emp.EMP_ID == EmployeeId
+                              select new { Employee = emp, DepartmentName = dept.DEPARTMENTNAME, DesignationName = desig.DESIGNATIONNAME }).FirstOrDefault();
+
+                if (empDtl == null)
+                {
+                    return null;
+                }
+                EmployeeMaster employee = mapper.Map<EmployeeMaster>(empDtl.Employee);
+                employee.DepartmentName = empDtl.DepartmentName;
+                employee.DesignationName = empDtl.DesignationName;
+                return employee;
+            }
+        }
+
         public Employee_Address GetEmployeeAddressByEmpId(int EmployeeId)
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())

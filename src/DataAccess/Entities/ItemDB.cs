@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 
 namespace DataAccess.Entities
 {
@@ -41,6 +42,15 @@ namespace DataAccess.Entities
 
                 }
 
+            }
+        }
+        public PartMaster GetByItemId(int ItemId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+
+                var partmaster = unitOfWork.Repository<PA_PART>().GetById(ItemId);
+                return mapper.Map<PartMaster>(partmaster);
             }
         }
         public OemMaster GetOemById(int OemId)
@@ -91,6 +101,29 @@ namespace DataAccess.Entities
                 }).ToList();
 
                 return itemList;
+            }
+        }
+        public List<PartMaster> GetAllPart_QuerableList(DataTables.Mvc.IDataTablesRequest requestModel, int PlantId, ref int filteredCount, ref int totalCount)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                List<PartMaster> itemList = unitOfWork.Repository<PartMaster>().GetEntityByExecuteSql("USP_GETALLPARTLIST @PLANTID", new object[] {
+                   new SqlParameter("@PLANTID",PlantId)
+                }).ToList();
+                totalCount = itemList.Count();
+                if (!string.IsNullOrEmpty(requestModel.Search.Value))
+                {
+                    string filterby = requestModel.Search.Value.Trim();
+                    itemList = itemList.Where(p => new[] { p.PARTNUMBER, p.PARTDESCRIPTION, p.SAP_PARTNUMBER, p.MATERIALTYPE, p.HSNCODE, p.ISACTIVE }.Any(c => c != null && c.Contains(filterby))).ToList();
+                }
+                filteredCount = itemList.Count();
+                string sortbycolumn = string.Empty;
+                foreach (var item in requestModel.Columns.GetSortedColumns())
+                {
+                    sortbycolumn += sortbycolumn != string.Empty ? "," : "";
+                    sortbycolumn += item.Data + (item.SortDirection == DataTables.Mvc.Column.OrderDirection.Ascendant ? " asc" : " desc");
+                }
+                return itemList.AsQueryable().OrderBy(sortbycolumn == string.Empty ? "PARTNUMBER asc" : sortbycolumn).Skip(requestModel.Start).Take(requestModel.Length).ToList();
             }
         }
         public void updateStock(System.Data.DataTable dtStock)

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace DataAccess.Entities
 {
@@ -57,6 +57,15 @@ namespace DataAccess.Entities
                 var itemGroupMaster = unitWork.Repository<ITEM_GROUP_HDR>().GetById(ItemGroupHDRId);
                 var result = mapper.Map<ITEM_GROUP_HDR, ItemGroupMaster>(itemGroupMaster);
                 return result;
+            }
+        }
+
+        public List<ItemGroupDetailMaster> GetItemGroupDTLByitemGroupHDRId(int ItemGroupHDRId)
+        {
+            using (IUnitOfWork unitWork = new UnitOfWork())
+            {
+                var items = unitWork.Repository<ITEM_GROUP_DTL>().GetAll().Where(m => m.ITEMGRPHDR_ID == ItemGroupHDRId).ToList();
+                return mapper.Map<List<ITEM_GROUP_DTL>, List<ItemGroupDetailMaster>>(items);
             }
         }
 

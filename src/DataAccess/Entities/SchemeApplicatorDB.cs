@@ -265,6 +265,38 @@ namespace DataAccess.Entities
         }
 
         /// <summary>
+        /// Search Scheme party detail by scheme Id
+        /// </summary>
+        /// <param name="Scheme_Id">The scheme Id</param>
+        /// <returns></returns>
+        public List<SchemePartyDetailMaster> GetSchemePartyDetailBySchemeId(int Scheme_Id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var schemedealerdtl = uow.Repository<SCHEME_DEALER_DTL>()
+                    .GetAll()
+                    .Where(m => m.SCHEME_ID == Scheme_Id).ToList();
+                return mapper.Map<List<SCHEME_DEALER_DTL>, List<SchemePartyDetailMaster>>(schemedealerdtl);
+            }
+        }
+
+        /// <summary>
+        /// Search Scheme item detail by scheme Id
+        /// </summary>
+        /// <param name="Scheme_Id">The scheme Id</param>
+        /// <returns></returns>
+        public List<SchemeItemDetailMaster> GetSchemeItemDetailBySchemeId(int Scheme_Id)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                var schemeitemdtl = uow.Repository<SCHEME_ITEM_DTL>()
+                    .GetAll()
+                    .Where(m => m.SCHEME_ID == Scheme_Id).ToList();
+                return mapper.Map<List<SCHEME_ITEM_DTL>, List<SchemeItemDetailMaster>>(schemeitemdtl);
+            }
+        }
+
+        /// <summary>
         /// Search Scheme slab detail by scheme Id
         /// </summary>
         /// <param name="Scheme_Id">The scheme Id</param>
@@ -336,6 +368,20 @@ namespace DataAccess.Entities
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 return uow.Repository<SchemeHDRMaster>().GetEntityByExecuteSql("USP_Scheme_GetSchemeListByScreenNo @ScreenNo,@UserID", new SqlParameter("@ScreenNo", ScreenNo), new SqlParameter("@UserID", User_Id)).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Get Scheme record list of a dealer
+        /// </summary>
+        /// <param name="DealerId">The dealer id</param>
+        /// <param name="datafor">the convertion type</param>
+        /// <returns></returns>
+        public List<SchemeHDRMaster> GetSchemeHDRListByDealerId(int DealerId, string datafor = "")
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                return uow.Repository<SchemeHDRMaster>().GetEntityByExecuteSql("USP_SCHEME_GETSCHEMELISTBYDEALERID @DEALERID,@DATAFOR", new SqlParameter("@DEALERID", DealerId), new SqlParameter("@DATAFOR", datafor)).ToList();
             }
         }
 

@@ -115,5 +115,17 @@ namespace DataAccess.Entities
                 return mapper.Map<List<CM_STATE>, List<StateMaster>>(states);
             }
         }
+
+        public List<StateMaster> GetAllStateByZoneId(int ZoneId)
+        {
+            using (IUnitOfWork Uow = new UnitOfWork())
+            {
+                List<CM_STATE> states = (from state in Uow.Repository<CM_STATE>().GetAll()
+                                         join zoneState in Uow.Repository<CM_ZONE_STATE>().GetAll() on state.STATE_ID equals zoneState.STATE_ID
+                                         where state.ISACTIVE == "Y" && zoneState.ZONE_ID == ZoneId
+                                         select state).ToList();
+                return mapper.Map<List<CM_STATE>, List<StateMaster>>(states);
+            }
+        }
     }
 }

@@ -1,15 +1,13 @@
 using AutoMapper;
 using BusinessObject;
-using BusinessObject.DatatableUtilities;
 using DataAccess.Generic;
 using DataAccess.Interface;
 using Model = DataAccess.Model;
-using DataAccess.Upload;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Configuration;
 using System.Linq.Expressions;
 using System.Data.SqlClient;
@@ -93,6 +91,17 @@ namespace DataAccess.Entities
             {
                 var reclist = (from partyGrpHdr in unitOfWork.Repository<Model.PARTY_GROUP_HDR>().GetAll() where partyGrpHdr.PARTYGRPHDR_ID == GroupID select partyGrpHdr).FirstOrDefault();
                 return mapper.Map<Model.PARTY_GROUP_HDR, PartyGroupHdrMaster>(reclist);
+            }
+        }
+        public List<PartyGroupDtlMaster> GetPartiesOfPartyGrp(Nullable<int> GroupID, Nullable<int> plantId)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                List<Model.PARTY_GROUP_DTL> list = (from partyGrpDtl in unitOfWork.Repository<Model.PARTY_GROUP_DTL>().GetAll()
+                                                    join dealer in unitOfWork.Repository<Model.ADM_DEALER>().GetAll() on partyGrpDtl.PARTY_ID equals dealer.DEALER_ID
+                                                    where partyGrpDtl.PARTYGRPHDR_ID == GroupID && (plantId == null || dealer.PLANT_ID == plantId)
+                                                    select partyGrpDtl).ToList();
+                return mapper.Map<List<Model.PARTY_GROUP_DTL>, List<PartyGroupDtlMaster>>(list);
             }
         }
         public List<PartyGroupDtlMaster> GetAllDealerDTLAreaByFilterid(int TypeId, string PageName, string data, int userid)

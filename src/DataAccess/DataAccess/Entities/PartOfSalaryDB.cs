@@ -111,6 +111,16 @@ namespace DataAccess.Entities
             }
         }
 
+        public List<POS_Bill_HdrMaster> GetAllPOSBill()
+        {
+            using (Interface.IUnitOfWork uow = new UnitOfWork())
+            {
+                var Result = uow.Repository<DataAccess.Model.POS_BILL_HDR>().GetAll().ToList();
+
+                return mapper.Map<List<DataAccess.Model.POS_BILL_HDR>, List<BusinessObject.POS_Bill_HdrMaster>>(Result);
+            }
+        }
+
         /// <summary>
         /// Part of Salary Bill Add,Update,Delete
         /// </summary>
@@ -280,6 +290,15 @@ namespace DataAccess.Entities
                     return true;
                 }
                 return false;
+            }
+        }
+
+        public POS_Bill_HdrMaster GetByPOSBILLHDRID(int PosBillHdrId)
+        {
+            using (Interface.IUnitOfWork uow = new UnitOfWork())
+            {
+                POS_BILL_HDR pos_bill_hdr = uow.Repository<POS_BILL_HDR>().GetById(PosBillHdrId);
+                return mapper.Map<BusinessObject.POS_Bill_HdrMaster>(pos_bill_hdr);
             }
         }
 

@@ -75,6 +75,20 @@ namespace DataAccess.Entities
         }
 
         /// <summary>
+        /// Name: GetByTerritoryId
+        /// </summary>
+        /// <param name="territory_id"></param>
+        /// <returns></returns>
+        public TerritoryMaster GetByTerritoryId(int territory_id)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                CM_TERRITORY territory = unitOfWork.Repository<CM_TERRITORY>().GetById(territory_id);
+                return mapper.Map<CM_TERRITORY, TerritoryMaster>(territory);
+            }
+        }
+
+        /// <summary>
         /// Get District By Territory Id
         /// </summary>
         /// <param name="TerritoryId"></param>

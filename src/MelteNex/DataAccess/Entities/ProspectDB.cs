@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace DataAccess.Entities
 {
@@ -92,6 +92,14 @@ namespace DataAccess.Entities
                 return objList.PROSPECTTYPECODE + "_" + (prospectcount + 1);
             }
         }
+        public List<ProspectMaster> GetAllProspectList()
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<PROSPECT_HDR> objList = uow.Repository<PROSPECT_HDR>().GetAll().ToList();
+                return mapper.Map<List<PROSPECT_HDR>, List<ProspectMaster>>(objList);
+            }
+        }
         public List<ProspectMaster> GetProspectList_Querable(IDataTablesRequest requestModel, int userId, ref int filteredCount, ref int totalCount)
         {
             using (IUnitOfWork uow = new UnitOfWork())
@@ -115,7 +123,7 @@ namespace DataAccess.Entities
                     sortbycolumn += sortbycolumn != string.Empty ? "," : "";
                     sortbycolumn += item.Data + (item.SortDirection == DataTables.Mvc.Column.OrderDirection.Ascendant ? " asc" : " desc");
                 }
-                objList = objList.OrderBy(sortbycolumn == string.Empty ? "PROSPECTCODE asc" : sortbycolumn).ToList();
+                objList = objList.AsQueryable().OrderBy(sortbycolumn == string.Empty ? "PROSPECTCODE asc" : sortbycolumn).ToList();
                 objList = objList.Skip(requestModel.Start).Take(requestModel.Length).ToList();
                 return objList.ToList();
             }
@@ -127,6 +135,22 @@ namespace DataAccess.Entities
                 //Active Prospect Type
                 List<CM_PROSPECT_TYPE> objList = uow.Repository<CM_PROSPECT_TYPE>().GetAll().Where(m => m.ISACTIVE == "Y").ToList();
                 return mapper.Map<List<CM_PROSPECT_TYPE>, List<ProspectTypeMaster>>(objList);
+            }
+        }
+        public List<ProspectAddressMaster> GetAllProspectAddressList()
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<PROSPECT_ADDRESS> objList = uow.Repository<PROSPECT_ADDRESS>().GetAll().ToList();
+                return mapper.Map<List<PROSPECT_ADDRESS>, List<ProspectAddressMaster>>(objList);
+            }
+        }
+        public List<ProspectAddressMaster> GetProspectAddressByProspectId(int ProspectId)
+        {
+            using (IUnitOfWork uow = new UnitOfWork())
+            {
+                List<PROSPECT_ADDRESS> objList = uow.Repository<PROSPECT_ADDRESS>().GetAll().Where(m => m.PROSPECT_ID == ProspectId).ToList();
+                return mapper.Map<List<PROSPECT_ADDRESS>, List<ProspectAddressMaster>>(objList);
             }
         }
         public List<ProspectProductCategoryMaster> GetAllProspectProductCategoryList()

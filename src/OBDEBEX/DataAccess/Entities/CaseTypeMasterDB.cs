@@ -292,6 +292,35 @@ namespace DataAccess.Entities
             }
         }
 
+        public BusinessObject.Complaint_HDRMaster GetComplaintHDRMasterByComplaintIdNew(int ComplaintId)
+        {
+            using (IUnitOfWork UOW = new UnitOfWork())
+            {
+                COMPLAINT_HDR compalint_header = UOW.Repository<COMPLAINT_HDR>().GetById(ComplaintId);
+                BusinessObject.Complaint_HDRMaster complaintHDr = mapper.Map<DataAccess.Model.COMPLAINT_HDR, BusinessObject.Complaint_HDRMaster>(compalint_header);
+                if (complaintHDr != null)
+                {
+                    if ((complaintHDr.APPROVEVALUE == null) || (complaintHDr.APPROVEVALUE == 0))
+                    {
+                        var compalint_Approval = (from s in UOW.Repository<DataAccess.Model.COMPLAINT_APPROVAL>().GetAll() where s.COMPLAINTID == complaintHDr.COMPLAINTID && s.APPROVEDVALUE != null orderby s.APPROVALLEVEL descending select s).FirstOrDefault();
+                        complaintHDr.IsValueFinalApproved = false;
+                        if (compalint_Approval != null)
+                        {
+                            complaintHDr.APPROVEVALUE = compalint_Approval.APPROVEDVALUE;
+                            complaintHDr.CREDITNOTEDATE = compalint_Approval.CREDITNOTEDATE;
+                            complaintHDr.CREDITNOTENUMBER = compalint_Approval.CREDITNOTENUMBER;
+                        }
+                    }
+                    else
+                    {
+                        complaintHDr.IsValueFinalApproved = true;
+                    }
+                }
+
+                return complaintHDr;
+            }
+        }
+
         public List<Complaint_DTL_AttachmentMaster> GetComplaintDTLAttachmentByCDTLId(int CdtlId)
         {
             using (IUnitOfWork UOW = new UnitOfWork())
@@ -311,7 +340,7 @@ namespace DataAccess.Entities
         }
         public void DeleteComplaint(int COMPLAINTID)
         {
-            using (DataAccess.Interface.IUnitOfWork uow = new DataAccess.Generic.UnitOfWork())
+            using (DataAccess.Interface.IUnitOfWork uow = new DataAccess.Entities.UnitOfWork())
             {
                 string SP = "USP_DeleteComplaint @COMPLAINTID";
                 uow.ExecuteSql(SP, new SqlParameter("@COMPLAINTID", COMPLAINTID));
@@ -604,6 +633,15 @@ namespace DataAccess.Entities
             }
             return caseZoneMasters;
 
+        }
+
+        public List<CaseType_EmpMappingMaster> GetEmpMappingByCaseTypeId(int CaseTypeId, int Revision)
+        {
+            using (IUnitOfWork UOW = new UnitOfWork())
+            {
+                var case_emp_map = UOW.Repository<CASETYPE_EMP_MAPPING>().GetAll().Where(m => m.CASETYPEID == CaseTypeId && m.REVISION == Revision).OrderBy(m => m.DISPLAYORDER).ToList();
+                return mapper.Map<List<DataAccess.Model.CASETYPE_EMP_MAPPING>, List<CaseType_EmpMappingMaster>>(case_emp_map);
+            }
         }
 
         public List<CaseType_CategoryMappingMaster> GetCategoryMappingByCaseTypeId(int CaseTypeId)

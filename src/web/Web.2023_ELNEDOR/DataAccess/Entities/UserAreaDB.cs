@@ -45,6 +45,33 @@ namespace DataAccess.Entities
         #endregion
 
         #region '---------------- GetAll ---------------'
+        public List<BusinessObject.UserAreaMaster> GetAllUserArea()
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                var entities = unitOfWork.Repository<Model.ADM_USER_AREA>().GetAll().ToList();
+                return mapper.Map<List<Model.ADM_USER_AREA>, List<BusinessObject.UserAreaMaster>>(entities);
+            }
+        }
+
+        public List<BusinessObject.UserAreaMaster> GetAllUserAreaByUserId(System.Nullable<int> User_Id)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                var entities = unitOfWork.Repository<Model.ADM_USER_AREA>().GetAll().Where(m => m.USER_ID == User_Id && m.ISACTIVE == "Y").ToList();
+                return mapper.Map<List<Model.ADM_USER_AREA>, List<BusinessObject.UserAreaMaster>>(entities);
+            }
+        }
+
+        public bool IsUserAreaExist(int User_Id, int City_Id)
+        {
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                var entity = unitOfWork.Repository<Model.ADM_USER_AREA>().GetAll().Where(m => m.USER_ID == User_Id && m.CITY_ID == City_Id && m.ISACTIVE == "Y").FirstOrDefault();
+                return entity != null;
+            }
+        }
+
         public List<BusinessObject.Common_UserArea> GetAllUserAreaByFilterid(int TypeId, string PageName, string data, int userId)
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())

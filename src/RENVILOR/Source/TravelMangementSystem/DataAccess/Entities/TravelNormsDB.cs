@@ -122,6 +122,29 @@ namespace DataAccess.Entities
                 return action["@TRAVELNORMNO"];
             }
         }
+        public List<TravelComponentMaster> GetAllTravelComponetByStatus(string status, string IsCityClassComp, int TravelNormId)
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                var TravelComps = (from travelcomp in unitOfWork.Repository<MST_TRAVELCOMPONENT>().GetAll()
+                                   join traveldtl in unitOfWork.Repository<TRAVELNORMS_DTL>().GetAll().Where(m => m.TRAVELNORMSID == TravelNormId && m.CITYCLASSID == null)
+                                   on travelcomp.TRAVELCOMPID equals traveldtl.TRAVELCOMPID into traveldtls
+                                   from traveldtl in traveldtls.DefaultIfEmpty()
+                                   where travelcomp.ISACTIVE == (string.IsNullOrEmpty(status) ? travelcomp.ISACTIVE : status)
+                                   && travelcomp.ISCITYCLASSCOMP == (string.IsNullOrEmpty(IsCityClassComp) ? travelcomp.ISCITYCLASSCOMP : IsCityClassComp)
+                                   select new { TravelCompList = travelcomp, TravelAmount = traveldtl.TRAVELAMOUNT }).ToList();
+                var TravelCompmasterList = new List<TravelComponentMaster>();
+
+                foreach (var TravelComp in TravelComps)
+                {
+                    var TravelCompData = mapper.Map<MST_TRAVELCOMPONENT, TravelComponentMaster>(TravelComp.TravelCompList);
+                    TravelCompData.TravelAmount = TravelComp.TravelAmount;
+                    TravelCompmasterList.Add(TravelCompData);
+                }
+                return TravelCompmasterList;
+            }
+        }
+
         public TravelNormsHDRMaster GetByTravelNormId(int TravelNormId)
         {
 

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+namespace BusinessObject
+{
+    public class ProspectProductCategoryMaster
+    {
+        public int PROSPECTPRODCATEGORY_ID { get; set; }
+        public Nullable<int> PROSPECT_ID { get; set; }
+        public Nullable<int> PRODUCTCATEGORY_ID { get; set; }
+        public Nullable<decimal> DISCOUNTPERCENTAGE { get; set; }
+        public Nullable<int> ProductCategory_Id { get; set; }
+        public string CategoryName { get; set; }
+        public Nullable<decimal> DiscountPercentage { get; set; }
+        public Nullable<int> ProspectProdCategory_Id { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace BusinessObject
+{
+    public class SAPRejectionOrderDetailMaster
+    {
+
+    }
+}

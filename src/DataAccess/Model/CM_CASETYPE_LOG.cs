@@ -1,0 +1,22 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class CM_CASETYPE_LOG
+    {
+        public int CASETYPELOGID { get; set; }
+        public Nullable<int> CASETYPEID { get; set; }
+        public string CASETYPENAME { get; set; }
+        public Nullable<int> CTYPEID { get; set; }
+        public Nullable<int> APPROVALDAYS { get; set; }
+        public Nullable<int> PLANTID { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+    
+
+    }
+}

@@ -1,0 +1,18 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class CM_DOC_OEM
+    {
+        public int DOC_OEM_ID { get; set; }
+        public string OEMNAME { get; set; }
+        public string ISACTIVE { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+    
+
+    }
+}

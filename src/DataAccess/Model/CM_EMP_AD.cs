@@ -1,0 +1,21 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class CM_EMP_AD
+    {
+        public int EMPAD_ID { get; set; }
+        public Nullable<int> EMP_ID { get; set; }
+        public string ADDRESSTYPE { get; set; }
+        public string ADDRESS { get; set; }
+        public Nullable<int> PIN_ID { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+    
+        public virtual CM_PIN CM_PIN { get; set; }
+        public virtual CM_EMP CM_EMP { get; set; }
+    }
+}

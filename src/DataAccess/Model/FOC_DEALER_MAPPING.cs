@@ -1,0 +1,19 @@
+namespace DataAccess.Model
+{
+    using System;
+    using System.Collections.Generic;
+    
+    public partial class FOC_DEALER_MAPPING
+    {
+        public int FOCDEALERMAPPINGID { get; set; }
+        public Nullable<int> FOCSCHEMEID { get; set; }
+        public Nullable<int> DEALER_ID { get; set; }
+        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> CREATEDDATE { get; set; }
+        public string MODIFIEDBY { get; set; }
+        public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+    
+        public virtual ADM_DEALER ADM_DEALER { get; set; }
+        public virtual FOC_SCHEME_HDR FOC_SCHEME_HDR { get; set; }
+    }
+}
