@@ -2,6 +2,7 @@
 // library's own SQL text write into PostgreSQL. Each rule covers what that SQL contains, no more.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
@@ -24,17 +25,21 @@ namespace SqlServerStandIn
                 return "\u0001" + (literals.Count - 1) + "\u0002";
             });
 
+            // EF reads back generated values with a SELECT guarded by @@ROWCOUNT: that is RETURNING here,
+            // each column under its name as EF wrote it (EF finds them by name, matching case).
+            if (sql.Contains("@@ROWCOUNT")) sql = Regex.Replace(sql,
+                @"\s*\bSELECT\s+(?<columns>.+?)\s+FROM\s+\S+(?:\s+AS\s+(?<alias>\S+))?\s+WHERE\s+@@ROWCOUNT\s*>\s*0\s+AND\s+[^;]*",
+                m => "\nRETURNING " + string.Join(", ", m.Groups["columns"].Value.Split(',').Select(column =>
+                {
+                    column = column.Trim();
+                    if (m.Groups["alias"].Success) column = column.Replace(m.Groups["alias"].Value + ".", string.Empty);
+                    return column + " AS \"" + column.Trim('[', ']') + "\"";
+                })),
+                Options | RegexOptions.Singleline);
+
             sql = Regex.Replace(sql, @"\[([^\]]*)\]", m => "\"" + m.Groups[1].Value.ToLowerInvariant() + "\"");
             sql = Regex.Replace(sql, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", Options);
             sql = Regex.Replace(sql, @"\bDELETE\s+(?!FROM\b)", "DELETE FROM ", Options);
-
-            // EF reads back generated values with a SELECT guarded by @@ROWCOUNT: that is RETURNING here.
-            if (sql.Contains("@@ROWCOUNT")) sql = Regex.Replace(sql,
-                @"\s*\bSELECT\s+(?<columns>.+?)\s+FROM\s+\S+(?:\s+AS\s+(?<alias>\S+))?\s+WHERE\s+@@ROWCOUNT\s*>\s*0\s+AND\s+[^;]*",
-                m => "\nRETURNING " + (m.Groups["alias"].Success
-                    ? m.Groups["columns"].Value.Replace(m.Groups["alias"].Value + ".", string.Empty)
-                    : m.Groups["columns"].Value),
-                Options | RegexOptions.Singleline);
 
             sql = TopToLimit(sql);
             sql = Regex.Replace(sql, @"\bCROSS\s+APPLY\b", "CROSS JOIN LATERAL", Options);

@@ -36,6 +36,8 @@ namespace DataAccess.Generic
             var config = new MapperConfiguration(cfg =>
             {
                 cfg.CreateMissingTypeMaps = true;
+                // Enumerable's private extension methods (new in .NET) break AutoMapper 8's member search: keep the public ones.
+                ((System.Collections.Generic.List<System.Reflection.MethodInfo>)((AutoMapper.Configuration.IProfileConfiguration)cfg).SourceExtensionMethods).RemoveAll(m => !m.IsPublic);
                 #region DataAccess Profile
                 cfg.CreateMap<ADM_DEALER, DealerMaster>();
                 cfg.CreateMap<ADM_DEALER_ADDRESS, DealerAddressMaster>();

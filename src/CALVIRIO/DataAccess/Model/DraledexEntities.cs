@@ -15,7 +15,94 @@ namespace DataAccess.Model
     
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+            modelBuilder.Types().Configure(t => t.HasKey(t.ClrType.GetProperties()[0].Name));
+
+            // Relationships whose foreign key no convention finds, or that run twice between two classes.
+            modelBuilder.Entity<ADM_DEALER>().HasOptional(d => d.CM_EMP).WithMany(p => p.ADM_DEALER).HasForeignKey(d => d.SALESPERSON_ID);
+            modelBuilder.Entity<ADM_DEALER>().HasOptional(d => d.CM_EMP1).WithMany(p => p.ADM_DEALER1).HasForeignKey(d => d.BRANCHHEAD_ID);
+            modelBuilder.Entity<ADM_DEALER>().HasOptional(d => d.CM_EMP2).WithMany(p => p.ADM_DEALER2).HasForeignKey(d => d.REGIONALHEAD_ID);
+            modelBuilder.Entity<ADM_DEALER>().HasOptional(d => d.CM_PRODUCT_CATEGORY).WithMany(p => p.ADM_DEALER).HasForeignKey(d => d.DEALERCATEGORY_ID);
+            modelBuilder.Entity<ADM_DEALER_TARGET>().HasOptional(d => d.ADM_DEALER).WithMany(p => p.ADM_DEALER_TARGET).HasForeignKey(d => d.DEALERID);
+            modelBuilder.Entity<ADM_USERMENU_PERMISSION>().HasRequired(d => d.MST_PERMISSION).WithMany(p => p.ADM_USERMENU_PERMISSION).HasForeignKey(d => d.PERMISSION_ID);
+            modelBuilder.Entity<ADM_USER_MENU>().HasRequired(d => d.ADM_USER).WithMany(p => p.ADM_USER_MENU).HasForeignKey(d => d.USER_ID);
+            modelBuilder.Entity<ADM_USER_MENU>().HasRequired(d => d.MST_MENU).WithMany(p => p.ADM_USER_MENU).HasForeignKey(d => d.MENU_ID);
+            modelBuilder.Entity<ADM_USER_PASSWORD>().HasOptional(d => d.ADM_USER).WithMany(p => p.ADM_USER_PASSWORD).HasForeignKey(d => d.USERID);
+            modelBuilder.Entity<ADM_USER_ROLE>().HasRequired(d => d.ADM_ROLE).WithMany(p => p.ADM_USER_ROLE).HasForeignKey(d => d.ROLE_ID);
+            modelBuilder.Entity<ADM_USER_ROLE>().HasRequired(d => d.ADM_USER).WithMany(p => p.ADM_USER_ROLE).HasForeignKey(d => d.USER_ID);
+            modelBuilder.Entity<CASETYPE_ZONE_MAPPING>().HasOptional(d => d.CM_ZONE).WithMany(p => p.CASETYPE_ZONE_MAPPING).HasForeignKey(d => d.ZONEID);
+            modelBuilder.Entity<CLAIM_HDR>().HasOptional(d => d.ADM_DEALER).WithMany(p => p.CLAIM_HDR).HasForeignKey(d => d.DEALERID);
+            modelBuilder.Entity<CLAIM_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.CLAIM_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<CLAIM_HDR>().HasOptional(d => d.PROSPECT_HDR).WithMany(p => p.CLAIM_HDR).HasForeignKey(d => d.PROSPECTID);
+            modelBuilder.Entity<COLLECTION_DTL>().HasOptional(d => d.INVOICE_HDR).WithMany(p => p.COLLECTION_DTL).HasForeignKey(d => d.INVOICEID);
+            modelBuilder.Entity<COLLECTION_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.COLLECTION_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<COMPLAINT_APPROVAL>().HasRequired(d => d.CM_EMP).WithMany(p => p.COMPLAINT_APPROVAL).HasForeignKey(d => d.APPROVALID);
+            modelBuilder.Entity<COMPLAINT_APPROVAL>().HasOptional(d => d.CM_EMP1).WithMany(p => p.COMPLAINT_APPROVAL1).HasForeignKey(d => d.FOLLOWUPID);
+            modelBuilder.Entity<COMPLAINT_DTL>().HasRequired(d => d.PA_PART).WithMany(p => p.COMPLAINT_DTL).HasForeignKey(d => d.PARTID);
+            modelBuilder.Entity<COMPLAINT_HDR>().HasOptional(d => d.ADM_DEALER).WithMany(p => p.COMPLAINT_HDR).HasForeignKey(d => d.DEALERID);
+            modelBuilder.Entity<COMPLAINT_HDR>().HasOptional(d => d.CM_CITY).WithMany(p => p.COMPLAINT_HDR).HasForeignKey(d => d.CITYID);
+            modelBuilder.Entity<COMPLAINT_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.COMPLAINT_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<COMPLAINT_HDR>().HasOptional(d => d.PROSPECT_HDR).WithMany(p => p.COMPLAINT_HDR).HasForeignKey(d => d.PROSPECTID);
+            modelBuilder.Entity<DSR_DTL>().HasOptional(d => d.CM_CITY).WithMany(p => p.DSR_DTL).HasForeignKey(d => d.CITYID);
+            modelBuilder.Entity<DSR_DTL>().HasOptional(d => d.CM_PROSPECT_TYPE).WithMany(p => p.DSR_DTL).HasForeignKey(d => d.PROSPECTTYPEID);
+            modelBuilder.Entity<DSR_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.DSR_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<DSR_PLANEDCITIES>().HasRequired(d => d.CM_CITY).WithMany(p => p.DSR_PLANEDCITIES).HasForeignKey(d => d.CITYID);
+            modelBuilder.Entity<FOC_PART_DTL>().HasRequired(d => d.PA_PART).WithMany(p => p.FOC_PART_DTL).HasForeignKey(d => d.MAINPARTID);
+            modelBuilder.Entity<FOC_PART_DTL>().HasRequired(d => d.PA_PART1).WithMany(p => p.FOC_PART_DTL1).HasForeignKey(d => d.FOCPARTID);
+            modelBuilder.Entity<FOC_PART_DTL>().HasRequired(d => d.PO_HDR).WithMany(p => p.FOC_PART_DTL).HasForeignKey(d => d.POHDRID);
+            modelBuilder.Entity<FOC_PART_MAPPING>().HasOptional(d => d.PA_PART).WithMany(p => p.FOC_PART_MAPPING).HasForeignKey(d => d.FOCPARTID);
+            modelBuilder.Entity<FOC_SCHEME_DTL>().HasOptional(d => d.PA_PART).WithMany(p => p.FOC_SCHEME_DTL).HasForeignKey(d => d.PARTID);
+            modelBuilder.Entity<INVOICE_DTL>().HasOptional(d => d.PA_PART).WithMany(p => p.INVOICE_DTL).HasForeignKey(d => d.PARTID);
+            modelBuilder.Entity<INVOICE_HDR>().HasRequired(d => d.ADM_DEALER).WithMany(p => p.INVOICE_HDR).HasForeignKey(d => d.DEALERID);
+            modelBuilder.Entity<PARTY_GROUP_DTL>().HasOptional(d => d.PARTY_GROUP_HDR).WithMany(p => p.PARTY_GROUP_DTL).HasForeignKey(d => d.PARTYGRPHDR_ID);
+            modelBuilder.Entity<POS_BILL_APPROVAL>().HasRequired(d => d.ADM_USER).WithMany(p => p.POS_BILL_APPROVAL).HasForeignKey(d => d.APPROVEDBYID);
+            modelBuilder.Entity<POS_BILL_DTL>().HasRequired(d => d.ADM_USER).WithMany(p => p.POS_BILL_DTL).HasForeignKey(d => d.RECIVEDBYID);
+            modelBuilder.Entity<POS_BILL_DTL>().HasOptional(d => d.POS_BILL_HDR).WithMany(p => p.POS_BILL_DTL).HasForeignKey(d => d.POSBILLHDR_ID);
+            modelBuilder.Entity<POS_BILL_HDR>().HasOptional(d => d.ADM_USER).WithMany(p => p.POS_BILL_HDR).HasForeignKey(d => d.CREATORID);
+            modelBuilder.Entity<POS_BILL_HDR>().HasOptional(d => d.CM_EMP).WithMany(p => p.POS_BILL_HDR).HasForeignKey(d => d.EMPID);
+            modelBuilder.Entity<POS_BILL_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.POS_BILL_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<POS_BILL_HDR>().HasOptional(d => d.MST_FINACIALYER).WithMany(p => p.POS_BILL_HDR).HasForeignKey(d => d.FINANCIALYEARID);
+            modelBuilder.Entity<POS_DTL>().HasOptional(d => d.POS_HDR).WithMany(p => p.POS_DTL).HasForeignKey(d => d.POS_ID);
+            modelBuilder.Entity<POS_HDR>().HasOptional(d => d.CM_EMP).WithMany(p => p.POS_HDR).HasForeignKey(d => d.EMPID);
+            modelBuilder.Entity<POS_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.POS_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<PO_CART>().HasOptional(d => d.ADM_USER).WithMany(p => p.PO_CART).HasForeignKey(d => d.USERID);
+            modelBuilder.Entity<PO_CART>().HasOptional(d => d.CM_PROSPECT_TYPE).WithMany(p => p.PO_CART).HasForeignKey(d => d.CUSTOMERTYPEID);
+            modelBuilder.Entity<PO_CART>().HasOptional(d => d.PA_PART).WithMany(p => p.PO_CART).HasForeignKey(d => d.PARTID);
+            modelBuilder.Entity<PO_HDR>().HasOptional(d => d.CM_PROSPECT_TYPE).WithMany(p => p.PO_HDR).HasForeignKey(d => d.PROSPECT_TYPE_ID);
+            modelBuilder.Entity<PROSPECT_HDR>().HasOptional(d => d.CM_EMP).WithMany(p => p.PROSPECT_HDR).HasForeignKey(d => d.SALESPERSON_ID);
+            modelBuilder.Entity<PROSPECT_HDR>().HasOptional(d => d.CM_EMP1).WithMany(p => p.PROSPECT_HDR1).HasForeignKey(d => d.BRANCHHEAD_ID);
+            modelBuilder.Entity<PROSPECT_HDR>().HasOptional(d => d.CM_EMP2).WithMany(p => p.PROSPECT_HDR2).HasForeignKey(d => d.REGIONALHEAD_ID);
+            modelBuilder.Entity<PROSPECT_PRODUCTCATEGORY>().HasOptional(d => d.CM_PRODUCT_CATEGORY).WithMany(p => p.PROSPECT_PRODUCTCATEGORY).HasForeignKey(d => d.PRODUCTCATEGORY_ID);
+            modelBuilder.Entity<SCHEME_DEALER_DTL>().HasRequired(d => d.ADM_DEALER).WithMany(p => p.SCHEME_DEALER_DTL).HasForeignKey(d => d.DEALERID);
+            modelBuilder.Entity<SCHEME_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.SCHEME_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<SCHEME_PARTYGROUP_MAPPING>().HasRequired(d => d.PARTY_GROUP_HDR).WithMany(p => p.SCHEME_PARTYGROUP_MAPPING).HasForeignKey(d => d.PARTYGROUP_ID);
+            modelBuilder.Entity<TRAVELNORMS_DTL>().HasOptional(d => d.MST_CITYCLASS).WithMany(p => p.TRAVELNORMS_DTL).HasForeignKey(d => d.CITYCLASSID);
+            modelBuilder.Entity<TRAVEL_EXP_HDR>().HasOptional(d => d.CM_PLANT).WithMany(p => p.TRAVEL_EXP_HDR).HasForeignKey(d => d.PLANTID);
+            modelBuilder.Entity<TRAVEL_LODGING>().HasOptional(d => d.CM_CITY).WithMany(p => p.TRAVEL_LODGING).HasForeignKey(d => d.CITYID);
+            modelBuilder.Entity<ADM_DEALER_ADDRESS>().Ignore(d => d.ADM_DEALER_ADDRESS1);
+            modelBuilder.Entity<ADM_DEALER_ADDRESS>().Ignore(d => d.ADM_DEALER_ADDRESS2);
+            modelBuilder.Entity<ADM_USER>().Ignore(d => d.ADM_USER1);
+            modelBuilder.Entity<ADM_USER>().Ignore(d => d.ADM_USER2);
+            modelBuilder.Entity<COLLECTION_HDR>().Ignore(d => d.COLLECTION_HDR1);
+            modelBuilder.Entity<COLLECTION_HDR>().Ignore(d => d.COLLECTION_HDR2);
+            modelBuilder.Entity<ADM_USERMENU_PERMISSION>().Ignore(d => d.MST_PERMISSION1);
+            modelBuilder.Entity<MST_PERMISSION>().Ignore(d => d.ADM_USERMENU_PERMISSION1);
+            modelBuilder.Entity<ADM_USER_MENU>().Ignore(d => d.ADM_USER1);
+            modelBuilder.Entity<ADM_USER>().Ignore(d => d.ADM_USER_MENU1);
+            modelBuilder.Entity<ADM_USER_MENU>().Ignore(d => d.MST_MENU1);
+            modelBuilder.Entity<MST_MENU>().Ignore(d => d.ADM_USER_MENU1);
+            modelBuilder.Entity<ADM_USER_ROLE>().Ignore(d => d.ADM_ROLE1);
+            modelBuilder.Entity<ADM_ROLE>().Ignore(d => d.ADM_USER_ROLE1);
+            modelBuilder.Entity<ADM_USER_ROLE>().Ignore(d => d.ADM_USER1);
+            modelBuilder.Entity<ADM_USER>().Ignore(d => d.ADM_USER_ROLE1);
+            modelBuilder.Entity<ADM_USER_ROLE>().Ignore(d => d.ADM_USER2);
+            modelBuilder.Entity<ADM_USER>().Ignore(d => d.ADM_USER_ROLE2);
+            modelBuilder.Entity<COLLECTION_DTL>().Ignore(d => d.INVOICE_HDR1);
+            modelBuilder.Entity<INVOICE_HDR>().Ignore(d => d.COLLECTION_DTL1);
+            modelBuilder.Entity<PARTY_GROUP_DTL>().Ignore(d => d.PARTY_GROUP_HDR1);
+            modelBuilder.Entity<PARTY_GROUP_HDR>().Ignore(d => d.PARTY_GROUP_DTL1);
+            modelBuilder.Entity<PROSPECT_PRODUCTCATEGORY>().Ignore(d => d.CM_PRODUCT_CATEGORY1);
+            modelBuilder.Entity<CM_PRODUCT_CATEGORY>().Ignore(d => d.PROSPECT_PRODUCTCATEGORY1);
         }
     
         public virtual DbSet<ACCOUNT_STATEMENT_STG> ACCOUNT_STATEMENT_STG { get; set; }
