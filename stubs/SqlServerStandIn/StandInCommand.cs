@@ -119,8 +119,11 @@ namespace SqlServerStandIn
                     if (parameter == null) return "@" + name;
                     if (!names.TryGetValue(parameter, out string npgsqlName))
                     {
-                        names.Add(parameter, npgsqlName = "p" + names.Count);
-                        call.Command.Parameters.Add(ParameterConversion.ToNpgsql(npgsqlName, parameter));
+                        var converted = ParameterConversion.ToNpgsql("p" + names.Count, parameter);
+                        // A null of no known type (EF leaves null strings untyped) can't be a bare parameter here: it is NULL.
+                        if (converted.Value is DBNull && converted.NpgsqlDbType == NpgsqlTypes.NpgsqlDbType.Unknown) return "NULL";
+                        names.Add(parameter, npgsqlName = converted.ParameterName);
+                        call.Command.Parameters.Add(converted);
                     }
                     return "@" + npgsqlName;
                 });

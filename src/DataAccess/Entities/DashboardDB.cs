@@ -13,11 +13,14 @@ namespace DataAccess.Entities
     /// </summary>
     public class DashboardDB : IDashboardDB
     {
+        private static IMapper mapper = MapperSetting.Current.Setting;
+
         public void MarkAttandance(AttendanceMaster master)
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-
+                unitOfWork.Repository<Model.EMP_ATTENDANCE>().Insert(mapper.Map<Model.EMP_ATTENDANCE>(master));
+                unitOfWork.Save();
             }
         }
 
