@@ -162,24 +162,25 @@ namespace DataAccess.Entities
             {
                 var territory = unitOfWork.Repository<CM_TERRITORY>().GetAll();
                 var state = unitOfWork.Repository<CM_STATE>().GetAll();
+                var district = unitOfWork.Repository<CM_DISTRICT>().GetAll();
+                var territoryDistrict = unitOfWork.Repository<CM_TERRITORY_DISTRICT>().GetAll();
                 var territoryStateList = (from territories in territory
-                                         join states in state
-                                         on territories.TERRITORY_ID equals states.STATE_ID
                                          select new
                                          {
                                              territory = territories,
-                                             state = states                                             
+                                             state = (from td in territoryDistrict join d in district on td.DISTRICT_ID equals d.DISTRICT_ID
+                                                      where td.TERRITORY_ID == territories.TERRITORY_ID select d.STATE_ID).FirstOrDefault()
                                          }
                               ).ToList();
                 var country = unitOfWork.Repository<CM_COUNTRY>().GetAll();
 
                 var territoryCountryList = (from territories in territoryStateList
                                          join countries in country
-                                         on territories.state.COUNTRY_ID equals countries.COUNTRY_ID
+                                         on territories.territory.COUNTRY_ID equals countries.COUNTRY_ID
                                          select new
                                          {
                                              territory = territories.territory,
-                                             state = territories.state.STATE_ID,
+                                             state = territories.state,
                                              countryName = countries.COUNTRYNAME
 
                                          })
@@ -233,8 +234,11 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
+                var stateTerritoryIds = from td in unitOfWork.Repository<CM_TERRITORY_DISTRICT>().GetAll()
+                                        join d in unitOfWork.Repository<CM_DISTRICT>().GetAll() on td.DISTRICT_ID equals d.DISTRICT_ID
+                                        where d.STATE_ID == stateId select td.TERRITORY_ID;
                 List<CM_TERRITORY> territories = unitOfWork.Repository<CM_TERRITORY>().GetAll().Where(m => m.ISACTIVE == "Y"
-                && m.TERRITORY_ID == stateId).ToList();
+                && stateTerritoryIds.Contains((int?)m.TERRITORY_ID)).ToList();
                 return mapper.Map<List<CM_TERRITORY>,
                 List<TerritoryMaster>>(territories);
             }

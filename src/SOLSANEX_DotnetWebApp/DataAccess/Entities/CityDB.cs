@@ -196,7 +196,7 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                bool returnValue = (PROSPECT_HDR)(object)unitOfWork.Repository<PROSPECT_HDR>().GetAll() != null ? true : false;
+                bool returnValue = unitOfWork.Repository<PROSPECT_HDR>().GetAll().FirstOrDefault(m => m.PROSPECTCODE == code) != null ? true : false;
                 return returnValue;
             }
         }
