@@ -161,7 +161,6 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
                 var territory = unitOfWork.Repository<CM_TERRITORY>().GetAll();
-                var state = unitOfWork.Repository<CM_STATE>().GetAll();
                 var district = unitOfWork.Repository<CM_DISTRICT>().GetAll();
                 var territoryDistrict = unitOfWork.Repository<CM_TERRITORY_DISTRICT>().GetAll();
                 var territoryStateList = (from territories in territory
