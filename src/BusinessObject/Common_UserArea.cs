@@ -5,6 +5,7 @@ namespace BusinessObject
 {
     public class Common_UserArea
     {
-
+        public int ID { get; set; }
+        public string NAME { get; set; }
     }
 }
