@@ -15,5 +15,7 @@ namespace BusinessObject
         public int USER_AREA_ID { get; set; }
         public int USER_ID { get; set; }
         public string ISACTIVE { get; set; }
+        public int ID { get; set; }
+        public string NAME { get; set; }
     }
 }
