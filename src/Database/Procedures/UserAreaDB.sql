@@ -29,20 +29,34 @@ $$;
 -- (one row a city); a procedure that scopes data to a user's areas keeps the rows whose city
 -- is among them. Here each selected city carries that user's row: USER_AREA_ID (0 when the user
 -- has no row for the city) and ISACTIVE ('Y' when the city is one of the user's areas, else 'N').
--- DATAFOR names the calling page; every page gets the same rows.
+-- DATAFOR names the calling page. A page that names parties or dealers (PartyGroupDB) gets, in
+-- place of the cities, the active dealers (parties) of the user's plant (any plant when the user
+-- has none) whose default address is in a selected city, one row a dealer; every other page gets
+-- each selected city once.
 create function dbo.usp_getgeographybyareafiter(areatype integer, datafor text, areaid text, userid integer)
 returns table (city_id integer, cityname text, district_id integer, districtname text, state_id integer,
-               statename text, country_id integer, user_area_id integer, user_id integer, isactive text)
+               statename text, country_id integer, user_area_id integer, user_id integer, isactive text,
+               partygrpdtl_id integer, partygrphdr_id integer, party_id integer, partyname text, partycode text)
 language sql stable as $$
-    with ids as (select unnest(array_remove(string_to_array(areaid, ','), '')::integer[]) as id)
+    with ids as (select unnest(array_remove(string_to_array(areaid, ','), '')::integer[]) as id),
+         parties as (select d.dealer_id, d.dealername, d.dealercode, a.city_id from dbo.adm_dealer d
+                     join dbo.adm_dealer_address a on a.dealer_id = d.dealer_id and a.is_default = 'Y'
+                     where datafor ilike any (array['%party%', '%dealer%']) and d.isactive = 'Y'
+                       and d.plant_id is not distinct from coalesce(
+                           (select coalesce(e.plant_id, ud.plant_id) from dbo.adm_user u
+                            left join dbo.cm_emp e on e.emp_id = u.emp_id
+                            left join dbo.adm_dealer ud on ud.dealer_id = u.dealer_id
+                            where u.user_id = userid), d.plant_id))
     select c.city_id, c.cityname, d.district_id, d.districtname, s.state_id, s.statename, s.country_id,
-           coalesce(ua.user_area_id, 0), userid, case when ua.isactive = 'Y' then 'Y' else 'N' end
+           coalesce(ua.user_area_id, 0), userid, case when ua.isactive = 'Y' then 'Y' else 'N' end,
+           0, null::integer, p.dealer_id, p.dealername, p.dealercode
     from dbo.cm_city c
     left join dbo.cm_district d on d.district_id = c.district_id
     left join dbo.cm_state s on s.state_id = d.state_id
     left join lateral (select a.user_area_id, a.isactive from dbo.adm_user_area a
                        where a.city_id = c.city_id and a.user_id = userid
                        order by a.isactive = 'Y' desc, a.user_area_id limit 1) ua on true
+    left join parties p on p.city_id = c.city_id
     where case areatype
         when 1 then s.country_id in (select id from ids)
         when 2 then exists (select 1 from dbo.cm_zone_state zs where zs.state_id = s.state_id and zs.zone_id in (select id from ids))
@@ -51,5 +65,6 @@ language sql stable as $$
         when 5 then exists (select 1 from dbo.cm_territory_district td where td.district_id = d.district_id and td.territory_id in (select id from ids))
         when 6 then c.city_id in (select id from ids)
         else false end
-    order by s.statename, d.districtname, c.cityname;
+      and (p.dealer_id is not null or not datafor ilike any (array['%party%', '%dealer%']))
+    order by s.statename, d.districtname, c.cityname, p.dealername;
 $$;
