@@ -1,0 +1,50 @@
+-- Procedures that EmployeeDB calls.
+
+-- The employees of the user's plant (the plant of the user's employee or dealer) with their department
+-- and designation names; a user with no plant (e.g. an administrator) sees every employee.
+create function dbo.usp_getallempbyplant(userid integer)
+returns table (emp_id integer, empcode text, empname text, department_id integer, designation_id integer,
+               plant_id integer, email text, mobilenumber text, bankacno text, pfno text, panno text,
+               isactive text, createdby text, createddate timestamp(3), modifiedby text,
+               modifieddate timestamp(3), departmentname text, designationname text)
+language sql stable as $$
+    with up as (
+        select coalesce(ue.plant_id, d.plant_id) as plant_id
+        from dbo.adm_user u
+        left join dbo.cm_emp ue on ue.emp_id = u.emp_id
+        left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
+        where u.user_id = userid)
+    select e.emp_id, e.empcode, e.empname, e.department_id, e.designation_id, e.plant_id, e.email,
+           e.mobilenumber, e.bankacno, e.pfno, e.panno, e.isactive, e.createdby, e.createddate,
+           e.modifiedby, e.modifieddate, dp.departmentname, dg.designationname
+    from dbo.cm_emp e
+    left join dbo.cm_department dp on dp.department_id = e.department_id
+    left join dbo.cm_designation dg on dg.designation_id = e.designation_id
+    where e.plant_id = (select plant_id from up)
+       or (select plant_id from up) is null
+    order by e.empname;
+$$;
+
+-- The active employees whose users cover an area: criteria 'CITY' = the city criteriaid, otherwise the
+-- cities of the dealer criteriaid's addresses; of the department departmentid when one is given.
+create function dbo.usp_getemplist(criteriaid integer, criteria text, departmentid integer)
+returns table (emp_id integer, empcode text, empname text, department_id integer, designation_id integer,
+               plant_id integer, email text, mobilenumber text, isactive text, departmentname text,
+               designationname text)
+language sql stable as $$
+    select e.emp_id, e.empcode, e.empname, e.department_id, e.designation_id, e.plant_id, e.email,
+           e.mobilenumber, e.isactive, dp.departmentname, dg.designationname
+    from dbo.cm_emp e
+    left join dbo.cm_department dp on dp.department_id = e.department_id
+    left join dbo.cm_designation dg on dg.designation_id = e.designation_id
+    where coalesce(e.isactive, 'Y') = 'Y'
+      and (departmentid is null or e.department_id = departmentid)
+      and exists (
+          select 1 from dbo.adm_user u
+          join dbo.adm_user_area ua on ua.user_id = u.user_id and coalesce(ua.isactive, 'Y') = 'Y'
+          where u.emp_id = e.emp_id
+            and (case when upper(criteria) = 'CITY' then ua.city_id = criteriaid
+                      else ua.city_id in (select a.city_id from dbo.adm_dealer_address a
+                                          where a.dealer_id = criteriaid) end))
+    order by e.empname;
+$$;
