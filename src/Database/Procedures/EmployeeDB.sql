@@ -1,5 +1,14 @@
 -- Procedures that EmployeeDB calls.
 
+-- The plant of a user: its employee's plant, else its dealer's; null for a user with neither.
+-- (PartOfSalaryDB's procedures use it too.)
+create function dbo.emp_userplant(userid integer) returns integer language sql stable as $$
+    select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u
+    left join dbo.cm_emp e on e.emp_id = u.emp_id
+    left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
+    where u.user_id = userid;
+$$;
+
 -- The employees of the user's plant (the plant of the user's employee or dealer) with their department
 -- and designation names; a user with no plant (e.g. an administrator) sees every employee.
 create function dbo.usp_getallempbyplant(userid integer)
@@ -8,20 +17,13 @@ returns table (emp_id integer, empcode text, empname text, department_id integer
                isactive text, createdby text, createddate timestamp(3), modifiedby text,
                modifieddate timestamp(3), departmentname text, designationname text)
 language sql stable as $$
-    with up as (
-        select coalesce(ue.plant_id, d.plant_id) as plant_id
-        from dbo.adm_user u
-        left join dbo.cm_emp ue on ue.emp_id = u.emp_id
-        left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
-        where u.user_id = userid)
     select e.emp_id, e.empcode, e.empname, e.department_id, e.designation_id, e.plant_id, e.email,
            e.mobilenumber, e.bankacno, e.pfno, e.panno, e.isactive, e.createdby, e.createddate,
            e.modifiedby, e.modifieddate, dp.departmentname, dg.designationname
     from dbo.cm_emp e
     left join dbo.cm_department dp on dp.department_id = e.department_id
     left join dbo.cm_designation dg on dg.designation_id = e.designation_id
-    where e.plant_id = (select plant_id from up)
-       or (select plant_id from up) is null
+    where e.plant_id = dbo.emp_userplant(userid) or dbo.emp_userplant(userid) is null
     order by e.empname;
 $$;
 

@@ -1,13 +1,5 @@
 -- Procedures that PartOfSalaryDB calls.
 
--- The plant of a user: its employee's plant, else its dealer's (null for a user with neither).
-create function dbo.pos_userplant(userid integer) returns integer language sql stable as $$
-    select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u
-    left join dbo.cm_emp e on e.emp_id = u.emp_id
-    left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
-    where u.user_id = userid;
-$$;
-
 -- Saves a part-of-salary entry: adds the header (POSID 0, in the employee's plant) or updates it, then
 -- adds the detail rows with POSDTLID 0 and updates the others.
 create function dbo.pos_insertupdate(poshdr jsonb, posdtl jsonb)
@@ -78,16 +70,12 @@ begin
         where posbillhdrid = id;
     end if;
 
-    create temp table if not exists pos_bill_rows on commit drop as
-        select * from jsonb_to_recordset('[]'::jsonb) as d("POSBILLDTL" integer, "ACCOUNTID" integer,
+    drop table if exists pos_bill_rows;
+    create temp table pos_bill_rows on commit drop as
+        select * from jsonb_to_recordset(posbilldtl) as d("POSBILLDTL" integer, "ACCOUNTID" integer,
             "FROMMONTH" integer, "TOMONTH" integer, "EXPAMOUNT" numeric, "RECEIPTDATE" timestamp,
             "RECIVEDBYID" integer, "STATUS" integer, "REMARKS" text, "CREATEDDATE" timestamp, "CREATEDBY" text,
             "MODIFIEDDATE" timestamp, "MODIFIEDBY" text);
-    delete from pos_bill_rows;
-    insert into pos_bill_rows select * from jsonb_to_recordset(posbilldtl) as d("POSBILLDTL" integer,
-        "ACCOUNTID" integer, "FROMMONTH" integer, "TOMONTH" integer, "EXPAMOUNT" numeric, "RECEIPTDATE" timestamp,
-        "RECIVEDBYID" integer, "STATUS" integer, "REMARKS" text, "CREATEDDATE" timestamp, "CREATEDBY" text,
-        "MODIFIEDDATE" timestamp, "MODIFIEDBY" text);
 
     delete from dbo.pos_bill_dtl b where b.posbillhdr_id = id
         and b.posbilldtl not in (select coalesce(r."POSBILLDTL", 0) from pos_bill_rows r);
@@ -143,7 +131,7 @@ end $$;
 create function dbo.usp_pos_getposlistbyuserid(userid integer)
 returns setof dbo.pos_hdr language sql stable as $$
     select h.* from dbo.pos_hdr h
-    where h.plantid = dbo.pos_userplant(userid) or dbo.pos_userplant(userid) is null
+    where h.plantid = dbo.emp_userplant(userid) or dbo.emp_userplant(userid) is null
     order by h.posid desc;
 $$;
 
