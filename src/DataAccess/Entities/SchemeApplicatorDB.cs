@@ -381,7 +381,11 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                return uow.Repository<SchemeHDRMaster>().GetEntityByExecuteSql("USP_SCHEME_GETSCHEMELISTBYDEALERID @DEALERID,@DATAFOR", new SqlParameter("@DEALERID", DealerId), new SqlParameter("@DATAFOR", datafor)).ToList();
+                var schemedealerdtl = uow.Repository<SCHEME_DEALER_DTL>().GetAll().Where(m => m.DEALERID == DealerId);
+                var schemehdr = uow.Repository<SCHEME_HDR>()
+                    .GetAll()
+                    .Where(m => schemedealerdtl.Any(d => d.SCHEME_ID == m.SCHEME_ID)).ToList();
+                return mapper.Map<List<SCHEME_HDR>, List<SchemeHDRMaster>>(schemehdr);
             }
         }
 
