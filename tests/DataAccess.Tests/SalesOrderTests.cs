@@ -193,22 +193,32 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { scheme.SCHEME_ID }, db.GetSchemeHDRListByDealerId(w.Dealer).Select(s => s.SCHEME_ID));
             Assert.Equal(w.Dealer, (int)db.CheckDealerPartExist(1, w.Dealer + "," + 0, w.PartA + "," + w.PartB).Rows.Cast<DataRow>().Single()["dealer_id"]);
 
-            // Saving it again replaces its slabs; groups are kept.
+            // Saving it again replaces its details: now a group of parts for a group of parties gets its slab.
+            int itemGroup = Sql("insert into dbo.item_group_hdr (itemgrpname, createdon) values ('Items', now()) returning itemgrphdr_id");
+            Sql($"insert into dbo.item_group_dtl (itemgrphdr_id, part_id, createdon) values ({itemGroup}, {w.PartB}, now())");
+            int partyGroup = Sql("insert into dbo.party_group_hdr (partygrpname) values ('Parties') returning partygrphdr_id");
+            Sql($"insert into dbo.party_group_dtl (partygrphdr_id, party_id) values ({partyGroup}, {w.Dealer})");
             SchemeHDRMaster edited = db.GetBySchemHDRId(scheme.SCHEME_ID);
             edited.MODIFYON = DateTime.Now;
             db.AddSchemeApplicator(edited, new List<SchemePartyDetailMaster>(), new List<SchemeItemDetailMaster>(),
                 new List<SchemeSlabDetailMaster> { new SchemeSlabDetailMaster { SCHEME_ID = 0, MIN_QTY = 10, MIN_ITEM = 1, DISCOUNT_RATE_OR_QTY = 7, CREATEDON = DateTime.Now } },
-                new List<SchemeItemGroupMaster> { new SchemeItemGroupMaster { ITEMGROUP_ID = 4 } }, new List<SchemePartyGroupMaster> { new SchemePartyGroupMaster { PARTYGROUP_ID = 9 } }, "UPDATE", w.User, code);
+                new List<SchemeItemGroupMaster> { new SchemeItemGroupMaster { ITEMGROUP_ID = itemGroup } }, new List<SchemePartyGroupMaster> { new SchemePartyGroupMaster { PARTYGROUP_ID = partyGroup } }, "UPDATE", w.User, code);
             Assert.Equal(7m, db.GetSchemeSlabDetailBySchemeId(scheme.SCHEME_ID).Single().DISCOUNT_RATE_OR_QTY);
-            Assert.Equal(4, db.GetSchemeItemGroupList(scheme.SCHEME_ID).Single().ITEMGROUP_ID);
-            Assert.Equal(9, db.GetSchemePartyGroupList(scheme.SCHEME_ID).Single().PARTYGROUP_ID);
+            Assert.Equal(itemGroup, db.GetSchemeItemGroupList(scheme.SCHEME_ID).Single().ITEMGROUP_ID);
+            Assert.Equal(partyGroup, db.GetSchemePartyGroupList(scheme.SCHEME_ID).Single().PARTYGROUP_ID);
             Assert.Empty(db.GetSchemeHDRListByDealerId(w.Dealer));
+            Assert.Equal(new[] { 0m, 7m, 0m }, new[] { db.GetItemLineDiscount(w.PartB, w.Dealer, 1, 9), db.GetItemLineDiscount(w.PartB, w.Dealer, 1, 10), db.GetItemLineDiscount(w.PartA, w.Dealer, 1, 10) }.Select(l => l.DISCOUNT.Value));
 
             SchemeHDRMaster approved = db.GetBySchemHDRId(scheme.SCHEME_ID);
             approved.APPROVE_STATUS = "A";
             db.UpdateScheme(approved);
             Assert.DoesNotContain(db.GetAllSchemeHDRList(2, w.User), s => s.SCHEME_ID == scheme.SCHEME_ID);
             Assert.Contains(db.GetAllSchemeHDRList(3, w.User), s => s.SCHEME_ID == scheme.SCHEME_ID);
+
+            string applyOn = GeographyTests.Unique("Apply");
+            Sql($"insert into dbo.scheme_applicable_on (apply_on_name, isactive, createdon) values ('{applyOn}', 'Y', now())");
+            Assert.Contains(db.GetAllSchemeApplyList("Y"), a => a.APPLY_ON_NAME == applyOn);
+            Assert.DoesNotContain(db.GetAllSchemeApplyList("N"), a => a.APPLY_ON_NAME == applyOn);
 
             // The name check finds a duplicate and lets the scheme's own name pass.
             Assert.True(db.IsSchemeNameAllow(name, 0));
