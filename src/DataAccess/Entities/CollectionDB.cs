@@ -212,6 +212,7 @@ namespace DataAccess.Entities
                     collectionDtl.Columns.Add("CREATEDDATE", typeof(DateTime));
                     collectionDtl.Columns.Add("MODIFIEDBY", typeof(string));
                     collectionDtl.Columns.Add("MODIFIEDDATE", typeof(DateTime));
+                    collectionDtl.Columns.Add("INVOICEID", typeof(int));
                     foreach (CollectionDtlMaster clctnDtlMaster in collectionDtlMasterList)
                     {
                         DataRow physicalStockDtlRow1 = collectionDtl.NewRow();
@@ -237,6 +238,7 @@ namespace DataAccess.Entities
                         {
                             physicalStockDtlRow1[6] = DBNull.Value;
                         }
+                        physicalStockDtlRow1[7] = (object)clctnDtlMaster.INVOICEID ?? DBNull.Value;
 
 
                         collectionDtl.Rows.Add(physicalStockDtlRow1);
