@@ -67,7 +67,9 @@ namespace DataAccess.Tests
         [Fact]
         public void ClaimIsNumberedApprovedListedAndSentToSap()
         {
-            int dealerId = InvoiceTests.NewDealer(out string dealer);
+            string plantCode = "P" + InvoiceTests.Code();
+            int plantId = (int)InvoiceTests.Sql("insert into dbo.cm_plant (org_id, plantcode, isactive, createddate) values (0, @p0, 'Y', now()) returning plant_id", plantCode);
+            int dealerId = InvoiceTests.NewDealer(out string dealer, plantCode);
             int partId = InvoiceTests.NewPart(out string part);
             InvoiceTests.NewInvoice(dealerId, dealer, part, 5, 20);
             Assert.Equal(new[] { partId }, new ClaimDB().GetAllInvoicedPartByDealerId(dealerId).Select(p => p.PART_ID));
@@ -85,6 +87,7 @@ namespace DataAccess.Tests
             Assert.StartsWith("CLM", claimNo);
             ClaimHdrMaster claim = new ClaimDB().GetAllClaimByUserID(userId).Single(c => c.CLAIMNO == claimNo);
             Assert.DoesNotContain(new ClaimDB().GetClaimListApprovelBasedByUserId(userId), c => c.CLAIMID == claim.CLAIMID);
+            Assert.Empty(new ClaimDB().GetAllClaimNotDraftAndPlantId(plantId));
 
             // Submitted, its lines are replaced, an approval step is logged and it waits for approval.
             claim.CLAIMSTATUSID = 1;
@@ -101,6 +104,7 @@ namespace DataAccess.Tests
             Assert.Equal(1, new ClaimDB().getClaimhdrByClaimId(claim.CLAIMID).CLAIMSTATUSID);
             Assert.Equal("sent", InvoiceTests.Sql("select remarks from dbo.claim_approval where claimid = @p0", claim.CLAIMID));
             Assert.Contains(new ClaimDB().GetClaimListApprovelBasedByUserId(userId), c => c.CLAIMNO == claimNo);
+            Assert.Equal(claimNo, new ClaimDB().GetAllClaimNotDraftAndPlantId(plantId).Single().CLAIMNO);
             SAPRejectionOrderDetailMaster rejected = new ClaimDB().GetClaimDetailByClaimno(claimNo).Single();
             Assert.Equal(new object[] { part, 3m }, new object[] { rejected.PARTNUMBER, rejected.REJECTEDQTY });
 

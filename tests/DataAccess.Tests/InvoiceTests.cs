@@ -32,10 +32,10 @@ namespace DataAccess.Tests
         internal static string Code() => new Random().Next(10000000, 99999999).ToString();
 
         // A dealer as SAP sends it: a staged customer (code with leading zeros) moved into the dealer master.
-        internal static int NewDealer(out string code)
+        internal static int NewDealer(out string code, string plantCode = null)
         {
             code = Code();
-            Sql("insert into dbo.sap_dealer_stg (customercode, companyname) values (@p0, @p1)", "0000" + code, GeographyTests.Unique("Dealer"));
+            Sql("insert into dbo.sap_dealer_stg (customercode, companyname, plantcode) values (@p0, @p1, @p2)", "0000" + code, GeographyTests.Unique("Dealer"), plantCode);
             new CollectionDB().InsertStgtoDmsDEALER();
             return (int)Sql("select dealer_id from dbo.adm_dealer where dealercode = @p0", code);
         }
