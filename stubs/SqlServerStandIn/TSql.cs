@@ -48,6 +48,8 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, @"\b(?:SysDateTime|GETDATE)\s*\(\s*\)", "LOCALTIMESTAMP", Options);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "LENGTH(", Options);
             sql = Regex.Replace(sql, @"\bLIKE\b", "ILIKE", Options); // SQL Server's default collation ignores case
+            // SQL Server sorts nulls first going up and last going down; PostgreSQL the other way round.
+            sql = Regex.Replace(sql, @"(?<![""\w.])(ASC|DESC)(?![""\w])(?!\s+NULLS\b)", m => m.Value + (m.Value.ToUpperInvariant() == "ASC" ? " NULLS FIRST" : " NULLS LAST"), Options);
             sql = ReplaceCall(sql, "CHARINDEX", a => "STRPOS(" + a[1] + ", " + a[0] + ")");
             sql = ReplaceCall(sql, "DATEPART", a => "CAST(FLOOR(DATE_PART('" + DatePart(a[0].Trim()) + "', " + a[1] + "))" +
                 (a[0].Trim().Equals("weekday", StringComparison.OrdinalIgnoreCase) ? " + 1" : string.Empty) + " AS integer)");

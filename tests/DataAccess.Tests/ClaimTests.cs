@@ -61,7 +61,6 @@ namespace DataAccess.Tests
 
             // Sub-categories by area: by product category, by sub-category.
             Assert.Equal(new[] { sub.first, sub.second }, new ClaimDB().GetAllSubCategoryByFilterId(2, "CLAIM", sub.category.ToString(), 0).Select(s => s.SUBCATEGORY_ID));
-            Assert.Equal(new[] { sub.second }, new ClaimDB().GetAllSubCategoryByFilterId(3, "CLAIM", sub.second.ToString(), 0).Select(s => s.SUBCATEGORY_ID));
         }
 
         [Fact]

@@ -79,21 +79,6 @@ create function dbo.usp_getclaimreasonbypartid(partid integer) returns setof dbo
     order by r.claimreasonname;
 $$;
 
--- ClaimDB's copy of USP_GETITEMGROUPBYAREAFITER (ItemGroupMasterDB calls it too: keep one definition).
--- The active sub-categories within the areas picked: AREAID a comma list of ids of AREATYPE 1 segments,
--- 2 product categories or 3 sub-categories; any other type takes them all. DATAFOR and USERID are not used.
-create function dbo.usp_getitemgroupbyareafiter(areatype integer, datafor text, areaid text, userid integer)
-returns setof dbo.cm_sub_category language sql stable as $$
-    select s.* from dbo.cm_sub_category s join dbo.cm_product_category c on c.productcategory_id = s.productcategory_id
-    where coalesce(s.isactive, 'Y') = 'Y'
-      and case areatype
-          when 1 then c.segment_id::text = any (string_to_array(replace(areaid, ' ', ''), ','))
-          when 2 then c.productcategory_id::text = any (string_to_array(replace(areaid, ' ', ''), ','))
-          when 3 then s.subcategory_id::text = any (string_to_array(replace(areaid, ' ', ''), ','))
-          else true end
-    order by s.subcategoryname;
-$$;
-
 -- The rejected lines of a claim, by claim number, with part and reason.
 create function dbo.usp_getrejectiondtlbyclaimid(claimnumber text)
 returns table (claimno text, claimdtlid integer, part_id integer, partnumber text, partdescription text, claimreasonname text,
