@@ -17,5 +17,6 @@ namespace BusinessObject
         public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
         public string CTYPENAME { get; set; }
         public string CaseTypeWithApprovalDays { get; set; }
+        public Nullable<int> REVISION { get; set; }
     }
 }
