@@ -204,6 +204,7 @@ namespace DataAccess.Tests
             Assert.Equal(3, db.GetComplaintHDRMasterByComplaintId(id).COMPLAINTSTATUS);
             Assert.Equal("Rejected", db.GetComplaintDTLHistoryByComplaintId(id).First().APPROVALSTATUSNAME);
             Assert.DoesNotContain(db.GetAllComplaintApprovalList(s.Approver2, 1), c => c.COMPLAINTID == id);
+            Assert.ThrowsAny<Exception>(() => db.AddComplaint("APPROVE", db.GetComplaintHDRMasterByComplaintId(id), new List<Complaint_DTLMaster>(), s.Approver2, 0, "late", 0));
         }
 
         [Fact]
@@ -244,7 +245,7 @@ namespace DataAccess.Tests
         [Fact]
         public void TemporaryAttachmentIsKeptOncePerUserDealerAndPart()
         {
-            int user = Sql("select coalesce(max(user_id), 0) + 1000 from adm_user"), dealer = 7, part = 9;
+            int user = NewUser(NewPlant(), out _), dealer = 7, part = 9;
             var db = new CaseTypeMasterDB();
             db.SaveComplaintAttatchment(new TempComplaintAttatchmentMaster { UserId = user, DealerId = dealer, PartId = part, ImageName1 = "1.jpg" });
             db.SaveComplaintAttatchment(new TempComplaintAttatchmentMaster { UserId = user, DealerId = dealer, PartId = part, ImageName1 = "2.jpg", ImageName2 = "3.jpg" });

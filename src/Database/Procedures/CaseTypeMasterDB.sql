@@ -85,8 +85,9 @@ begin
         select * into hdr from dbo.complaint_hdr where complaintid = id;
         select * into step from dbo.complaint_approval a where a.complaintid = id and a.approvalstatus = 0
             and a.approvallevel = coalesce(hdr.approvedlevel, 0) + 1;
-        if step.complaint_appid is null or emp is null or emp not in (step.approvalid, coalesce(step.followupid, 0)) then
-            raise exception 'User % is not the approver of complaint %''s current step', userid, id;
+        if hdr.complaintstatus is distinct from 1 or step.complaint_appid is null or emp is null
+           or emp not in (step.approvalid, coalesce(step.followupid, 0)) then
+            raise exception 'Complaint % waits for no step of user %', id, userid;
         end if;
         update dbo.complaint_approval set approvalstatus = case when upper(actionname) like 'APPROV%' then 1 else 2 end,
             approveddate = localtimestamp, approvedvalue = usp_complaint_insertupdate.approvedvalue,
