@@ -47,10 +47,6 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, TypePattern, m => PostgresType(m.Groups["type"].Value.ToLowerInvariant(), m.Groups["size"].Value), Options);
             sql = Regex.Replace(sql, @"\b(?:SysDateTime|GETDATE)\s*\(\s*\)", "LOCALTIMESTAMP", Options);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "LENGTH(", Options);
-            // A string parameter that EF tests for null or empty (status == null ? ... : ...) comes as an untyped null:
-            // cast it where it is tested first, so that PostgreSQL knows it is text.
-            foreach (string name in Regex.Matches(sql, @"\bLENGTH\(\s*@(\w+)\s*\)", Options).Select(m => m.Groups[1].Value).Distinct())
-                sql = Regex.Replace(sql, @"(?<![@\w])@" + name + @"(?=\s+IS\s+(?:NOT\s+)?NULL\b)", "CAST(@" + name + " AS text)", Options);
             sql = Regex.Replace(sql, @"\bLIKE\b", "ILIKE", Options); // SQL Server's default collation ignores case
             // SQL Server sorts nulls first going up and last going down; PostgreSQL the other way round.
             sql = Regex.Replace(sql, @"(?<![""\w.])(ASC|DESC)(?![""\w])(?!\s+NULLS\b)", m => m.Value + (m.Value.ToUpperInvariant() == "ASC" ? " NULLS FIRST" : " NULLS LAST"), Options);
