@@ -226,6 +226,7 @@ namespace DataAccess.Generic
                 cfg.CreateMap<Invoice_HDRMaster, INVOICE_HDR>();
                 cfg.CreateMap<AccountMaster, CM_ACCOUNT>();
                 cfg.CreateMap<TravelModeMaster, CM_TRAVELMODE>();
+                cfg.CreateMap<DSR_HDRMaster, DSR_HDR>();
                 cfg.CreateMap<DSR_DTLMaster, DSR_DTL>();
                 cfg.CreateMap<TravelComponentMaster, MST_TRAVELCOMPONENT>();
                 cfg.CreateMap<TravelNormsHDRMaster, TRAVELNORMS_HDR>();
