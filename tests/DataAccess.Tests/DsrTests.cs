@@ -80,5 +80,67 @@ namespace DataAccess.Tests
             Assert.Equal((3, "Y", approver), (plan.STATUS.Value, plan.IS_APPROVED, plan.APPROVALID.Value));
             Assert.Empty(hdr.GetDSR_listByUserArea(approver));
         }
+
+        [Fact]
+        public void PlansAreKeptAndListedByCreatorDateAndKind()
+        {
+            var (user, emp, place) = NewUser();
+            DateTime day = DateTime.Today.AddDays(-5);
+            var hdr = new DSR_HDRMDB();
+            string code = GeographyTests.Unique("P");
+            hdr.Insert(new DSR_HDRMaster { PLANCODE = code, PLANDATE = day, CREATERID = user, STATUS = 1 });
+            DSR_HDRMaster plan = hdr.GetBydsr_hdrlist().Single(p => p.PLANCODE == code);
+            plan.REMARKS = "changed";
+            hdr.Update(plan);
+            Assert.Equal(("changed", day), (hdr.GetByPlanHdrId(plan.PLANID).REMARKS, hdr.GetByPlanHdrId(plan.PLANID).PLANDATE.Value));
+
+            var dtl = new DSR_DTLDB();
+            dtl.Insert(new DSR_DTLMaster { PLANID = plan.PLANID, PROSPECTNAME = "Kept", IS_PALNNEDVISIT = "Y" });
+            DSR_DTLMaster visit = dtl.GetAlldsr_dtllist().Single(v => v.PLANID == plan.PLANID);
+            visit.PURPOSE = "Payment";
+            dtl.Update(visit);
+            Assert.Equal(("Kept", "Payment"), (dtl.GetById(visit.DTLPLAN_ID).PROSPECTNAME, dtl.GetPlandtlByPlanDtlId(visit.DTLPLAN_ID).PURPOSE));
+
+            string walkIn = dtl.insertdsrhdrdtl(Header(user, day.AddDays(2)), new List<DSR_DTLMaster> { Visit(place.City, day.AddDays(2).AddHours(9), "Walk", day.AddDays(2).AddHours(9)) }, 1, emp, "UNPLANNED");
+            string planned = Plan(user, emp, day.AddDays(3), Visit(place.City, day.AddDays(3).AddHours(9), "Due"));
+            Assert.Equal(new[] { planned, walkIn, code }, hdr.GetBydsr_hdrlistCreatedId(user).Select(p => p.PLANCODE));
+            string Codes(DateTime? from, DateTime? to, string kind) => string.Join(",", hdr.Getdsr_hdrlist(user.ToString(), from, to, kind).Select(p => p.PLANCODE));
+            Assert.Equal($"{planned},{walkIn},{code}", Codes(null, null, ""));
+            Assert.Equal($"{planned},{code}", Codes(null, null, "PLANNED"));
+            Assert.Equal(walkIn, Codes(null, null, "UNPLANNED"));
+            Assert.Equal($"{walkIn},{code}", Codes(day.AddHours(12), day.AddDays(2).AddHours(1), null));
+            Assert.Equal(2, hdr.GetDSRHdrByCreatorIdAndPlanDate(user, day.AddDays(2)).STATUS);
+        }
+
+        [Fact]
+        public void PlanIsRescheduledAndDeletedUntilVisited()
+        {
+            var (user, emp, place) = NewUser();
+            DateTime day = DateTime.Today.AddDays(-10), next = day.AddDays(1);
+            string code = Plan(user, emp, day, Visit(place.City, day.AddHours(10), "Done"), Visit(place.City, day.AddHours(12), "Missed"));
+            var hdr = new DSR_HDRMDB();
+            var dtl = new DSR_DTLDB();
+            int planId = hdr.GetDSRHdrByCreatorIdAndPlanDate(user, day).PLANID;
+            List<DSR_DTLMaster> visits = dtl.Getdsr_dtllist(planId);
+            Fill(visits[0].DTLPLAN_ID, day.AddHours(10), "ok");
+
+            string moved = hdr.Rescheduledsr_hdr(planId, next, next.AddHours(15), next.AddHours(16), user.ToString(), 2);
+            Assert.NotEqual(code, moved);
+            DSR_HDRMaster newPlan = hdr.GetDSRHdrByCreatorIdAndPlanDate(user, next);
+            Assert.Equal((moved, 2, emp), (newPlan.PLANCODE, newPlan.DAYTYPEID.Value, newPlan.EMP_ID.Value));
+            DSR_DTLMaster copy = dtl.Getdsr_dtllist(newPlan.PLANID).Single();
+            Assert.Equal(("Missed", visits[1].DTLPLAN_ID, next.AddHours(15)), (copy.PROSPECTNAME, copy.R_DTLPLANID.Value, copy.PLANINTIME.Value));
+            Assert.Equal(new int?[] { 2, 3 }, dtl.Getdsr_dtllist(planId).Select(v => v.STATUSNUMBER));
+            Assert.Equal(new[] { place.City }, hdr.getAttachedCityIds(newPlan.PLANID));
+            Assert.Equal("ALREADY EXISTS", hdr.Rescheduledsr_hdr(planId, next, next, next, user.ToString(), 2));
+
+            Assert.Equal(0, hdr.Deletedsr_hdr(planId, code));
+            Assert.Equal(0, hdr.Deletedsr_hdr(newPlan.PLANID, code));
+            Assert.Equal(1, hdr.Deletedsr_hdr(newPlan.PLANID, moved));
+            Assert.Null(hdr.GetByPlanHdrId(newPlan.PLANID));
+            Assert.Empty(dtl.GetAlldsr_dtllist(moved));
+            Assert.Empty(hdr.getAttachedCityIds(newPlan.PLANID));
+            Assert.Equal(2, dtl.Getdsr_dtllist(planId).Count);
+        }
     }
 }
