@@ -103,6 +103,12 @@ namespace DataAccess.Tests
 
             string walkIn = dtl.insertdsrhdrdtl(Header(user, day.AddDays(2)), new List<DSR_DTLMaster> { Visit(place.City, day.AddDays(2).AddHours(9), "Walk", day.AddDays(2).AddHours(9)) }, 1, emp, "UNPLANNED");
             string planned = Plan(user, emp, day.AddDays(3), Visit(place.City, day.AddDays(3).AddHours(9), "Due"));
+            DSR_HDRMaster due = hdr.GetDSRHdrByCreatorIdAndPlanDate(user, day.AddDays(3)), edit = Header(user, day.AddDays(3));
+            DSR_DTLMaster dueVisit = dtl.Getdsr_dtllist(due.PLANID).Single();
+            (edit.PLANID, edit.REMARKS, dueVisit.PURPOSE) = (due.PLANID, "edited", "Demo");
+            Assert.Equal(planned, dtl.insertdsrhdrdtl(edit, new List<DSR_DTLMaster> { dueVisit, Visit(place.City, day.AddDays(3).AddHours(11), "Extra") }, 2, emp, "PLANNED"));
+            Assert.Equal(new[] { "Due:Demo", "Extra:Order" }, dtl.Getdsr_dtllist(due.PLANID).Select(v => v.PROSPECTNAME + ":" + v.PURPOSE));
+            Assert.Equal("edited", hdr.GetByPlanHdrId(due.PLANID).REMARKS);
             Assert.Equal(new[] { planned, walkIn, code }, hdr.GetBydsr_hdrlistCreatedId(user).Select(p => p.PLANCODE));
             string Codes(DateTime? from, DateTime? to, string kind) => string.Join(",", hdr.Getdsr_hdrlist(user.ToString(), from, to, kind).Select(p => p.PLANCODE));
             Assert.Equal($"{planned},{walkIn},{code}", Codes(null, null, ""));
