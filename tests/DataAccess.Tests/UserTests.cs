@@ -165,9 +165,11 @@ namespace DataAccess.Tests
         {
             UserMaster user = NewUser(null), other = NewUser(null);
             DateTime day1 = DateTime.Today.AddDays(-3), day2 = DateTime.Today.AddDays(-1);
-            // DSR_HDRMDB.Insert can't map DSR_HDRMaster yet (its DSR area's job): the plan header goes in by SQL.
-            int Plan(UserMaster u, DateTime day) =>
-                Sql($"insert into dbo.dsr_hdr (plandate, createrid, plancode) values ('{day:yyyy-MM-dd}', {u.USER_ID}, 'DSR') returning planid");
+            int Plan(UserMaster u, DateTime day)
+            {
+                new DSR_HDRMDB().Insert(new DSR_HDRMaster { PLANDATE = day, CREATERID = u.USER_ID, PLANCODE = "DSR" });
+                return new DSR_HDRMDB().GetExistingDsrForDate(day, u.USER_ID).PLANID;
+            }
             void Visit(int planId, string planned, DateTime? checkIn) =>
                 new DSR_DTLDB().Insert(new DSR_DTLMaster { PLANID = planId, IS_PALNNEDVISIT = planned, CHECKINTIME = checkIn });
             int plan1 = Plan(user, day1), plan2 = Plan(user, day2), otherPlan = Plan(other, day2);
