@@ -87,6 +87,10 @@ namespace DataAccess.Tests
                 orderVsSale.OrderBy(x => x["DEALER_ID"]).Select(x => Values(x, "DEALER_ID", "ORDERQTY", "ORDERVALUE", "SALEQTY", "SALEVALUE")));
             Assert.Equal(w.A.DEALER_ID, Rows(r.GetOrderVsSale(Today, Today, w.User, 3, w.PlaceA.State.ToString(), "")).Single()["DEALER_ID"]);
             Assert.Empty(Rows(r.GetOrderVsSale(Today.AddDays(1), null, w.User, null, null, "")));
+            // A user whose only area is A's city sees A; B's own user sees B; a user of another plant sees none.
+            Assert.Equal(w.A.DEALER_ID, Rows(r.GetOrderVsSale(Today, Today, DealerTests.NewUser(w.Plant, w.PlaceA.City), null, null, "")).Single()["DEALER_ID"]);
+            Assert.Equal(w.B.DEALER_ID, Rows(r.GetOrderVsSale(Today, Today, InvoiceTests.NewUser(w.B.DEALER_ID), null, null, "")).Single()["DEALER_ID"]);
+            Assert.Empty(Rows(r.GetOrderVsSale(Today, Today, DealerTests.NewUser(DealerTests.NewPlant(out _), w.PlaceA.City), null, null, "")));
 
             Assert.Equal(new object[] { w.A.DEALER_ID, 1000m, 180m, 18m }, Values(Rows(r.GetTgtVsAch(Today, Today, w.User, null, null, "")).Single(), "DEALER_ID", "TARGET", "ACHIEVEMENT", "ACHIEVEMENTPER"));
             Assert.Equal(new object[] { w.PartA, 2m, 180m, 1 }, Values(Rows(r.GetProductWiseSale(Today, Today, w.User, null, null, "")).Single(), "PART_ID", "SALEQTY", "SALEVALUE", "DEALERS"));

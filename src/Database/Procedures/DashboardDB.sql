@@ -89,7 +89,8 @@ begin
 end $$;
 
 -- The sales dashboard: the orders (drafts, status 1, and placed ones) that a user may see over the period,
--- by status with their count and value, then by dealer the placed order value against the sale value.
+-- by status with their count and value, then by dealer the placed order value against the sale value;
+-- SCREENNO names the page.
 create function dbo.usp_dashboard_getsaleordersummary(fromdate timestamp default null, todate timestamp default null,
     segmentid integer default null, userid integer default null, areatypeid integer default null, areaid text default null,
     screenno integer default null)

@@ -3,7 +3,7 @@
 -- (placed, status above 1) and invoices dated between the dates (either may be null).
 
 -- The sale order details: each line of the placed orders with its dealer, part, ordered, billed and pending
--- quantity and value. DATAFOR names the calling page.
+-- quantity and value. DATAFOR names the calling page (the other reports' callers don't pass it).
 create function dbo.usp_dashboard_getsaleorderdetails(fromdate timestamp, todate timestamp, userid integer,
     areatypeid integer, areaid integer, datafor text default '')
 returns setof refcursor language plpgsql as $$
@@ -20,7 +20,7 @@ end $$;
 
 -- Order against sale: by dealer, the quantity and value ordered and invoiced.
 create function dbo.usp_dashboard_ordervssale(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid text, datafor text default '')
+    areatypeid integer, areaid text)
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'ordervssale';
 begin
@@ -37,7 +37,7 @@ end $$;
 -- Target against achievement: by dealer, the monthly targets of the months in the period, the sale value
 -- invoiced and the share of the target achieved (percent, null without a target).
 create function dbo.usp_dashboard_tgtvsach(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid text, datafor text default '')
+    areatypeid integer, areaid text)
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'tgtvsach';
 begin
@@ -56,7 +56,7 @@ end $$;
 
 -- Product-wise sale: by part, the quantity and value invoiced and the number of dealers it went to.
 create function dbo.usp_dashboard_productwisesale(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid text, datafor text default '')
+    areatypeid integer, areaid text)
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'products';
 begin
@@ -69,7 +69,7 @@ end $$;
 
 -- The sale register: each invoice line with its invoice, dealer, part, quantity, price, value, taxes and total.
 create function dbo.usp_dashboard_saleregister(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid text, datafor text default '')
+    areatypeid integer, areaid text)
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'register';
 begin
@@ -102,7 +102,7 @@ end $$;
 -- Pending DA: the SAP delivery allocations (DIN) still pending (DIN pending quantity above 0) of the dealers
 -- the user may see (by customer number without leading zeros), synced between the dates.
 create function dbo.usp_dashboard_pendingda(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid text, datafor text default '')
+    areatypeid integer, areaid text)
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'pendingda';
 begin
