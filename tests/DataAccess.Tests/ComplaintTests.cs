@@ -116,7 +116,7 @@ namespace DataAccess.Tests
         }
 
         // A case type of a plant whose zone needs two approvers in turn; the complaint's city lies in that zone.
-        sealed class Setup
+        internal sealed class Setup
         {
             public int PlantId = NewPlant(), CtypeId = NewComplaintType(), CaseTypeId, CityId, DealerId, PartId, InvoiceId, Raiser, Approver1, Approver2, Emp1, Emp2;
             public Setup()

@@ -27,7 +27,7 @@ namespace DataAccess.Tests
         }
 
         // A plant with a city in it, a user whose area is that city, a dealer there and two parts of the plant.
-        private sealed class World
+        internal sealed class World
         {
             public int Plant, City, User, Dealer, Address, PartA, PartB;
             public World()
