@@ -2,14 +2,16 @@
 
 -- Whether a report row (of a plant, a city and a dealer) is the user's to see: of the user's plant (dbo.emp_userplant;
 -- any plant for a user without one), of the user's own dealer for a dealer's login, and in a city that AREATYPEID and
--- AREAID select (dbo.usp_getgeographybyareafiter; no AREAID, '' or '0' for every city).
+-- AREAID select (dbo.usp_getgeographybyareafiter; no AREAID, '' or '0' for every city). In plpgsql, as UserAreaDB.sql
+-- loads after this file.
 create function dbo.rpt_co_inscope(userid integer, areatypeid text, areaid text, plantid integer, cityid integer, dealerid integer)
-returns boolean language sql stable as $$
-    select (dbo.emp_userplant($1) is null or dbo.emp_userplant($1) = $4)
+returns boolean language plpgsql stable as $$
+begin
+    return (dbo.emp_userplant($1) is null or dbo.emp_userplant($1) = $4)
        and coalesce((select u.dealer_id from dbo.adm_user u where u.user_id = $1), $6) is not distinct from $6
        and (coalesce($3, '') in ('', '0')
             or $5 in (select g.city_id from dbo.usp_getgeographybyareafiter(nullif($2, '')::integer, 'REPORT', $3, $1) g));
-$$;
+end $$;
 
 -- Complaints raised between the dates (either may be null) in the user's scope (dbo.rpt_co_inscope), of the case types
 -- in CASETYPEID (comma separated; empty or '0' for all), with what the complaint reports show: customer, place, zone,
