@@ -3,8 +3,10 @@
 -- Whether a dealer is within a report's reach: its default address in a city that AREATYPEID/AREAID select
 -- (usp_getgeographybyareafiter; any city without AREAID) and seen by the user (any user without USERID): a
 -- dealer's user sees that dealer, others the dealers of their plant or in their areas (a user with no plant all).
-create function dbo.rptc_dealerinscope(dealerid integer, userid integer, areatypeid text, areaid text) returns boolean language sql stable as $$
-    select (coalesce(areaid, '') = '' or exists (select 1 from dbo.adm_dealer_address a
+-- (plpgsql: usp_getgeographybyareafiter is made by UserAreaDB.sql, which loads after this file.)
+create function dbo.rptc_dealerinscope(dealerid integer, userid integer, areatypeid text, areaid text) returns boolean language plpgsql stable as $$
+begin
+    return (coalesce(areaid, '') = '' or exists (select 1 from dbo.adm_dealer_address a
                 join dbo.usp_getgeographybyareafiter(nullif(areatypeid, '')::integer, 'REPORT', areaid, userid) g on g.city_id = a.city_id
                 where a.dealer_id = rptc_dealerinscope.dealerid and a.is_default = 'Y'))
        and (userid is null or exists (select 1 from dbo.adm_user u, dbo.adm_dealer d
@@ -13,7 +15,7 @@ create function dbo.rptc_dealerinscope(dealerid integer, userid integer, areatyp
                       else dbo.emp_userplant(userid) is null or d.plant_id = dbo.emp_userplant(userid)
                         or exists (select 1 from dbo.adm_dealer_address a join dbo.adm_user_area ua on ua.city_id = a.city_id
                                    where a.dealer_id = d.dealer_id and ua.user_id = u.user_id and ua.isactive = 'Y') end));
-$$;
+end $$;
 
 -- Whether a date falls in the days from FROMDATE to TODATE (an open end when null).
 create function dbo.rptc_indates(d timestamp, fromdate timestamp, todate timestamp) returns boolean language sql immutable as $$
@@ -32,7 +34,7 @@ create function dbo.rptc_claims(fromdate timestamp, todate timestamp, userid int
 returns setof dbo.claim_hdr language sql stable as $$
     select c.* from dbo.claim_hdr c
     where coalesce(c.claimstatusid, 0) <> 0 and dbo.rptc_indates(c.claimdate, fromdate, todate)
-      and (coalesce(claimnumber, '') = '' or c.claimno = claimnumber) and (claimid is null or c.claimid = rptc_claims.claimid)
+      and (coalesce(claimnumber, '') = '' or c.claimno = claimnumber) and (rptc_claims.claimid is null or c.claimid = rptc_claims.claimid)
       and dbo.rptc_dealerinscope(c.dealerid, userid, areatypeid, areaid);
 $$;
 
