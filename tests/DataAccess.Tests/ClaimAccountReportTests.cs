@@ -84,6 +84,9 @@ namespace DataAccess.Tests
             f.CaseTypeId = id;
             var reasons = Rows(Db.GetRecivedRejectedWiseClaimSummary(f)).ToDictionary(r => (int)r["claimreasonid"], r => (decimal)r["diffqty"]);
             Assert.Equal((1m, 0m), (reasons[r1], reasons[r2]));
+            f.AREAID = -1;
+            Assert.Empty(Rows(Db.GetSaleReturnClaimSummary(f)));
+            f.AREAID = w.City;
             f.USER_ID = w.Outsider;
             Assert.Empty(Rows(Db.GetSaleReturnClaimSummary(f)));
         }

@@ -146,10 +146,10 @@ returns setof refcursor language plpgsql as $$
 declare summary refcursor; lines refcursor;
 begin
     open summary for
-    select s.dealer_id, s.dealercode, s.dealername, sum(s.dr - s.cr) filter (where s.postingdate::date < fromdate::date) openingbalance,
-        sum(s.dr) filter (where dbo.rptc_indates(s.postingdate, fromdate, todate)) debitamount,
-        sum(s.cr) filter (where dbo.rptc_indates(s.postingdate, fromdate, todate)) creditamount,
-        sum(s.dr - s.cr) filter (where dbo.rptc_indates(s.postingdate, null, todate)) closingbalance
+    select s.dealer_id, s.dealercode, s.dealername, coalesce(sum(s.dr - s.cr) filter (where s.postingdate::date < fromdate::date), 0) openingbalance,
+        coalesce(sum(s.dr) filter (where dbo.rptc_indates(s.postingdate, fromdate, todate)), 0) debitamount,
+        coalesce(sum(s.cr) filter (where dbo.rptc_indates(s.postingdate, fromdate, todate)), 0) creditamount,
+        coalesce(sum(s.dr - s.cr) filter (where dbo.rptc_indates(s.postingdate, null, todate)), 0) closingbalance
     from dbo.rptc_statement(userid, areatypeid, areaid) s
     group by s.dealer_id, s.dealercode, s.dealername order by s.dealername;
     return next summary;
