@@ -1,12 +1,12 @@
 -- Procedures that ReportMasterDB calls: claim, account, DSR, travel and scheme reports.
 
 -- Whether a dealer is within a report's reach: its default address in a city that AREATYPEID/AREAID select
--- (usp_getgeographybyareafiter; any city without AREAID) and seen by the user (any user without USERID): a
+-- (usp_getgeographybyareafiter; any city without AREAID, or with '' or '0') and seen by the user (any user without USERID): a
 -- dealer's user sees that dealer, others the dealers of their plant or in their areas (a user with no plant all).
 -- (plpgsql: usp_getgeographybyareafiter is made by UserAreaDB.sql, which loads after this file.)
 create function dbo.rptc_dealerinscope(dealerid integer, userid integer, areatypeid text, areaid text) returns boolean language plpgsql stable as $$
 begin
-    return (coalesce(areaid, '') = '' or exists (select 1 from dbo.adm_dealer_address a
+    return (coalesce(areaid, '') in ('', '0') or exists (select 1 from dbo.adm_dealer_address a
                 join dbo.usp_getgeographybyareafiter(nullif(areatypeid, '')::integer, 'REPORT', areaid, userid) g on g.city_id = a.city_id
                 where a.dealer_id = rptc_dealerinscope.dealerid and a.is_default = 'Y'))
        and (userid is null or exists (select 1 from dbo.adm_user u, dbo.adm_dealer d
@@ -207,7 +207,7 @@ end $$;
 
 -- Daily sales tracking: per employee and plan day, the visits planned and unplanned, those checked in, the first
 -- check-in and last check-out, and the orders booked on the plan; plans of the user's plant (all for a user with no
--- plant), counting the visits in the cities that AREATYPEID/AREAID select (all without AREAID).
+-- plant), counting the visits in the cities that AREATYPEID/AREAID select (all without AREAID, or with '' or '0').
 create function dbo.usp_dsr_dailysalestracking(fromdate timestamp default null, todate timestamp default null, areatypeid text default null,
     areaid text default null, userid text default null)
 returns setof refcursor language plpgsql as $$
@@ -222,7 +222,7 @@ begin
     from dbo.dsr_hdr h join dbo.cm_emp e on e.emp_id = h.emp_id join dbo.dsr_dtl l on l.planid = h.planid
     where dbo.rptc_indates(h.plandate, fromdate, todate)
       and (uid is null or dbo.emp_userplant(uid) is null or coalesce(h.plantid, e.plant_id) = dbo.emp_userplant(uid))
-      and (coalesce(areaid, '') = '' or l.cityid in (select g.city_id from dbo.usp_getgeographybyareafiter(nullif(areatypeid, '')::integer, 'REPORT', areaid, uid) g))
+      and (coalesce(areaid, '') in ('', '0') or l.cityid in (select g.city_id from dbo.usp_getgeographybyareafiter(nullif(areatypeid, '')::integer, 'REPORT', areaid, uid) g))
     group by e.emp_id, e.empcode, e.empname, h.planid, h.plancode, h.plandate
     order by h.plandate::date, e.empname;
     return next c;
