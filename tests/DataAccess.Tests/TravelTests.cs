@@ -1,0 +1,309 @@
+using BusinessObject;
+using DataAccess.Entities;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Xunit;
+
+namespace DataAccess.Tests
+{
+    // Travel modes, approval mappings, travel norms and travel expenses, called as the DMS web site calls them.
+    // Travel components, city classes and DSR plans and visits (dsr_hdr, dsr_dtl) are made by plain SQL.
+    public class TravelTests
+    {
+        static int Sql(string sql, params object[] values) => EmployeeTests.Sql(sql, values);
+
+        static int NewDesignation(out string name)
+        {
+            string n = name = GeographyTests.Unique("Designation");
+            new DesignationDB().AddDesignation(new DesignationMaster { DESIGNATIONNAME = n, ISACTIVE = "Y" });
+            return new DesignationDB().GetAllDesignation().Single(d => d.DESIGNATIONNAME == n).DESIGNATION_ID;
+        }
+
+        static int NewUser(int designationId, int plantId, out string code)
+        {
+            code = Guid.NewGuid().ToString("N").Substring(0, 10);
+            new EmployeeDB().AddEmployee(new EmployeeMaster { EMPCODE = code, EMPNAME = code, PLANT_ID = plantId, DESIGNATION_ID = designationId, EMAIL = code + "@t.in", ISACTIVE = "Y" }, new List<Employee_Address>());
+            int empId = new EmployeeDB().GetByEmailId(code + "@t.in").EMP_ID;
+            new UserDB().AddUser(new UserMaster { USERCODE = code, EMP_ID = empId, ISACTIVE = "Y" }, new List<MenuPermissionMapMaster>());
+            return new UserDB().GetByUserCode(code).USER_ID;
+        }
+
+        static int NewUser(int designationId) => NewUser(designationId, EmployeeTests.NewPlant(), out _);
+
+        static int NewMode(out string name)
+        {
+            string n = name = GeographyTests.Unique("Mode");
+            new TravelModeDB().Insert(new TravelModeMaster { TRAVELMODENAME = n, RATE = 8, ISACTIVE = "Y", MODETYPE = "ROAD" });
+            return new TravelModeDB().GetAllTravelMode().Single(m => m.TRAVELMODENAME == n).TRAVELMODEID;
+        }
+
+        static int NewComponent(string cityClass, string status = "Y") =>
+            Sql("insert into dbo.mst_travelcomponent (coponentname, isactive, iscityclasscomp) values (@p0, @p1, @p2) returning travelcompid", GeographyTests.Unique("Comp"), status, cityClass);
+
+        static string Xml<T>(params T[] rows)
+        {
+            var writer = new StringWriter();
+            new XmlSerializer(typeof(List<T>)).Serialize(writer, rows.ToList());
+            return writer.ToString();
+        }
+
+        static TravelExpHDRMaster Expense(int userId, DateTime from, int status = 1, int id = 0) => new TravelExpHDRMaster
+        {
+            TRVLEXPID = id, FROMDATE = from, TODATE = from.AddDays(1), UserCode = "u", CREATEDID = userId, CREATEDBY = "t", TOTAL_AMOUNT = 0, mode = "SAVE",
+            STATUS = status, REMARKS = "", XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
+        };
+
+        static int Id(string code) => Sql("select trvlexpid from dbo.travel_exp_hdr where travelexpcode = @p0", code);
+
+        static TravelNormsHDRMaster NormHeader(int designationId) =>
+            new TravelNormsHDRMaster { DESIGNATIONID = designationId, TRAVELNORMSCODE = "", ISACTIVE = "Y", CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" };
+
+        static TravelNormsDTLMaster Amount(int comp, int? cityClass, decimal amount, int normId = 0) => new TravelNormsDTLMaster
+            { TRAVELNORMSID = normId, TRAVELCOMPID = comp, CITYCLASSID = cityClass, TRAVELAMOUNT = amount, CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" };
+
+        static string Norm(TravelNormsHDRMaster header, int[] modes, params TravelNormsDTLMaster[] amounts) => new TravelNormsDB().AddTravelNorm(header, amounts.ToList(),
+            modes.Select(m => new TravelNorms_ModeMapMaster { TRAVELNORMSID = header.TRAVELNORMSID, TRAVELMODEID = m, CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" }).ToList());
+
+        [Fact]
+        public void TravelModeIsAddedEditedListedAndNameChecked()
+        {
+            int id = NewMode(out string name);
+            TravelModeMaster mode = new TravelModeDB().GetByTravelModeId(id);
+            Assert.Equal(new object[] { name, 8m, "ROAD" }, new object[] { mode.TRAVELMODENAME, mode.RATE, mode.MODETYPE });
+            Assert.False(new TravelModeDB().IsTravelModeNameAllow(name, 0));
+            Assert.True(new TravelModeDB().IsTravelModeNameAllow(name, id));
+
+            mode.TRAVELMODENAME = GeographyTests.Unique("Train");
+            mode.ISACTIVE = "N";
+            new TravelModeDB().Update(mode);
+            Assert.Equal(mode.TRAVELMODENAME, new TravelModeDB().GetByTravelModeId(id).TRAVELMODENAME);
+            Assert.DoesNotContain(new TravelModeDB().GetAllTravelModeByStatus("Y"), m => m.TRAVELMODEID == id);
+            Assert.Equal(mode.TRAVELMODENAME.ToUpper(), new TravelModeDB().GetAllTravelModeByStatus("").Single(m => m.TRAVELMODEID == id).TRAVELMODENAME);
+        }
+
+        [Fact]
+        public void ApprovalMappingIsAddedEditedListedAndDeleted()
+        {
+            int designation = NewDesignation(out _), first = NewDesignation(out _), second = NewDesignation(out _);
+            Assert.False(new TravelModeDB().IsMappingExist(designation));
+            new TravelModeDB().AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = designation, ISACTIVE = "Y" },
+                new List<TravelApprovalDtlMaster> { new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = first, APPROVALLEVEL = 1, ISFINALAPPROVAL = "Y" } });
+            Assert.True(new TravelModeDB().IsMappingExist(designation));
+            int id = new TravelModeDB().GetAllTravelApprovalDegignationMapping().Single(m => m.DESIGNATIONID == designation).TVLAPPROVALID;
+
+            TravelApprovalHdrMaster mapping = new TravelModeDB().GetTravelApprovalDegignationMappingById(id);
+            Assert.Equal(first, mapping.travelApprovalDtlMasterLsit.Single().APPROVAL_DESIGNATIONID);
+            new TravelModeDB().AddTravelApprovalDegignationMapping(mapping, new List<TravelApprovalDtlMaster> {
+                new TravelApprovalDtlMaster { TVLAPPROVALID = id, APPROVAL_DESIGNATIONID = first, APPROVALLEVEL = 1, ISFINALAPPROVAL = "N" },
+                new TravelApprovalDtlMaster { TVLAPPROVALID = id, APPROVAL_DESIGNATIONID = second, APPROVALLEVEL = 2, ISFINALAPPROVAL = "Y" } });
+            Assert.Equal(new int?[] { first, second }, new TravelModeDB().GetTravelApprovalDegignationMappingById(id).travelApprovalDtlMasterLsit.OrderBy(d => d.APPROVALLEVEL).Select(d => d.APPROVAL_DESIGNATIONID));
+
+            new TravelModeDB().DeleteTravelApprovalDesignationMapping(id);
+            Assert.Equal("N", new TravelModeDB().GetTravelApprovalDegignationMappingById(id).ISACTIVE);
+            Assert.DoesNotContain(new TravelModeDB().GetAllTravelApprovalDegignationMapping(), m => m.TVLAPPROVALID == id);
+        }
+
+        [Fact]
+        public void TravelNormIsSavedWithAmountsAndModesReadListedAndDeleted()
+        {
+            int designation = NewDesignation(out string designationName), mode = NewMode(out _);
+            int flat = NewComponent("N"), byClass = NewComponent("Y"), unused = NewComponent("N"), inactive = NewComponent("N", "N");
+            int cityClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
+            string code = Norm(NormHeader(designation), new[] { mode }, Amount(flat, null, 150), Amount(byClass, cityClass, 900));
+            Assert.StartsWith("TN", code);
+            TravelNormsHDRMaster norm = new TravelNormsDB().GetAllTravelNorms().Single(n => n.TRAVELNORMSCODE == code);
+            Assert.Equal(designationName, norm.DesignationName);
+            int id = norm.TRAVELNORMSID;
+            Assert.Equal(designation, new TravelNormsDB().GetByTravelNormId(id).DESIGNATIONID);
+
+            // Components by status and city class, with this norm's amounts of components that have no city class.
+            List<TravelComponentMaster> flats = new TravelNormsDB().GetAllTravelComponetByStatus("Y", "N", id);
+            Assert.Equal(150m, flats.Single(c => c.TRAVELCOMPID == flat).TravelAmount);
+            Assert.Null(flats.Single(c => c.TRAVELCOMPID == unused).TravelAmount);
+            Assert.DoesNotContain(flats, c => c.TRAVELCOMPID == inactive || c.TRAVELCOMPID == byClass);
+            Assert.Contains(new TravelNormsDB().GetAllTravelComponetByStatus("", "N", id), c => c.TRAVELCOMPID == inactive);
+            Assert.Null(new TravelNormsDB().GetAllTravelComponetByStatus("Y", "Y", id).Single(c => c.TRAVELCOMPID == byClass).TravelAmount);
+            Assert.Equal(new[] { flat }, new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N").Select(c => c.TRAVELCOMPID));
+            TravelNormsDTLMaster classAmount = new TravelNormsDB().GetAllTravelNormsDTLByTravelNormId(id).Single();
+            Assert.Equal(new object[] { byClass, cityClass, 900m }, new object[] { classAmount.TRAVELCOMPID, classAmount.CITYCLASSID, classAmount.TRAVELAMOUNT });
+            Assert.Equal(new[] { mode }, new TravelNormsDB().GetAllTravelNormsModeMapByTravelNormId(id).Select(m => m.TRAVELMODEID));
+
+            // Saved again, it keeps its code and gets its rows replaced.
+            norm.MODIFIEDBY = "u";
+            Assert.Equal(code, Norm(norm, new int[0], Amount(flat, null, 200, id)));
+            Assert.Equal(200m, new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N").Single().TravelAmount);
+            Assert.Empty(new TravelNormsDB().GetAllTravelNormsDTLByTravelNormId(id));
+            Assert.Empty(new TravelNormsDB().GetAllTravelNormsModeMapByTravelNormId(id));
+
+            new TravelNormsDB().DeleteTravelNorms(id);
+            Assert.Null(new TravelNormsDB().GetByTravelNormId(id));
+            Assert.Empty(new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N"));
+        }
+
+        [Fact]
+        public void ExpenseIsSavedWithItsLinesAndShowsTheNormBesideTheClaim()
+        {
+            int designation = NewDesignation(out _), mode = NewMode(out _), tiffin = NewComponent("N"), lodging = NewComponent("Y");
+            int cityClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
+            int otherClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('B', 'Y') returning cityclass_id");
+            DealerTests.Place place = DealerTests.NewCity();
+            Sql("update dbo.cm_city set cityclass_id = @p0 where city_id = @p1", cityClass, place.City);
+            Norm(NormHeader(designation), new[] { mode }, Amount(tiffin, null, 150), Amount(lodging, cityClass, 900), Amount(lodging, otherClass, 500));
+            int userId = NewUser(designation);
+            Assert.Equal(new[] { mode }, new TravelExpenseDB().GetNormDTLById(userId).Select(m => m.TRAVELMODEID));
+
+            DateTime day = new DateTime(2026, 3, 2);
+            TravelExpHDRMaster expense = Expense(userId, day);
+            expense.TOTAL_AMOUNT = 1500;
+            expense.XmltravelDetails = Xml(new TravelExpDetailMaster { DATE = day, TIME = new TimeSpan(9, 30, 0), SOURCE = "Pune", DESTINATION = "Nashik", TRAVELMODEID = mode, FARE = 200, DISTANCE = 25 });
+            expense.XmlFareDetails = Xml(new TravelFareMaster { FROMSTATION = place.City, TOSTATION = place.City, DEPDATE = day, DEPTIME = "08:00", TRAVELMODE = mode, TICKETNO = "T1", FARE = 160 });
+            expense.XmllodgingDetails = Xml(new TravelLodgingMaster { CITYID = place.City, FROMDATE = day, TODATE = day.AddDays(1), NIGHTSPENT = 1, AMOUNT = 1000, BILLNO = "B7" });
+            expense.XmltiffinDetails = Xml(new TravelTiffinMaster { EXPDATE = day, AMOUNT = 120, REMARK = "lunch" });
+            expense.XmlotherDetails = Xml(new TravelOtherMaster { DATE = day, OTHEREXP_AMOUNT = 20, REMARK = "toll" });
+            expense.NormedValist = new List<NormedValue> {
+                new NormedValue { key = tiffin.ToString(), NormValue = 150, ActualValue = 120 },
+                new NormedValue { key = lodging.ToString(), NormValue = 900, ActualValue = 1000 } };
+            string code = new TravelExpenseDB().InsertTravelExpenses(expense);
+            Assert.StartsWith("TRV", code);
+            int id = Id(code);
+
+            TravelExpHDRMaster saved = new TravelExpenseDB().GetByTravelExpId(id);
+            Assert.Equal(new object[] { day, 1500m, userId, 1 }, new object[] { saved.FROMDATE, saved.TOTAL_AMOUNT, saved.CREATEDID, saved.STATUS });
+            Assert.Equal(new[] { code }, new TravelExpenseDB().GetTravelExpenseByUserId(userId).Select(e => e.TRAVELEXPCODE));
+            TravelExpDetailMaster travel = new TravelExpenseDB().GetTravelExpBytrvlexpId(id).Single();
+            Assert.Equal(new object[] { "Nashik", new TimeSpan(9, 30, 0), 200m, 25m }, new object[] { travel.DESTINATION, travel.TIME, travel.FARE, travel.DISTANCE });
+            Assert.Equal("T1", new TravelExpenseDB().GetFareBytrvlexpId(id).Single().TICKETNO);
+            Assert.Equal(new object[] { 1000m, "B7", 1 }, new TravelExpenseDB().GetLodgingExpBytrvlexpId(id).Select(l => new object[] { l.AMOUNT, l.BILLNO, l.NIGHTSPENT }).Single());
+            Assert.Equal("lunch", new TravelExpenseDB().GetTiffinExpBytrvlexpId(id).Single().REMARK);
+            Assert.Equal(20m, new TravelExpenseDB().GetOtherExpBytrvlexpId(id).Single().OTHEREXP_AMOUNT);
+            Assert.Equal("toll", new TravelExpenseDB().TravelOtherExpBytravelCode(code).Single().REMARK);
+
+            // The norm's allowed value (the lodging city's class) beside the claimed one; allowed in all: each claim up to its norm.
+            List<TravelExpNormedValMaster> norms = new TravelExpenseDB().GetTravelNormedValue(id, userId);
+            Assert.Equal(new object[] { 150m, 120m }, new object[] { norms.Single(n => n.TRAVELCOMPID == tiffin).NORMVALUE, norms.Single(n => n.TRAVELCOMPID == tiffin).ACTUALVALUE });
+            Assert.Equal(new object[] { 900m, 1000m }, new object[] { norms.Single(n => n.TRAVELCOMPID == lodging).NORMVALUE, norms.Single(n => n.TRAVELCOMPID == lodging).ACTUALVALUE });
+            TravelExpNormedValMaster allowed = new TravelExpenseDB().GetAllowNormedValue(id, userId);
+            Assert.Equal(new object[] { 1020m, 1120m }, new object[] { allowed.NORMVALUE, allowed.ACTUALVALUE });
+
+            // A date it covers is taken; saved again, its lines are replaced.
+            Assert.Equal("EXIST", new TravelExpenseDB().IsTravelDateExist(userId, day.AddDays(1)));
+            Assert.Equal("NOTEXIST", new TravelExpenseDB().IsTravelDateExist(userId, day.AddDays(2)));
+            TravelExpHDRMaster edit = Expense(userId, day, 1, id);
+            edit.XmltiffinDetails = Xml(new TravelTiffinMaster { EXPDATE = day, AMOUNT = 90 }, new TravelTiffinMaster { EXPDATE = day.AddDays(1), AMOUNT = 60 });
+            Assert.Equal(code, new TravelExpenseDB().InsertTravelExpenses(edit));
+            Assert.Equal(150m, new TravelExpenseDB().GetTiffinExpBytrvlexpId(id).Sum(t => t.AMOUNT));
+            Assert.Empty(new TravelExpenseDB().GetLodgingExpBytrvlexpId(id));
+            Assert.Null(new TravelExpenseDB().GetTravelNormedValue(id, userId).Single(n => n.TRAVELCOMPID == tiffin).ACTUALVALUE);
+        }
+
+        [Fact]
+        public void ExpenseIsClaimedAgainstTheUsersDsrVisits()
+        {
+            int userId = NewUser(NewDesignation(out _));
+            DateTime day = new DateTime(2026, 4, 6);
+            int plan = Sql("insert into dbo.dsr_hdr (plancode, plandate, createrid, status) values ('DSR', @p0, @p1, 1) returning planid", day, userId);
+            int later = Sql("insert into dbo.dsr_hdr (plancode, plandate, createrid, status) values ('DSR', @p0, @p1, 1) returning planid", day.AddDays(9), userId);
+            const string visit = "insert into dbo.dsr_dtl (planid, prospectname, checkintime, is_approve) values (@p0, 'Shop', @p1, @p2) returning dtlplan_id";
+            int approved = Sql(visit, plan, day.AddHours(10), "Y"), pending = Sql(visit, plan, day.AddHours(12), "N");
+            Sql(visit, later, day.AddDays(9), "Y");
+            DateTime from = day.AddDays(-1), to = day.AddDays(1);
+            Assert.Equal(new[] { approved }, new TravelExpenseDB().GetApprovedDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { approved, pending }, new TravelExpenseDB().GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+
+            TravelExpHDRMaster expense = Expense(userId, day);
+            expense.XmltravelDetails = Xml(new TravelExpDetailMaster { DSRDTLID = approved, DATE = day, SOURCE = "A", DESTINATION = "B", FARE = 50 });
+            int id = Id(new TravelExpenseDB().InsertTravelExpenses(expense));
+            Assert.Equal("Shop", new TravelExpenseDB().GetTravelExpById(userId, id).Single(v => v.DTLPLAN_ID == approved).PROSPECTNAME);
+            Assert.Empty(new TravelExpenseDB().GetApprovedDSRDTLByUserId(userId, from, to));
+            Assert.Equal(new[] { pending }, new TravelExpenseDB().GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { approved, pending }, new TravelExpenseDB().GetDSRDTLByUserId(userId, from, to, id).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { pending }, new TravelExpenseDB().GetDSRDTLByUserId(userId, from, to, id + 1).Select(v => v.DTLPLAN_ID));
+        }
+
+        [Fact]
+        public void SubmittedExpenseIsApprovedLevelByLevelOrRejected()
+        {
+            int plant = EmployeeTests.NewPlant();
+            int claimantDesignation = NewDesignation(out _), firstDesignation = NewDesignation(out _), secondDesignation = NewDesignation(out _);
+            new TravelModeDB().AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = claimantDesignation, ISACTIVE = "Y" },
+                new List<TravelApprovalDtlMaster> {
+                    new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = firstDesignation, APPROVALLEVEL = 1, ISFINALAPPROVAL = "N" },
+                    new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = secondDesignation, APPROVALLEVEL = 2, ISFINALAPPROVAL = "Y" } });
+            int claimant = NewUser(claimantDesignation, plant, out _), first = NewUser(firstDesignation, plant, out _), second = NewUser(secondDesignation, plant, out _);
+            int otherPlant = NewUser(firstDesignation);
+            DateTime day = new DateTime(2026, 5, 4);
+
+            TravelExpHDRMaster submitted = Expense(claimant, day, 2);
+            submitted.REMARKS = "please";
+            int id = Id(new TravelExpenseDB().InsertTravelExpenses(submitted));
+            Assert.Contains(new TravelExpenseDB().GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(otherPlant), e => e.TRVLEXPID == id);
+
+            TravelExpHDRMaster Act(int approver, int status, string remarks)
+            {
+                TravelExpHDRMaster step = Expense(approver, day, status, id);
+                step.mode = "APPROVAL";
+                step.REMARKS = remarks;
+                return step;
+            }
+            new TravelExpenseDB().InsertTravelExpenses(Act(first, 3, "ok"));
+            Assert.Equal(new int?[] { 2, 2 }, new[] { new TravelExpenseDB().GetByTravelExpId(id).STATUS, new TravelExpenseDB().GetByTravelExpId(id).APPROVALLEVEL });
+            Assert.Contains(new TravelExpenseDB().GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            new TravelExpenseDB().InsertTravelExpenses(Act(second, 3, "fine"));
+            Assert.Equal(3, new TravelExpenseDB().GetByTravelExpId(id).STATUS);
+            Assert.Equal("ok", new TravelExpenseDB().GetApprovalBytrvlexpId(id, 1).REMARKS);
+            Assert.Equal(second, new TravelExpenseDB().GetApprovalBytrvlexpId(id, 2).APPROVALID);
+            Assert.Equal(new[] { "please", "ok", "fine" }, new TravelExpenseDB().GetTravelApprovalList(id).Select(a => a.REMARKS));
+
+            // A rejected expense frees its dates.
+            id = Id(new TravelExpenseDB().InsertTravelExpenses(Expense(claimant, day.AddDays(7), 2)));
+            new TravelExpenseDB().InsertTravelExpenses(Act(first, 4, "no"));
+            Assert.Equal(4, new TravelExpenseDB().GetByTravelExpId(id).STATUS);
+            Assert.Equal("NOTEXIST", new TravelExpenseDB().IsTravelDateExist(claimant, day.AddDays(7)));
+        }
+
+        [Fact]
+        public void OtherExpenseBreakdownIsKeptByDayAndMovedUnderTheSavedExpense()
+        {
+            int userId = NewUser(NewDesignation(out _), EmployeeTests.NewPlant(), out string userCode);
+            int[] accounts = new[] { "Fuel", "Parking" }.Select(a =>
+            {
+                string name = GeographyTests.Unique(a);
+                new AccountDB().AddAccount(new AccountMaster { ACCOUNTNAME = name, ISACTIVE = "Y" });
+                return new AccountDB().GetAllAccount().Single(x => x.ACCOUNTNAME == name).ACCOUNTID;
+            }).ToArray();
+            DateTime day = new DateTime(2026, 6, 8);
+            string xml = Xml(new TravelOtherDTLMaster { ACCOUNTID = accounts[0], AMOUNT = 40 }, new TravelOtherDTLMaster { ACCOUNTID = accounts[1], AMOUNT = 60 });
+            Assert.Equal("Success", new TravelExpenseDB().InsertOtherDtl(xml, "2026-06-08", userCode, "t"));
+            List<TravelOtherDTLMaster> pending = new TravelExpenseDB().GetOtherDTLByDate(day, userId);
+            Assert.Equal(new int?[] { accounts[0], accounts[1] }, pending.Select(p => p.ACCOUNTID));
+            Assert.All(pending, p => Assert.Null(p.OTHERID));
+
+            TravelExpHDRMaster expense = Expense(userId, day);
+            expense.XmlotherDetails = Xml(new TravelOtherMaster { DATE = day, OTHEREXP_AMOUNT = 100 });
+            string code = new TravelExpenseDB().InsertTravelExpenses(expense);
+            int otherId = new TravelExpenseDB().TravelOtherExpBytravelCode(code).Single().OTHER_ID;
+            Assert.Equal("Success", new TravelExpenseDB().InsertUpdateOtherDTL(otherId, userId, day));
+            List<TravelOtherDTLMaster> saved = new TravelExpenseDB().GetOtherDTLByDate(day, userId);
+            Assert.Equal(100m, saved.Sum(p => p.AMOUNT));
+            Assert.All(saved, p => Assert.Equal(otherId, p.OTHERID));
+        }
+
+        [Fact]
+        public void AttachmentsAreAddedListedAndDeleted()
+        {
+            int userId = NewUser(NewDesignation(out _));
+            int id = Id(new TravelExpenseDB().InsertTravelExpenses(Expense(userId, new DateTime(2026, 7, 1))));
+            foreach (string file in new[] { "bill.pdf", "ticket.jpg" })
+                new TravelExpenseDB().AddTravelAttechment(new TravelAttechmentMaster { TRVLEXPID = id, FILENAME = file, CREATEDID = userId, CREATEDDATE = DateTime.Now });
+            Assert.Equal(new[] { "bill.pdf", "ticket.jpg" }, new TravelExpenseDB().GetTravelAttechmentList(id).Select(a => a.FILENAME).OrderBy(f => f));
+            new TravelExpenseDB().DeleteTravelAttechment(id);
+            Assert.Empty(new TravelExpenseDB().GetTravelAttechmentList(id));
+        }
+    }
+}
