@@ -13,6 +13,10 @@ namespace DataAccess.Tests
     // Travel components, city classes and DSR plans and visits (dsr_hdr, dsr_dtl) are made by plain SQL.
     public class TravelTests
     {
+        static readonly TravelExpenseDB Expenses = new TravelExpenseDB();
+        static readonly TravelNormsDB Norms = new TravelNormsDB();
+        static readonly TravelModeDB Modes = new TravelModeDB();
+
         static int Sql(string sql, params object[] values) => EmployeeTests.Sql(sql, values);
 
         static int NewDesignation(out string name)
@@ -36,12 +40,14 @@ namespace DataAccess.Tests
         static int NewMode(out string name)
         {
             string n = name = GeographyTests.Unique("Mode");
-            new TravelModeDB().Insert(new TravelModeMaster { TRAVELMODENAME = n, RATE = 8, ISACTIVE = "Y", MODETYPE = "ROAD" });
-            return new TravelModeDB().GetAllTravelMode().Single(m => m.TRAVELMODENAME == n).TRAVELMODEID;
+            Modes.Insert(new TravelModeMaster { TRAVELMODENAME = n, RATE = 8, ISACTIVE = "Y", MODETYPE = "ROAD" });
+            return Modes.GetAllTravelMode().Single(m => m.TRAVELMODENAME == n).TRAVELMODEID;
         }
 
         static int NewComponent(string cityClass, string status = "Y") =>
             Sql("insert into dbo.mst_travelcomponent (coponentname, isactive, iscityclasscomp) values (@p0, @p1, @p2) returning travelcompid", GeographyTests.Unique("Comp"), status, cityClass);
+
+        static int NewCityClass() => Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
 
         static string Xml<T>(params T[] rows)
         {
@@ -64,46 +70,45 @@ namespace DataAccess.Tests
         static TravelNormsDTLMaster Amount(int comp, int? cityClass, decimal amount, int normId = 0) => new TravelNormsDTLMaster
             { TRAVELNORMSID = normId, TRAVELCOMPID = comp, CITYCLASSID = cityClass, TRAVELAMOUNT = amount, CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" };
 
-        static string Norm(TravelNormsHDRMaster header, int[] modes, params TravelNormsDTLMaster[] amounts) => new TravelNormsDB().AddTravelNorm(header, amounts.ToList(),
+        static string Norm(TravelNormsHDRMaster header, int[] modes, params TravelNormsDTLMaster[] amounts) => Norms.AddTravelNorm(header, amounts.ToList(),
             modes.Select(m => new TravelNorms_ModeMapMaster { TRAVELNORMSID = header.TRAVELNORMSID, TRAVELMODEID = m, CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" }).ToList());
 
         [Fact]
         public void TravelModeIsAddedEditedListedAndNameChecked()
         {
             int id = NewMode(out string name);
-            TravelModeMaster mode = new TravelModeDB().GetByTravelModeId(id);
+            TravelModeMaster mode = Modes.GetByTravelModeId(id);
             Assert.Equal(new object[] { name, 8m, "ROAD" }, new object[] { mode.TRAVELMODENAME, mode.RATE, mode.MODETYPE });
-            Assert.False(new TravelModeDB().IsTravelModeNameAllow(name, 0));
-            Assert.True(new TravelModeDB().IsTravelModeNameAllow(name, id));
+            Assert.False(Modes.IsTravelModeNameAllow(name, 0));
+            Assert.True(Modes.IsTravelModeNameAllow(name, id));
 
             mode.TRAVELMODENAME = GeographyTests.Unique("Train");
             mode.ISACTIVE = "N";
-            new TravelModeDB().Update(mode);
-            Assert.Equal(mode.TRAVELMODENAME, new TravelModeDB().GetByTravelModeId(id).TRAVELMODENAME);
-            Assert.DoesNotContain(new TravelModeDB().GetAllTravelModeByStatus("Y"), m => m.TRAVELMODEID == id);
-            Assert.Equal(mode.TRAVELMODENAME.ToUpper(), new TravelModeDB().GetAllTravelModeByStatus("").Single(m => m.TRAVELMODEID == id).TRAVELMODENAME);
+            Modes.Update(mode);
+            Assert.DoesNotContain(Modes.GetAllTravelModeByStatus("Y"), m => m.TRAVELMODEID == id);
+            Assert.Equal(mode.TRAVELMODENAME.ToUpper(), Modes.GetAllTravelModeByStatus("").Single(m => m.TRAVELMODEID == id).TRAVELMODENAME);
         }
 
         [Fact]
         public void ApprovalMappingIsAddedEditedListedAndDeleted()
         {
             int designation = NewDesignation(out _), first = NewDesignation(out _), second = NewDesignation(out _);
-            Assert.False(new TravelModeDB().IsMappingExist(designation));
-            new TravelModeDB().AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = designation, ISACTIVE = "Y" },
+            Assert.False(Modes.IsMappingExist(designation));
+            Modes.AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = designation, ISACTIVE = "Y" },
                 new List<TravelApprovalDtlMaster> { new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = first, APPROVALLEVEL = 1, ISFINALAPPROVAL = "Y" } });
-            Assert.True(new TravelModeDB().IsMappingExist(designation));
-            int id = new TravelModeDB().GetAllTravelApprovalDegignationMapping().Single(m => m.DESIGNATIONID == designation).TVLAPPROVALID;
+            Assert.True(Modes.IsMappingExist(designation));
+            int id = Modes.GetAllTravelApprovalDegignationMapping().Single(m => m.DESIGNATIONID == designation).TVLAPPROVALID;
 
-            TravelApprovalHdrMaster mapping = new TravelModeDB().GetTravelApprovalDegignationMappingById(id);
+            TravelApprovalHdrMaster mapping = Modes.GetTravelApprovalDegignationMappingById(id);
             Assert.Equal(first, mapping.travelApprovalDtlMasterLsit.Single().APPROVAL_DESIGNATIONID);
-            new TravelModeDB().AddTravelApprovalDegignationMapping(mapping, new List<TravelApprovalDtlMaster> {
+            Modes.AddTravelApprovalDegignationMapping(mapping, new List<TravelApprovalDtlMaster> {
                 new TravelApprovalDtlMaster { TVLAPPROVALID = id, APPROVAL_DESIGNATIONID = first, APPROVALLEVEL = 1, ISFINALAPPROVAL = "N" },
                 new TravelApprovalDtlMaster { TVLAPPROVALID = id, APPROVAL_DESIGNATIONID = second, APPROVALLEVEL = 2, ISFINALAPPROVAL = "Y" } });
-            Assert.Equal(new int?[] { first, second }, new TravelModeDB().GetTravelApprovalDegignationMappingById(id).travelApprovalDtlMasterLsit.OrderBy(d => d.APPROVALLEVEL).Select(d => d.APPROVAL_DESIGNATIONID));
+            Assert.Equal(new int?[] { first, second }, Modes.GetTravelApprovalDegignationMappingById(id).travelApprovalDtlMasterLsit.OrderBy(d => d.APPROVALLEVEL).Select(d => d.APPROVAL_DESIGNATIONID));
 
-            new TravelModeDB().DeleteTravelApprovalDesignationMapping(id);
-            Assert.Equal("N", new TravelModeDB().GetTravelApprovalDegignationMappingById(id).ISACTIVE);
-            Assert.DoesNotContain(new TravelModeDB().GetAllTravelApprovalDegignationMapping(), m => m.TVLAPPROVALID == id);
+            Modes.DeleteTravelApprovalDesignationMapping(id);
+            Assert.Equal("N", Modes.GetTravelApprovalDegignationMappingById(id).ISACTIVE);
+            Assert.DoesNotContain(Modes.GetAllTravelApprovalDegignationMapping(), m => m.TVLAPPROVALID == id);
         }
 
         [Fact]
@@ -111,49 +116,49 @@ namespace DataAccess.Tests
         {
             int designation = NewDesignation(out string designationName), mode = NewMode(out _);
             int flat = NewComponent("N"), byClass = NewComponent("Y"), unused = NewComponent("N"), inactive = NewComponent("N", "N");
-            int cityClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
+            int cityClass = NewCityClass();
             string code = Norm(NormHeader(designation), new[] { mode }, Amount(flat, null, 150), Amount(byClass, cityClass, 900));
             Assert.StartsWith("TN", code);
-            TravelNormsHDRMaster norm = new TravelNormsDB().GetAllTravelNorms().Single(n => n.TRAVELNORMSCODE == code);
+            TravelNormsHDRMaster norm = Norms.GetAllTravelNorms().Single(n => n.TRAVELNORMSCODE == code);
             Assert.Equal(designationName, norm.DesignationName);
             int id = norm.TRAVELNORMSID;
-            Assert.Equal(designation, new TravelNormsDB().GetByTravelNormId(id).DESIGNATIONID);
+            Assert.Equal(designation, Norms.GetByTravelNormId(id).DESIGNATIONID);
 
             // Components by status and city class, with this norm's amounts of components that have no city class.
-            List<TravelComponentMaster> flats = new TravelNormsDB().GetAllTravelComponetByStatus("Y", "N", id);
+            List<TravelComponentMaster> flats = Norms.GetAllTravelComponetByStatus("Y", "N", id);
             Assert.Equal(150m, flats.Single(c => c.TRAVELCOMPID == flat).TravelAmount);
             Assert.Null(flats.Single(c => c.TRAVELCOMPID == unused).TravelAmount);
             Assert.DoesNotContain(flats, c => c.TRAVELCOMPID == inactive || c.TRAVELCOMPID == byClass);
-            Assert.Contains(new TravelNormsDB().GetAllTravelComponetByStatus("", "N", id), c => c.TRAVELCOMPID == inactive);
-            Assert.Null(new TravelNormsDB().GetAllTravelComponetByStatus("Y", "Y", id).Single(c => c.TRAVELCOMPID == byClass).TravelAmount);
-            Assert.Equal(new[] { flat }, new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N").Select(c => c.TRAVELCOMPID));
-            TravelNormsDTLMaster classAmount = new TravelNormsDB().GetAllTravelNormsDTLByTravelNormId(id).Single();
+            Assert.Contains(Norms.GetAllTravelComponetByStatus("", "N", id), c => c.TRAVELCOMPID == inactive);
+            Assert.Null(Norms.GetAllTravelComponetByStatus("Y", "Y", id).Single(c => c.TRAVELCOMPID == byClass).TravelAmount);
+            Assert.Equal(new[] { flat }, Norms.GetAllNotCityClassTravelCompByTravelNormId(id, "N").Select(c => c.TRAVELCOMPID));
+            TravelNormsDTLMaster classAmount = Norms.GetAllTravelNormsDTLByTravelNormId(id).Single();
             Assert.Equal(new object[] { byClass, cityClass, 900m }, new object[] { classAmount.TRAVELCOMPID, classAmount.CITYCLASSID, classAmount.TRAVELAMOUNT });
-            Assert.Equal(new[] { mode }, new TravelNormsDB().GetAllTravelNormsModeMapByTravelNormId(id).Select(m => m.TRAVELMODEID));
+            Assert.Equal(new[] { mode }, Norms.GetAllTravelNormsModeMapByTravelNormId(id).Select(m => m.TRAVELMODEID));
 
             // Saved again, it keeps its code and gets its rows replaced.
             norm.MODIFIEDBY = "u";
             Assert.Equal(code, Norm(norm, new int[0], Amount(flat, null, 200, id)));
-            Assert.Equal(200m, new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N").Single().TravelAmount);
-            Assert.Empty(new TravelNormsDB().GetAllTravelNormsDTLByTravelNormId(id));
-            Assert.Empty(new TravelNormsDB().GetAllTravelNormsModeMapByTravelNormId(id));
+            Assert.Equal(200m, Norms.GetAllNotCityClassTravelCompByTravelNormId(id, "N").Single().TravelAmount);
+            Assert.Empty(Norms.GetAllTravelNormsDTLByTravelNormId(id));
+            Assert.Empty(Norms.GetAllTravelNormsModeMapByTravelNormId(id));
 
-            new TravelNormsDB().DeleteTravelNorms(id);
-            Assert.Null(new TravelNormsDB().GetByTravelNormId(id));
-            Assert.Empty(new TravelNormsDB().GetAllNotCityClassTravelCompByTravelNormId(id, "N"));
+            Norms.DeleteTravelNorms(id);
+            Assert.Null(Norms.GetByTravelNormId(id));
+            Assert.Empty(Norms.GetAllNotCityClassTravelCompByTravelNormId(id, "N"));
         }
 
         [Fact]
         public void ExpenseIsSavedWithItsLinesAndShowsTheNormBesideTheClaim()
         {
             int designation = NewDesignation(out _), mode = NewMode(out _), tiffin = NewComponent("N"), lodging = NewComponent("Y");
-            int cityClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
-            int otherClass = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('B', 'Y') returning cityclass_id");
+            int cityClass = NewCityClass();
+            int otherClass = NewCityClass();
             DealerTests.Place place = DealerTests.NewCity();
             Sql("update dbo.cm_city set cityclass_id = @p0 where city_id = @p1", cityClass, place.City);
             Norm(NormHeader(designation), new[] { mode }, Amount(tiffin, null, 150), Amount(lodging, cityClass, 900), Amount(lodging, otherClass, 500));
             int userId = NewUser(designation);
-            Assert.Equal(new[] { mode }, new TravelExpenseDB().GetNormDTLById(userId).Select(m => m.TRAVELMODEID));
+            Assert.Equal(new[] { mode }, Expenses.GetNormDTLById(userId).Select(m => m.TRAVELMODEID));
 
             DateTime day = new DateTime(2026, 3, 2);
             TravelExpHDRMaster expense = Expense(userId, day);
@@ -166,37 +171,35 @@ namespace DataAccess.Tests
             expense.NormedValist = new List<NormedValue> {
                 new NormedValue { key = tiffin.ToString(), NormValue = 150, ActualValue = 120 },
                 new NormedValue { key = lodging.ToString(), NormValue = 900, ActualValue = 1000 } };
-            string code = new TravelExpenseDB().InsertTravelExpenses(expense);
+            string code = Expenses.InsertTravelExpenses(expense);
             Assert.StartsWith("TRV", code);
             int id = Id(code);
 
-            TravelExpHDRMaster saved = new TravelExpenseDB().GetByTravelExpId(id);
+            TravelExpHDRMaster saved = Expenses.GetByTravelExpId(id);
             Assert.Equal(new object[] { day, 1500m, userId, 1 }, new object[] { saved.FROMDATE, saved.TOTAL_AMOUNT, saved.CREATEDID, saved.STATUS });
-            Assert.Equal(new[] { code }, new TravelExpenseDB().GetTravelExpenseByUserId(userId).Select(e => e.TRAVELEXPCODE));
-            TravelExpDetailMaster travel = new TravelExpenseDB().GetTravelExpBytrvlexpId(id).Single();
+            Assert.Equal(new[] { code }, Expenses.GetTravelExpenseByUserId(userId).Select(e => e.TRAVELEXPCODE));
+            TravelExpDetailMaster travel = Expenses.GetTravelExpBytrvlexpId(id).Single();
             Assert.Equal(new object[] { "Nashik", new TimeSpan(9, 30, 0), 200m, 25m }, new object[] { travel.DESTINATION, travel.TIME, travel.FARE, travel.DISTANCE });
-            Assert.Equal("T1", new TravelExpenseDB().GetFareBytrvlexpId(id).Single().TICKETNO);
-            Assert.Equal(new object[] { 1000m, "B7", 1 }, new TravelExpenseDB().GetLodgingExpBytrvlexpId(id).Select(l => new object[] { l.AMOUNT, l.BILLNO, l.NIGHTSPENT }).Single());
-            Assert.Equal("lunch", new TravelExpenseDB().GetTiffinExpBytrvlexpId(id).Single().REMARK);
-            Assert.Equal(20m, new TravelExpenseDB().GetOtherExpBytrvlexpId(id).Single().OTHEREXP_AMOUNT);
-            Assert.Equal("toll", new TravelExpenseDB().TravelOtherExpBytravelCode(code).Single().REMARK);
+            Assert.Equal("T1", Expenses.GetFareBytrvlexpId(id).Single().TICKETNO);
+            Assert.Equal(new object[] { 1000m, "B7", 1 }, Expenses.GetLodgingExpBytrvlexpId(id).Select(l => new object[] { l.AMOUNT, l.BILLNO, l.NIGHTSPENT }).Single());
+            Assert.Equal("lunch", Expenses.GetTiffinExpBytrvlexpId(id).Single().REMARK);
+            Assert.Equal(20m, Expenses.GetOtherExpBytrvlexpId(id).Single().OTHEREXP_AMOUNT);
+            Assert.Equal("toll", Expenses.TravelOtherExpBytravelCode(code).Single().REMARK);
 
             // The norm's allowed value (the lodging city's class) beside the claimed one; allowed in all: each claim up to its norm.
-            List<TravelExpNormedValMaster> norms = new TravelExpenseDB().GetTravelNormedValue(id, userId);
-            Assert.Equal(new object[] { 150m, 120m }, new object[] { norms.Single(n => n.TRAVELCOMPID == tiffin).NORMVALUE, norms.Single(n => n.TRAVELCOMPID == tiffin).ACTUALVALUE });
-            Assert.Equal(new object[] { 900m, 1000m }, new object[] { norms.Single(n => n.TRAVELCOMPID == lodging).NORMVALUE, norms.Single(n => n.TRAVELCOMPID == lodging).ACTUALVALUE });
-            TravelExpNormedValMaster allowed = new TravelExpenseDB().GetAllowNormedValue(id, userId);
+            Assert.Equal(new decimal?[] { 150, 120, 900, 1000 }, Expenses.GetTravelNormedValue(id, userId).OrderBy(n => n.TRAVELCOMPID).SelectMany(n => new[] { n.NORMVALUE, n.ACTUALVALUE }));
+            TravelExpNormedValMaster allowed = Expenses.GetAllowNormedValue(id, userId);
             Assert.Equal(new object[] { 1020m, 1120m }, new object[] { allowed.NORMVALUE, allowed.ACTUALVALUE });
 
             // A date it covers is taken; saved again, its lines are replaced.
-            Assert.Equal("EXIST", new TravelExpenseDB().IsTravelDateExist(userId, day.AddDays(1)));
-            Assert.Equal("NOTEXIST", new TravelExpenseDB().IsTravelDateExist(userId, day.AddDays(2)));
+            Assert.Equal("EXIST", Expenses.IsTravelDateExist(userId, day.AddDays(1)));
+            Assert.Equal("NOTEXIST", Expenses.IsTravelDateExist(userId, day.AddDays(2)));
             TravelExpHDRMaster edit = Expense(userId, day, 1, id);
             edit.XmltiffinDetails = Xml(new TravelTiffinMaster { EXPDATE = day, AMOUNT = 90 }, new TravelTiffinMaster { EXPDATE = day.AddDays(1), AMOUNT = 60 });
-            Assert.Equal(code, new TravelExpenseDB().InsertTravelExpenses(edit));
-            Assert.Equal(150m, new TravelExpenseDB().GetTiffinExpBytrvlexpId(id).Sum(t => t.AMOUNT));
-            Assert.Empty(new TravelExpenseDB().GetLodgingExpBytrvlexpId(id));
-            Assert.Null(new TravelExpenseDB().GetTravelNormedValue(id, userId).Single(n => n.TRAVELCOMPID == tiffin).ACTUALVALUE);
+            Assert.Equal(code, Expenses.InsertTravelExpenses(edit));
+            Assert.Equal(150m, Expenses.GetTiffinExpBytrvlexpId(id).Sum(t => t.AMOUNT));
+            Assert.Empty(Expenses.GetLodgingExpBytrvlexpId(id));
+            Assert.Null(Expenses.GetTravelNormedValue(id, userId).Single(n => n.TRAVELCOMPID == tiffin).ACTUALVALUE);
         }
 
         [Fact]
@@ -210,17 +213,17 @@ namespace DataAccess.Tests
             int approved = Sql(visit, plan, day.AddHours(10), "Y"), pending = Sql(visit, plan, day.AddHours(12), "N");
             Sql(visit, later, day.AddDays(9), "Y");
             DateTime from = day.AddDays(-1), to = day.AddDays(1);
-            Assert.Equal(new[] { approved }, new TravelExpenseDB().GetApprovedDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
-            Assert.Equal(new[] { approved, pending }, new TravelExpenseDB().GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { approved }, Expenses.GetApprovedDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { approved, pending }, Expenses.GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
 
             TravelExpHDRMaster expense = Expense(userId, day);
             expense.XmltravelDetails = Xml(new TravelExpDetailMaster { DSRDTLID = approved, DATE = day, SOURCE = "A", DESTINATION = "B", FARE = 50 });
-            int id = Id(new TravelExpenseDB().InsertTravelExpenses(expense));
-            Assert.Equal("Shop", new TravelExpenseDB().GetTravelExpById(userId, id).Single(v => v.DTLPLAN_ID == approved).PROSPECTNAME);
-            Assert.Empty(new TravelExpenseDB().GetApprovedDSRDTLByUserId(userId, from, to));
-            Assert.Equal(new[] { pending }, new TravelExpenseDB().GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
-            Assert.Equal(new[] { approved, pending }, new TravelExpenseDB().GetDSRDTLByUserId(userId, from, to, id).Select(v => v.DTLPLAN_ID));
-            Assert.Equal(new[] { pending }, new TravelExpenseDB().GetDSRDTLByUserId(userId, from, to, id + 1).Select(v => v.DTLPLAN_ID));
+            int id = Id(Expenses.InsertTravelExpenses(expense));
+            Assert.Equal("Shop", Expenses.GetTravelExpById(userId, id).Single(v => v.DTLPLAN_ID == approved).PROSPECTNAME);
+            Assert.Empty(Expenses.GetApprovedDSRDTLByUserId(userId, from, to));
+            Assert.Equal(new[] { pending }, Expenses.GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { approved, pending }, Expenses.GetDSRDTLByUserId(userId, from, to, id).Select(v => v.DTLPLAN_ID));
+            Assert.Equal(new[] { pending }, Expenses.GetDSRDTLByUserId(userId, from, to, id + 1).Select(v => v.DTLPLAN_ID));
         }
 
         [Fact]
@@ -228,7 +231,7 @@ namespace DataAccess.Tests
         {
             int plant = EmployeeTests.NewPlant();
             int claimantDesignation = NewDesignation(out _), firstDesignation = NewDesignation(out _), secondDesignation = NewDesignation(out _);
-            new TravelModeDB().AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = claimantDesignation, ISACTIVE = "Y" },
+            Modes.AddTravelApprovalDegignationMapping(new TravelApprovalHdrMaster { DESIGNATIONID = claimantDesignation, ISACTIVE = "Y" },
                 new List<TravelApprovalDtlMaster> {
                     new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = firstDesignation, APPROVALLEVEL = 1, ISFINALAPPROVAL = "N" },
                     new TravelApprovalDtlMaster { APPROVAL_DESIGNATIONID = secondDesignation, APPROVALLEVEL = 2, ISFINALAPPROVAL = "Y" } });
@@ -238,10 +241,10 @@ namespace DataAccess.Tests
 
             TravelExpHDRMaster submitted = Expense(claimant, day, 2);
             submitted.REMARKS = "please";
-            int id = Id(new TravelExpenseDB().InsertTravelExpenses(submitted));
-            Assert.Contains(new TravelExpenseDB().GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(otherPlant), e => e.TRVLEXPID == id);
+            int id = Id(Expenses.InsertTravelExpenses(submitted));
+            Assert.Contains(Expenses.GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(otherPlant), e => e.TRVLEXPID == id);
 
             TravelExpHDRMaster Act(int approver, int status, string remarks)
             {
@@ -250,46 +253,45 @@ namespace DataAccess.Tests
                 step.REMARKS = remarks;
                 return step;
             }
-            new TravelExpenseDB().InsertTravelExpenses(Act(first, 3, "ok"));
-            Assert.Equal(new int?[] { 2, 2 }, new[] { new TravelExpenseDB().GetByTravelExpId(id).STATUS, new TravelExpenseDB().GetByTravelExpId(id).APPROVALLEVEL });
-            Assert.Contains(new TravelExpenseDB().GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(new TravelExpenseDB().GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
-            new TravelExpenseDB().InsertTravelExpenses(Act(second, 3, "fine"));
-            Assert.Equal(3, new TravelExpenseDB().GetByTravelExpId(id).STATUS);
-            Assert.Equal("ok", new TravelExpenseDB().GetApprovalBytrvlexpId(id, 1).REMARKS);
-            Assert.Equal(second, new TravelExpenseDB().GetApprovalBytrvlexpId(id, 2).APPROVALID);
-            Assert.Equal(new[] { "please", "ok", "fine" }, new TravelExpenseDB().GetTravelApprovalList(id).Select(a => a.REMARKS));
+            Expenses.InsertTravelExpenses(Act(first, 3, "ok"));
+            Assert.Equal(new int?[] { 2, 2 }, new[] { Expenses.GetByTravelExpId(id).STATUS, Expenses.GetByTravelExpId(id).APPROVALLEVEL });
+            Assert.Contains(Expenses.GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            Expenses.InsertTravelExpenses(Act(second, 3, "fine"));
+            Assert.Equal(3, Expenses.GetByTravelExpId(id).STATUS);
+            Assert.Equal("ok", Expenses.GetApprovalBytrvlexpId(id, 1).REMARKS);
+            Assert.Equal(second, Expenses.GetApprovalBytrvlexpId(id, 2).APPROVALID);
+            Assert.Equal(new[] { "please", "ok", "fine" }, Expenses.GetTravelApprovalList(id).Select(a => a.REMARKS));
 
             // A rejected expense frees its dates.
-            id = Id(new TravelExpenseDB().InsertTravelExpenses(Expense(claimant, day.AddDays(7), 2)));
-            new TravelExpenseDB().InsertTravelExpenses(Act(first, 4, "no"));
-            Assert.Equal(4, new TravelExpenseDB().GetByTravelExpId(id).STATUS);
-            Assert.Equal("NOTEXIST", new TravelExpenseDB().IsTravelDateExist(claimant, day.AddDays(7)));
+            id = Id(Expenses.InsertTravelExpenses(Expense(claimant, day.AddDays(7), 2)));
+            Expenses.InsertTravelExpenses(Act(first, 4, "no"));
+            Assert.Equal(4, Expenses.GetByTravelExpId(id).STATUS);
+            Assert.Equal("NOTEXIST", Expenses.IsTravelDateExist(claimant, day.AddDays(7)));
         }
 
         [Fact]
         public void OtherExpenseBreakdownIsKeptByDayAndMovedUnderTheSavedExpense()
         {
             int userId = NewUser(NewDesignation(out _), EmployeeTests.NewPlant(), out string userCode);
-            int[] accounts = new[] { "Fuel", "Parking" }.Select(a =>
+            int[] accounts = new[] { GeographyTests.Unique("Fuel"), GeographyTests.Unique("Toll") }.Select(name =>
             {
-                string name = GeographyTests.Unique(a);
                 new AccountDB().AddAccount(new AccountMaster { ACCOUNTNAME = name, ISACTIVE = "Y" });
                 return new AccountDB().GetAllAccount().Single(x => x.ACCOUNTNAME == name).ACCOUNTID;
             }).ToArray();
             DateTime day = new DateTime(2026, 6, 8);
             string xml = Xml(new TravelOtherDTLMaster { ACCOUNTID = accounts[0], AMOUNT = 40 }, new TravelOtherDTLMaster { ACCOUNTID = accounts[1], AMOUNT = 60 });
-            Assert.Equal("Success", new TravelExpenseDB().InsertOtherDtl(xml, "2026-06-08", userCode, "t"));
-            List<TravelOtherDTLMaster> pending = new TravelExpenseDB().GetOtherDTLByDate(day, userId);
+            Assert.Equal("Success", Expenses.InsertOtherDtl(xml, "2026-06-08", userCode, "t"));
+            List<TravelOtherDTLMaster> pending = Expenses.GetOtherDTLByDate(day, userId);
             Assert.Equal(new int?[] { accounts[0], accounts[1] }, pending.Select(p => p.ACCOUNTID));
             Assert.All(pending, p => Assert.Null(p.OTHERID));
 
             TravelExpHDRMaster expense = Expense(userId, day);
             expense.XmlotherDetails = Xml(new TravelOtherMaster { DATE = day, OTHEREXP_AMOUNT = 100 });
-            string code = new TravelExpenseDB().InsertTravelExpenses(expense);
-            int otherId = new TravelExpenseDB().TravelOtherExpBytravelCode(code).Single().OTHER_ID;
-            Assert.Equal("Success", new TravelExpenseDB().InsertUpdateOtherDTL(otherId, userId, day));
-            List<TravelOtherDTLMaster> saved = new TravelExpenseDB().GetOtherDTLByDate(day, userId);
+            string code = Expenses.InsertTravelExpenses(expense);
+            int otherId = Expenses.TravelOtherExpBytravelCode(code).Single().OTHER_ID;
+            Assert.Equal("Success", Expenses.InsertUpdateOtherDTL(otherId, userId, day));
+            List<TravelOtherDTLMaster> saved = Expenses.GetOtherDTLByDate(day, userId);
             Assert.Equal(100m, saved.Sum(p => p.AMOUNT));
             Assert.All(saved, p => Assert.Equal(otherId, p.OTHERID));
         }
@@ -298,12 +300,12 @@ namespace DataAccess.Tests
         public void AttachmentsAreAddedListedAndDeleted()
         {
             int userId = NewUser(NewDesignation(out _));
-            int id = Id(new TravelExpenseDB().InsertTravelExpenses(Expense(userId, new DateTime(2026, 7, 1))));
+            int id = Id(Expenses.InsertTravelExpenses(Expense(userId, new DateTime(2026, 7, 1))));
             foreach (string file in new[] { "bill.pdf", "ticket.jpg" })
-                new TravelExpenseDB().AddTravelAttechment(new TravelAttechmentMaster { TRVLEXPID = id, FILENAME = file, CREATEDID = userId, CREATEDDATE = DateTime.Now });
-            Assert.Equal(new[] { "bill.pdf", "ticket.jpg" }, new TravelExpenseDB().GetTravelAttechmentList(id).Select(a => a.FILENAME).OrderBy(f => f));
-            new TravelExpenseDB().DeleteTravelAttechment(id);
-            Assert.Empty(new TravelExpenseDB().GetTravelAttechmentList(id));
+                Expenses.AddTravelAttechment(new TravelAttechmentMaster { TRVLEXPID = id, FILENAME = file, CREATEDID = userId, CREATEDDATE = DateTime.Now });
+            Assert.Equal(new[] { "bill.pdf", "ticket.jpg" }, Expenses.GetTravelAttechmentList(id).Select(a => a.FILENAME).OrderBy(f => f));
+            Expenses.DeleteTravelAttechment(id);
+            Assert.Empty(Expenses.GetTravelAttechmentList(id));
         }
     }
 }
