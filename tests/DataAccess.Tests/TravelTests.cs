@@ -58,8 +58,8 @@ namespace DataAccess.Tests
 
         static TravelExpHDRMaster Expense(int userId, DateTime from, int status = 1, int id = 0) => new TravelExpHDRMaster
         {
-            TRVLEXPID = id, FROMDATE = from, TODATE = from.AddDays(1), UserCode = "u", CREATEDID = userId, CREATEDBY = "t", TOTAL_AMOUNT = 0, mode = "SAVE",
-            STATUS = status, REMARKS = "", XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
+            TRVLEXPID = id, FROMDATE = from, TODATE = from.AddDays(1), CREATEDID = userId, CREATEDBY = "t", TOTAL_AMOUNT = 0, mode = "SAVE",
+            STATUS = status, XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
         };
 
         static int Id(string code) => Sql("select trvlexpid from dbo.travel_exp_hdr where travelexpcode = @p0", code);
@@ -124,7 +124,7 @@ namespace DataAccess.Tests
             int id = norm.TRAVELNORMSID;
             Assert.Equal(designation, Norms.GetByTravelNormId(id).DESIGNATIONID);
 
-            // Components by status and city class, with this norm's amounts of components that have no city class.
+            // Components by status and city class, with this norm's amounts of those without a city class.
             List<TravelComponentMaster> flats = Norms.GetAllTravelComponetByStatus("Y", "N", id);
             Assert.Equal(150m, flats.Single(c => c.TRAVELCOMPID == flat).TravelAmount);
             Assert.Null(flats.Single(c => c.TRAVELCOMPID == unused).TravelAmount);
@@ -136,7 +136,7 @@ namespace DataAccess.Tests
             Assert.Equal(new object[] { byClass, cityClass, 900m }, new object[] { classAmount.TRAVELCOMPID, classAmount.CITYCLASSID, classAmount.TRAVELAMOUNT });
             Assert.Equal(new[] { mode }, Norms.GetAllTravelNormsModeMapByTravelNormId(id).Select(m => m.TRAVELMODEID));
 
-            // Saved again, it keeps its code and gets its rows replaced.
+            // Saved again: same code, rows replaced.
             norm.MODIFIEDBY = "u";
             Assert.Equal(code, Norm(norm, new int[0], Amount(flat, null, 200, id)));
             Assert.Equal(200m, Norms.GetAllNotCityClassTravelCompByTravelNormId(id, "N").Single().TravelAmount);
@@ -186,7 +186,7 @@ namespace DataAccess.Tests
             Assert.Equal(20m, Expenses.GetOtherExpBytrvlexpId(id).Single().OTHEREXP_AMOUNT);
             Assert.Equal("toll", Expenses.TravelOtherExpBytravelCode(code).Single().REMARK);
 
-            // The norm's allowed value (the lodging city's class) beside the claimed one; allowed in all: each claim up to its norm.
+            // The norm's value (of the lodging city's class) beside the claim; allowed: each claim up to its norm.
             Assert.Equal(new decimal?[] { 150, 120, 900, 1000 }, Expenses.GetTravelNormedValue(id, userId).OrderBy(n => n.TRAVELCOMPID).SelectMany(n => new[] { n.NORMVALUE, n.ACTUALVALUE }));
             TravelExpNormedValMaster allowed = Expenses.GetAllowNormedValue(id, userId);
             Assert.Equal(new object[] { 1020m, 1120m }, new object[] { allowed.NORMVALUE, allowed.ACTUALVALUE });
@@ -257,6 +257,7 @@ namespace DataAccess.Tests
             Assert.Equal(new int?[] { 2, 2 }, new[] { Expenses.GetByTravelExpId(id).STATUS, Expenses.GetByTravelExpId(id).APPROVALLEVEL });
             Assert.Contains(Expenses.GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
             Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            Assert.Equal("", Expenses.InsertTravelExpenses(Act(first, 3, "again")));
             Expenses.InsertTravelExpenses(Act(second, 3, "fine"));
             Assert.Equal(3, Expenses.GetByTravelExpId(id).STATUS);
             Assert.Equal("ok", Expenses.GetApprovalBytrvlexpId(id, 1).REMARKS);

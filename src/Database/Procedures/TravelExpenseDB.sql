@@ -32,8 +32,9 @@ create function dbo.travel_usernorm(userid integer) returns integer language sql
 $$;
 
 -- Saves a travel expense. Statuses: 1 saved, 2 submitted, 3 approved, 4 rejected.
--- Mode 'APPROVAL': the approver userid logs status 3 or 4 with the remarks; an approval moves the expense to its
--- next level, or approves it at the last (or a final) level; a rejection rejects it.
+-- Mode 'APPROVAL': the approver userid of a submitted expense's current level logs status 3 or 4 with the remarks;
+-- an approval moves it to its next level, or approves it at the last (or a final) level; a rejection rejects it.
+-- Anyone else changes nothing and gets an empty code.
 -- Otherwise the claimant saves it: a new one (TRVLEXPID 0) gets the code TRV + its id in six digits and the user's
 -- plant; its fares, travels, lodgings, tiffins and other expenses are replaced by the XML rows and its claimed
 -- values under the norms (key = travel component id) by NORMEDVAL; a submitted one starts at approval level 1
@@ -48,6 +49,10 @@ declare
     who text := createdby; d1 timestamp := fromdate; d2 timestamp := todate; amt numeric := totalamount;
 begin
     if upper(mode) = 'APPROVAL' then
+        if not exists (select 1 from dbo.travel_exp_hdr h where h.trvlexpid = eid and h.status = 2 and h.approvallevel = dbo.travelexp_approverlevel(eid, usr)) then
+            travelexpcode := '';
+            return;
+        end if;
         insert into dbo.travel_exp_approval (trvlexpid, approvalid, status, remarks, createdby, createddate) values (eid, usr, st, remarks, who, now());
         update dbo.travel_exp_hdr h set
             status = case when st = 3 and exists (select 1 from dbo.travelexp_levels(eid) l where l.approvallevel > h.approvallevel)
