@@ -30,7 +30,6 @@ namespace BusinessObject
         public Nullable<int> R_DTLPLANID { get; set; }
         public string IS_APPROVE { get; set; }
         public string APPROVALREMARKS { get; set; }
-        public Nullable<int> CUSTOMERID { get; set; }
         public string CHECKINLONGITUDE { get; set; }
         public string CHECKOUTLONGITUDE { get; set; }
         public string CHECKINTLATITUDE { get; set; }

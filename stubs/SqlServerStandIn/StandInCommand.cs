@@ -62,7 +62,7 @@ namespace SqlServerStandIn
             var call = Build();
             if (call.ReturnsCursors) return new DataTableReader(FetchCursors(call).ToArray());
             if (call.Procedure != null && call.Outputs.Count > 0) return new DataTableReader(LoadWithOutputs(call));
-            return call.Command.ExecuteReader(behavior);
+            return new StandInDataReader(call.Command.ExecuteReader(behavior));
         }
 
         private sealed class Call
@@ -203,6 +203,7 @@ namespace SqlServerStandIn
 
         private static DataTable Load(DbDataReader reader)
         {
+            reader = new StandInDataReader(reader);
             var table = new DataTable();
             for (int i = 0; i < reader.FieldCount; i++)
             {

@@ -7,6 +7,9 @@ using System.Configuration;
 using System.Linq;
 using Xunit;
 
+// The tests share one database, and some jobs read the latest row of a whole table: run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DataAccess.Tests
 {
     // Countries, zones, states, districts, territories, cities, pins and plants, called as the DMS web site calls them.

@@ -80,6 +80,7 @@ namespace DataAccess.Tests
                 { Line(dealer, first, DateTime.Today, partA, 3, 10), Line(dealer, first, DateTime.Today, partB, 2, 5) }, DateTime.Now);
             var merged = Line(dealer, latest, later, partA, 1, 7);
             merged.BILLINGTYPE = "ZF2";
+            merged.PreparationTime = "10:30:00";
             merged.SYCDATE = DateTime.Now;
             new InvoiceDB().mergeInvoice(new List<SAPInvoiceDetailMaster> { merged });
             new CollectionDB().InsertStgtoDmsINVOICE();
@@ -88,7 +89,7 @@ namespace DataAccess.Tests
             var invoices = new InvoiceDB().GetAllInvoiceByDealerId(dealerId);
             Assert.Equal(new[] { latest, first }, invoices.Select(i => i.INVOICENUMBER));
             Assert.Equal(40m, invoices[1].INVOICEAMOUNT);
-            Assert.Equal("ZF2", new InvoiceDB().GetByInvoiceId(invoices[0].INVOICE_ID).INVOICETYPE);
+            Assert.Equal(("ZF2", new TimeSpan(10, 30, 0)), (new InvoiceDB().GetByInvoiceId(invoices[0].INVOICE_ID).INVOICETYPE, invoices[0].PREPARATIONTIME.Value));
             Assert.Equal(2, new InvoiceDB().GetQtyByInvcId(b, invoices[1].INVOICE_ID).TOTALQUANTITY);
             Assert.Equal(latest, new InvoiceDB().GetLastInvoiceDetail().INVOICENUMBER);
             Assert.Contains(new CollectionDB().GetAllInvoiceByDealerId(dealerId), i => i.INVOICENUMBER == first);

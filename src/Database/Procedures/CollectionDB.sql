@@ -174,10 +174,12 @@ $$;
 -- and its lines with the part found by SAP part number; those staging rows are marked synced.
 create function dbo.sync_invoice_dtl() returns void language sql as $$
     insert into dbo.invoice_hdr (dealerid, invoicenumber, invoicedate, particulars, pendingday, lrnumber, lrdate, invoicetype,
-        billingaddress, shippingaddress, transportmode, vehichlenumber, transport, ewaybillnumber, invoiceamount, syncdate, created_date, created_by)
+        billingaddress, shippingaddress, transportmode, vehichlenumber, transport, preparationdate, preparationtime, ewaybillnumber,
+        invoiceamount, syncdate, created_date, created_by)
     select d.dealer_id, s.invoicenumber, max(nullif(s.invoicedate, ''))::timestamp, max(s.particulars), max(nullif(s.numberofdays, ''))::integer,
         max(s.lrnumber), max(nullif(s.lrdate, ''))::timestamp, coalesce(max(s.billingtype), max(s.type)), max(s.billadd), max(s.shipadd),
-        max(s.transportmode), max(s.vehiclenumber), max(s.transport), max(s.ewaybill),
+        max(s.transportmode), max(s.vehiclenumber), max(s.transport), max(nullif(s.preparationdate, ''))::timestamp,
+        max(nullif(s.preparationtime, ''))::time, max(s.ewaybill),
         sum(coalesce(nullif(s.basicvalue, '')::numeric, 0) - coalesce(nullif(s.discount, '')::numeric, 0) + coalesce(nullif(s.insurance, '')::numeric, 0)
             + coalesce(nullif(s.igst, '')::numeric, 0) + coalesce(nullif(s.cgst, '')::numeric, 0) + coalesce(nullif(s.sgst, '')::numeric, 0)),
         max(s.sycdate), now(), 'SAP'

@@ -118,7 +118,7 @@ create view dbo.dsr_dtl_rows as
     select dtlplan_id, planid, purpose, cityid, prospecttypeid, prospectname, shopno, contactperson, contactnumber,
         mobile, marketname, planintime, plantouttime, checkintime, checkouttime, is_palnnedvisit, statusnumber, remarks,
         createdby, createddate, modifiedby, modifieddate, r_dtlplanid, is_approve, approvalremarks,
-        customerid as "CUSTOMERID", customerid as "CustomerID", checkinlongitude, checkoutlongitude, checkintlatitude,
+        customerid, checkinlongitude, checkoutlongitude, checkintlatitude,
         checkoutlatitude, checkinaddress, checkoutaddress, actual_remarks, shopaddress, checkoutimage, checkoutsignature,
         marketvisittype
     from dbo.dsr_dtl;
