@@ -113,6 +113,9 @@ namespace DataAccess.Tests
             db.DeleteCaseRelation(caseTypeId, 2);
             Assert.Empty(db.GetZoneMappingByCaseTypeId(caseTypeId, 2));
             Assert.Empty(db.GetEmpMappingByCaseTypeId(caseTypeId, 2));
+            db.DeleteCaseRelation(caseTypeId);
+            Assert.Empty(db.GetZoneMappingByCaseTypeId(caseTypeId, 1));
+            Assert.Empty(db.GetEmpMappingByCaseTypeId(caseTypeId, 1));
         }
 
         // A case type of a plant whose zone needs two approvers in turn; the complaint's city lies in that zone.

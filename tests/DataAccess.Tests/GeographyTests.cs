@@ -92,6 +92,15 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { c }, new ZoneDB().GetStateByCountryIdNotInExistingZone(countryId).Select(s => s.STATE_ID));
             Assert.Equal(new[] { a, b }, new StateDB().GetAllStateByZoneId(zone.ZONE_ID).Select(s => s.STATE_ID).OrderBy(i => i));
             Assert.False(new ZoneDB().IsZoneNameAllow("West", 0, countryId));
+
+            // An update renames the zone and swaps a state: the listed states go, the selected ones come in.
+            zone = new ZoneDB().GetByZoneId(zone.ZONE_ID);
+            zone.ZONENAME = "North";
+            zone.zoneStateMasterList = new ZoneDB().getZoneStatesByZonId(zone.ZONE_ID).Where(s => s.STATE_ID == b).ToList();
+            zone.selectedzoneStateMasterList = new List<ZoneStateMaster> { new ZoneStateMaster { ZONE_ID = zone.ZONE_ID, STATE_ID = c } };
+            new ZoneDB().Update(zone);
+            Assert.Equal("North", new ZoneDB().GetAllZoneByCountryId(countryId).Single().ZONENAME);
+            Assert.Equal(new[] { a, c }, new ZoneDB().getZoneStatesByZonId(zone.ZONE_ID).Select(s => s.STATE_ID.Value).OrderBy(i => i));
         }
 
         [Fact]

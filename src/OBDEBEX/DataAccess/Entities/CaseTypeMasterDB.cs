@@ -47,6 +47,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
+                uow.Repository<CASETYPE_ZONE_MAPPING>().DeleteRange(uow.Repository<CASETYPE_ZONE_MAPPING>().GetAll().Where(m => m.CASETYPEID == CaseTypeId).ToList());
+                uow.Repository<CASETYPE_EMP_MAPPING>().DeleteRange(uow.Repository<CASETYPE_EMP_MAPPING>().GetAll().Where(m => m.CASETYPEID == CaseTypeId).ToList());
                 uow.Save();
             }
         }
