@@ -127,9 +127,8 @@ namespace DataAccess.Tests
         public void DsrReportsCountTheVisitsOfThePlan()
         {
             var w = new Scope();
-            int plan = (int)Sql("insert into dbo.dsr_hdr (plancode, plandate, emp_id, plantid, status) values ('PL', @p0, @p1, @p2, 2) returning planid", Today, w.Emp, w.Plant);
-            Sql("insert into dbo.dsr_dtl (planid, cityid, prospectname, is_palnnedvisit, checkintime, checkouttime) values (@p0, @p1, 'A', 'Y', @p2, @p3), (@p0, @p1, 'B', 'N', null, null)",
-                plan, w.City, Today.AddHours(10), Today.AddHours(11));
+            DsrTests.Plan(w.User, w.Emp, Today, DsrTests.Visit(w.City, Today.AddHours(9), "A"));
+            DsrTests.Save("UNPLANNED", w.User, w.Emp, Today, DsrTests.Visit(w.City, Today.AddHours(10), "B", Today.AddHours(10)));
             ReportMaster f = w.Filter();
             DataRow day = Rows(Db.GetDailyTrackingReport(f)).Single();
             Assert.Equal(new object[] { w.Emp, 1, 1, 1, Today.AddHours(11) }, new[] { day["emp_id"], day["plannedvisits"], day["unplannedvisits"], day["visited"], day["lastcheckout"] });
@@ -147,15 +146,18 @@ namespace DataAccess.Tests
         public void TravelReportsListAndSumEachHead()
         {
             var w = new Scope();
-            int exp = (int)Sql("insert into dbo.travel_exp_hdr (travelexpcode, fromdate, todate, status, total_amount, user_id, plantid) values ('TE', @p0, @p0, 1, 385, @p1, @p2) returning trvlexpid", Today, w.User, w.Plant);
-            Sql(@"insert into dbo.travel_exp_detail (trvlexpid, date, source, destination, fare) values (@p0, @p1, 'A', 'B', 40);
-                  insert into dbo.travel_fare (trvlexpid, depdate, fromstation, tostation, fare) values (@p0, @p1, @p2, @p2, 200);
-                  insert into dbo.travel_lodging (trvlexpid, fromdate, cityid, nightspent, amount, daamount) values (@p0, @p1, @p2, 1, 100, 20);
-                  insert into dbo.travel_tiffin (trvlexpid, expdate, amount) values (@p0, @p1, 15);
-                  insert into dbo.travel_other (trvlexpid, date, otherexp_amount) values (@p0, @p1, 10)", exp, Today, w.City);
+            TravelExpHDRMaster e = TravelTests.Expense(w.User, Today);
+            e.TOTAL_AMOUNT = 385;
+            e.XmltravelDetails = TravelTests.Xml(new TravelExpDetailMaster { DATE = Today, SOURCE = "A", DESTINATION = "B", FARE = 40 });
+            e.XmlFareDetails = TravelTests.Xml(new TravelFareMaster { DEPDATE = Today, FROMSTATION = w.City, TOSTATION = w.City, FARE = 200 });
+            e.XmllodgingDetails = TravelTests.Xml(new TravelLodgingMaster { FROMDATE = Today, CITYID = w.City, NIGHTSPENT = 1, AMOUNT = 100, DAAMOUNT = 20 });
+            e.XmltiffinDetails = TravelTests.Xml(new TravelTiffinMaster { EXPDATE = Today, AMOUNT = 15 });
+            e.XmlotherDetails = TravelTests.Xml(new TravelOtherMaster { DATE = Today, OTHEREXP_AMOUNT = 10 });
+            string code = new TravelExpenseDB().InsertTravelExpenses(e);
+            int exp = TravelTests.Id(code);
             DataSet report = Db.GetTravelReportById(exp);
             Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, report.Tables.Cast<DataTable>().Select(t => t.Rows.Count));
-            Assert.Equal(new object[] { "TE", w.Emp }, new[] { Rows(report)[0]["travelexpcode"], Sql("select emp_id from dbo.cm_emp where empname = @p0", Rows(report)[0]["empname"]) });
+            Assert.Equal(new object[] { code, w.Emp }, new[] { Rows(report)[0]["travelexpcode"], Sql("select emp_id from dbo.cm_emp where empname = @p0", Rows(report)[0]["empname"]) });
 
             DataSet common = Db.GetTravelCommanReportById(exp);
             DataRow sums = Rows(common).Single();

@@ -9,7 +9,7 @@ using Xunit;
 namespace DataAccess.Tests
 {
     // Sale reports and dashboards, called as the DMS web site and its app call them, over orders, invoices, targets,
-    // DA rows, complaints and attendance made by the library's own jobs. Invoices go through the SAP staging moves.
+    // DA rows, complaints, attendance and DSR plans made by the library's own jobs. Invoices go through the SAP staging moves.
     [Collection("SAP staging")]
     public class DashboardTests
     {
@@ -158,8 +158,9 @@ namespace DataAccess.Tests
             w.Order(w.A, 2, w.PartA, 3);
             var db = new DashboardDB();
             db.MarkAttandance(new AttendanceMaster { USERID = w.User, CHECKINTIME = DateTime.Now, CHECKINADDRESS = "Gate 1", CREATEDBY = "t", CREATEDDATE = DateTime.Now });
-            int plan = DealerTests.Sql("insert into dbo.dsr_hdr (plancode, plandate, createrid, status) values ('P', current_date, @p0, 1) returning planid", w.User);
-            DealerTests.Sql("insert into dbo.dsr_dtl (planid, planintime, checkintime) values (@p0, now(), now()), (@p0, now(), null) returning planid", plan);
+            int emp = new UserDB().GetByUserId(w.User).EMP_ID.Value;
+            DsrTests.Plan(w.User, emp, Today, DsrTests.Visit(w.PlaceA.City, Today.AddHours(9), "Shop A"));
+            DsrTests.Save("UNPLANNED", w.User, emp, Today, DsrTests.Visit(w.PlaceA.City, Today.AddHours(10), "Shop B", Today.AddHours(10)));
             DataSet ds = db.GetDashboardDetailApi(w.User);
             Assert.Equal("Gate 1", Rows(ds).Single()["CHECKINADDRESS"]);
             Assert.Equal(new object[] { 2, 1 }, Values(Rows(ds, 1).Single(), "PLANNED", "VISITED"));

@@ -18,17 +18,19 @@ namespace DataAccess.Tests
             return (user, new UserDB().GetByUserId(user).EMP_ID.Value, place);
         }
 
-        static DSR_HDRMaster Header(int user, DateTime day) =>
+        internal static DSR_HDRMaster Header(int user, DateTime day) =>
             new DSR_HDRMaster { PLANDATE = day, CREATEDBY = user.ToString(), MODIFIEDBY = "", CREATERID = user, DAYTYPEID = 1, REMARKS = "r" };
 
-        static DSR_DTLMaster Visit(int city, DateTime at, string name, DateTime? checkIn = null) =>
+        internal static DSR_DTLMaster Visit(int city, DateTime at, string name, DateTime? checkIn = null) =>
             new DSR_DTLMaster { PURPOSE = "Order", CITYID = city, PROSPECTNAME = name, PLANINTIME = at, PLANTOUTTIME = at.AddHours(1),
                 CHECKINTIME = checkIn, CHECKOUTTIME = checkIn?.AddHours(1), IS_PALNNEDVISIT = checkIn == null ? "Y" : null, CREATEDBY = "u", ACTUAL_REMARKS = checkIn == null ? null : "walk-in" };
 
-        static string Plan(int user, int emp, DateTime day, params DSR_DTLMaster[] visits) =>
-            new DSR_DTLDB().insertdsrhdrdtl(Header(user, day), visits.ToList(), 1, emp, "PLANNED");
+        internal static string Plan(int user, int emp, DateTime day, params DSR_DTLMaster[] visits) => Save("PLANNED", user, emp, day, visits);
 
-        static string Fill(int visitId, DateTime at, string remarks) =>
+        internal static string Save(string kind, int user, int emp, DateTime day, params DSR_DTLMaster[] visits) =>
+            new DSR_DTLDB().insertdsrhdrdtl(Header(user, day), visits.ToList(), 1, emp, kind);
+
+        internal static string Fill(int visitId, DateTime at, string remarks) =>
             new DSR_DTLDB().UPDSiglesdr(new DSR_DTLMaster { CHECKINTIME = at, CHECKOUTTIME = at.AddMinutes(30), MODIFIEDBY = "u", MODIFIEDDATE = at, ACTUAL_REMARKS = remarks }, visitId);
 
         [Fact]
@@ -58,7 +60,7 @@ namespace DataAccess.Tests
             Assert.DoesNotContain(hdr.GetDSR_listByUserArea(approver), p => p.PLANID == plan.PLANID);
             Assert.Equal("2", Fill(visits[0].DTLPLAN_ID, day.AddHours(10), "met owner"));
             Assert.Equal("0", Fill(-1, day, "none"));
-            Assert.Equal(code, dtl.insertdsrhdrdtl(Header(user, day), new List<DSR_DTLMaster> { Visit(place.City, day.AddHours(15), "Shop D", day.AddHours(15)) }, 1, emp, "UNPLANNED"));
+            Assert.Equal(code, Save("UNPLANNED", user, emp, day, Visit(place.City, day.AddHours(15), "Shop D", day.AddHours(15))));
 
             Assert.Equal(plan.PLANID, hdr.GetDSR_listByUserArea(approver).Single(p => p.CREATERID == user).PLANID);
             Assert.Empty(hdr.GetDSR_listByUserArea(stranger));
@@ -101,7 +103,7 @@ namespace DataAccess.Tests
             dtl.Update(visit);
             Assert.Equal(("Kept", "Payment"), (dtl.GetById(visit.DTLPLAN_ID).PROSPECTNAME, dtl.GetPlandtlByPlanDtlId(visit.DTLPLAN_ID).PURPOSE));
 
-            string walkIn = dtl.insertdsrhdrdtl(Header(user, day.AddDays(2)), new List<DSR_DTLMaster> { Visit(place.City, day.AddDays(2).AddHours(9), "Walk", day.AddDays(2).AddHours(9)) }, 1, emp, "UNPLANNED");
+            string walkIn = Save("UNPLANNED", user, emp, day.AddDays(2), Visit(place.City, day.AddDays(2).AddHours(9), "Walk", day.AddDays(2).AddHours(9)));
             string planned = Plan(user, emp, day.AddDays(3), Visit(place.City, day.AddDays(3).AddHours(9), "Due"));
             DSR_HDRMaster due = hdr.GetDSRHdrByCreatorIdAndPlanDate(user, day.AddDays(3)), edit = Header(user, day.AddDays(3));
             DSR_DTLMaster dueVisit = dtl.Getdsr_dtllist(due.PLANID).Single();

@@ -10,7 +10,7 @@ using Xunit;
 namespace DataAccess.Tests
 {
     // Travel modes, approval mappings, travel norms and travel expenses, called as the DMS web site calls them.
-    // Travel components, city classes and DSR plans and visits (dsr_hdr, dsr_dtl) are made by plain SQL.
+    // Travel components and city classes are made by plain SQL.
     public class TravelTests
     {
         static readonly TravelExpenseDB Expenses = new TravelExpenseDB();
@@ -49,20 +49,20 @@ namespace DataAccess.Tests
 
         static int NewCityClass() => Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
 
-        static string Xml<T>(params T[] rows)
+        internal static string Xml<T>(params T[] rows)
         {
             var writer = new StringWriter();
             new XmlSerializer(typeof(List<T>)).Serialize(writer, rows.ToList());
             return writer.ToString();
         }
 
-        static TravelExpHDRMaster Expense(int userId, DateTime from, int status = 1, int id = 0) => new TravelExpHDRMaster
+        internal static TravelExpHDRMaster Expense(int userId, DateTime from, int status = 1, int id = 0) => new TravelExpHDRMaster
         {
             TRVLEXPID = id, FROMDATE = from, TODATE = from.AddDays(1), CREATEDID = userId, CREATEDBY = "t", TOTAL_AMOUNT = 0, mode = "SAVE",
             STATUS = status, XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
         };
 
-        static int Id(string code) => Sql("select trvlexpid from dbo.travel_exp_hdr where travelexpcode = @p0", code);
+        internal static int Id(string code) => Sql("select trvlexpid from dbo.travel_exp_hdr where travelexpcode = @p0", code);
 
         static TravelNormsHDRMaster NormHeader(int designationId) =>
             new TravelNormsHDRMaster { DESIGNATIONID = designationId, TRAVELNORMSCODE = "", ISACTIVE = "Y", CREATEDBY = "t", CREATEDDATE = DateTime.Now, MODIFIEDBY = "t" };
@@ -205,13 +205,15 @@ namespace DataAccess.Tests
         [Fact]
         public void ExpenseIsClaimedAgainstTheUsersDsrVisits()
         {
-            int userId = NewUser(NewDesignation(out _));
+            int userId = NewUser(NewDesignation(out _)), emp = new UserDB().GetByUserId(userId).EMP_ID.Value, city = DealerTests.NewCity().City;
             DateTime day = new DateTime(2026, 4, 6);
-            int plan = Sql("insert into dbo.dsr_hdr (plancode, plandate, createrid, status) values ('DSR', @p0, @p1, 1) returning planid", day, userId);
-            int later = Sql("insert into dbo.dsr_hdr (plancode, plandate, createrid, status) values ('DSR', @p0, @p1, 1) returning planid", day.AddDays(9), userId);
-            const string visit = "insert into dbo.dsr_dtl (planid, prospectname, checkintime, is_approve) values (@p0, 'Shop', @p1, @p2) returning dtlplan_id";
-            int approved = Sql(visit, plan, day.AddHours(10), "Y"), pending = Sql(visit, plan, day.AddHours(12), "N");
-            Sql(visit, later, day.AddDays(9), "Y");
+            var dsr = new DSR_DTLDB();
+            List<DSR_DTLMaster> visits = dsr.GetAlldsr_dtllist(DsrTests.Plan(userId, emp, day, DsrTests.Visit(city, day.AddHours(10), "Shop"), DsrTests.Visit(city, day.AddHours(12), "Shop")));
+            int approved = visits[0].DTLPLAN_ID, pending = visits[1].DTLPLAN_ID;
+            DsrTests.Fill(approved, day.AddHours(10), "met");
+            DsrTests.Fill(pending, day.AddHours(12), "met");
+            DSR_DTLMaster later = dsr.GetAlldsr_dtllist(DsrTests.Save("UNPLANNED", userId, emp, day.AddDays(9), DsrTests.Visit(city, day.AddDays(9), "Shop", day.AddDays(9)))).Single();
+            Assert.Equal("APPROVED", dsr.ApproveDSRDTL(new List<DSR_DTLMaster> { visits[0], later }, DealerTests.NewUser(EmployeeTests.NewPlant(), city), "APPROVE"));
             DateTime from = day.AddDays(-1), to = day.AddDays(1);
             Assert.Equal(new[] { approved }, Expenses.GetApprovedDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
             Assert.Equal(new[] { approved, pending }, Expenses.GetTravelExpDSRDTLByUserId(userId, from, to).Select(v => v.DTLPLAN_ID));
