@@ -5,17 +5,17 @@ namespace BusinessObject
 {
     public class TravelExpHDRMaster
     {
-        public int TRVLEXPID { get; set; }
+        public Nullable<int> trvlExpId { get; set; }
         public string TRAVELEXPCODE { get; set; }
-        public Nullable<System.DateTime> FROMDATE { get; set; }
-        public Nullable<System.DateTime> TODATE { get; set; }
-        public Nullable<int> CREATEDID { get; set; }
-        public Nullable<int> STATUS { get; set; }
-        public string CREATEDBY { get; set; }
+        public Nullable<System.DateTime> fromDate { get; set; }
+        public Nullable<System.DateTime> toDate { get; set; }
+        public Nullable<int> createdId { get; set; }
+        public string status { get; set; }
+        public string createdBy { get; set; }
         public Nullable<System.DateTime> CREATEDDATE { get; set; }
         public string MODIFIEDBY { get; set; }
         public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
-        public Nullable<decimal> TOTAL_AMOUNT { get; set; }
+        public Nullable<decimal> total_Amount { get; set; }
         public Nullable<int> USER_ID { get; set; }
         public Nullable<int> APPROVALLEVEL { get; set; }
         public Nullable<int> PLANTID { get; set; }

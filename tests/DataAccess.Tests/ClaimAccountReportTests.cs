@@ -147,7 +147,7 @@ namespace DataAccess.Tests
         {
             var w = new Scope();
             TravelExpHDRMaster e = TravelTests.Expense(w.User, Today);
-            e.TOTAL_AMOUNT = 385;
+            e.total_Amount = 385;
             e.XmltravelDetails = TravelTests.Xml(new TravelExpDetailMaster { DATE = Today, SOURCE = "A", DESTINATION = "B", FARE = 40 });
             e.XmlFareDetails = TravelTests.Xml(new TravelFareMaster { DEPDATE = Today, FROMSTATION = w.City, TOSTATION = w.City, FARE = 200 });
             e.XmllodgingDetails = TravelTests.Xml(new TravelLodgingMaster { FROMDATE = Today, CITYID = w.City, NIGHTSPENT = 1, AMOUNT = 100, DAAMOUNT = 20 });

@@ -58,8 +58,8 @@ namespace DataAccess.Tests
 
         internal static TravelExpHDRMaster Expense(int userId, DateTime from, int status = 1, int id = 0) => new TravelExpHDRMaster
         {
-            TRVLEXPID = id, FROMDATE = from, TODATE = from.AddDays(1), CREATEDID = userId, CREATEDBY = "t", TOTAL_AMOUNT = 0, mode = "SAVE",
-            STATUS = status, XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
+            trvlExpId = id, fromDate = from, toDate = from.AddDays(1), createdId = userId, createdBy = "t", total_Amount = 0, mode = "SAVE",
+            status = status.ToString(), XmltravelDetails = "", XmltiffinDetails = "", XmllodgingDetails = "", XmlotherDetails = "", XmlFareDetails = ""
         };
 
         internal static int Id(string code) => Sql("select trvlexpid from dbo.travel_exp_hdr where travelexpcode = @p0", code);
@@ -162,7 +162,7 @@ namespace DataAccess.Tests
 
             DateTime day = new DateTime(2026, 3, 2);
             TravelExpHDRMaster expense = Expense(userId, day);
-            expense.TOTAL_AMOUNT = 1500;
+            expense.total_Amount = 1500;
             expense.XmltravelDetails = Xml(new TravelExpDetailMaster { DATE = day, TIME = new TimeSpan(9, 30, 0), SOURCE = "Pune", DESTINATION = "Nashik", TRAVELMODEID = mode, FARE = 200, DISTANCE = 25 });
             expense.XmlFareDetails = Xml(new TravelFareMaster { FROMSTATION = place.City, TOSTATION = place.City, DEPDATE = day, DEPTIME = "08:00", TRAVELMODE = mode, TICKETNO = "T1", FARE = 160 });
             expense.XmllodgingDetails = Xml(new TravelLodgingMaster { CITYID = place.City, FROMDATE = day, TODATE = day.AddDays(1), NIGHTSPENT = 1, AMOUNT = 1000, BILLNO = "B7" });
@@ -176,7 +176,7 @@ namespace DataAccess.Tests
             int id = Id(code);
 
             TravelExpHDRMaster saved = Expenses.GetByTravelExpId(id);
-            Assert.Equal(new object[] { day, 1500m, userId, 1 }, new object[] { saved.FROMDATE, saved.TOTAL_AMOUNT, saved.CREATEDID, saved.STATUS });
+            Assert.Equal(new object[] { day, 1500m, userId, "1" }, new object[] { saved.fromDate, saved.total_Amount, saved.createdId, saved.status });
             Assert.Equal(new[] { code }, Expenses.GetTravelExpenseByUserId(userId).Select(e => e.TRAVELEXPCODE));
             TravelExpDetailMaster travel = Expenses.GetTravelExpBytrvlexpId(id).Single();
             Assert.Equal(new object[] { "Nashik", new TimeSpan(9, 30, 0), 200m, 25m }, new object[] { travel.DESTINATION, travel.TIME, travel.FARE, travel.DISTANCE });
@@ -244,9 +244,9 @@ namespace DataAccess.Tests
             TravelExpHDRMaster submitted = Expense(claimant, day, 2);
             submitted.REMARKS = "please";
             int id = Id(Expenses.InsertTravelExpenses(submitted));
-            Assert.Contains(Expenses.GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(otherPlant), e => e.TRVLEXPID == id);
+            Assert.Contains(Expenses.GetTravelExpenseByUserId(first), e => e.trvlExpId == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(second), e => e.trvlExpId == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(otherPlant), e => e.trvlExpId == id);
 
             TravelExpHDRMaster Act(int approver, int status, string remarks)
             {
@@ -256,12 +256,12 @@ namespace DataAccess.Tests
                 return step;
             }
             Expenses.InsertTravelExpenses(Act(first, 3, "ok"));
-            Assert.Equal(new int?[] { 2, 2 }, new[] { Expenses.GetByTravelExpId(id).STATUS, Expenses.GetByTravelExpId(id).APPROVALLEVEL });
-            Assert.Contains(Expenses.GetTravelExpenseByUserId(second), e => e.TRVLEXPID == id);
-            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(first), e => e.TRVLEXPID == id);
+            Assert.Equal(("2", 2), (Expenses.GetByTravelExpId(id).status, Expenses.GetByTravelExpId(id).APPROVALLEVEL));
+            Assert.Contains(Expenses.GetTravelExpenseByUserId(second), e => e.trvlExpId == id);
+            Assert.DoesNotContain(Expenses.GetTravelExpenseByUserId(first), e => e.trvlExpId == id);
             Assert.Equal("", Expenses.InsertTravelExpenses(Act(first, 3, "again")));
             Expenses.InsertTravelExpenses(Act(second, 3, "fine"));
-            Assert.Equal(3, Expenses.GetByTravelExpId(id).STATUS);
+            Assert.Equal("3", Expenses.GetByTravelExpId(id).status);
             Assert.Equal("ok", Expenses.GetApprovalBytrvlexpId(id, 1).REMARKS);
             Assert.Equal(second, Expenses.GetApprovalBytrvlexpId(id, 2).APPROVALID);
             Assert.Equal(new[] { "please", "ok", "fine" }, Expenses.GetTravelApprovalList(id).Select(a => a.REMARKS));
@@ -269,7 +269,7 @@ namespace DataAccess.Tests
             // A rejected expense frees its dates.
             id = Id(Expenses.InsertTravelExpenses(Expense(claimant, day.AddDays(7), 2)));
             Expenses.InsertTravelExpenses(Act(first, 4, "no"));
-            Assert.Equal(4, Expenses.GetByTravelExpId(id).STATUS);
+            Assert.Equal("4", Expenses.GetByTravelExpId(id).status);
             Assert.Equal("NOTEXIST", Expenses.IsTravelDateExist(claimant, day.AddDays(7)));
         }
 

@@ -48,8 +48,8 @@ namespace DataAccess.Entities
             IUnitOfWork unitOfWork = new UnitOfWork();
 
             SqlParameter p1 = new SqlParameter("@TRAVELEXPCODE", SqlDbType.VarChar, 30); p1.Direction = ParameterDirection.Output;
-            SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = travelExpHDRMaster.FROMDATE ?? Convert.DBNull;
-            SqlParameter p3 = new SqlParameter("@TODATE", SqlDbType.DateTime); p3.Value = travelExpHDRMaster.TODATE ?? Convert.DBNull;
+            SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = travelExpHDRMaster.fromDate ?? Convert.DBNull;
+            SqlParameter p3 = new SqlParameter("@TODATE", SqlDbType.DateTime); p3.Value = travelExpHDRMaster.toDate ?? Convert.DBNull;
             SqlParameter p4 = new SqlParameter("@USERCODE", SqlDbType.VarChar, 50); p4.Value = travelExpHDRMaster.UserCode ?? Convert.DBNull;
             SqlParameter p5 = new SqlParameter("@REMARKS", SqlDbType.VarChar, 500); p5.Value = travelExpHDRMaster.REMARKS ?? Convert.DBNull;
 
@@ -78,20 +78,20 @@ namespace DataAccess.Entities
             {
                 var opMessage = unitOfWork.ExecuteSqlForStringReturn(
                 "USP_TRAVELEXPENSE_INSERTUPDATE @TRVLEXPID,@FROMDATE,@TODATE,@USERCODE,@USERID,@CREATEDBY,@TOTALAMOUNT,@XmltravelDetails,@XmltiffinDetails,@XmllodgingDetails,@XmlotherDetails,@XmlFareDetails,@Mode,@STATUS,@REMARKS,@NORMEDVAL, @TRAVELEXPCODE OUTPUT",
-                new SqlParameter("@TRVLEXPID", travelExpHDRMaster.TRVLEXPID),
+                new SqlParameter("@TRVLEXPID", travelExpHDRMaster.trvlExpId),
                 p2,
                 p3,
                 p4,
-                new SqlParameter("@USERID", travelExpHDRMaster.CREATEDID),
-                new SqlParameter("@CREATEDBY", travelExpHDRMaster.CREATEDBY),
-                new SqlParameter("@TOTALAMOUNT", travelExpHDRMaster.TOTAL_AMOUNT),
+                new SqlParameter("@USERID", travelExpHDRMaster.createdId),
+                new SqlParameter("@CREATEDBY", travelExpHDRMaster.createdBy),
+                new SqlParameter("@TOTALAMOUNT", travelExpHDRMaster.total_Amount),
                 new SqlParameter("@XmltravelDetails", travelExpHDRMaster.XmltravelDetails),
                 new SqlParameter("@XmltiffinDetails", travelExpHDRMaster.XmltiffinDetails),
                 new SqlParameter("@XmllodgingDetails", travelExpHDRMaster.XmllodgingDetails),
                 new SqlParameter("@XmlotherDetails", travelExpHDRMaster.XmlotherDetails),
                 new SqlParameter("@XmlFareDetails", travelExpHDRMaster.XmlFareDetails),
                 new SqlParameter("@Mode", travelExpHDRMaster.mode),
-                new SqlParameter("@STATUS", travelExpHDRMaster.STATUS),
+                new SqlParameter("@STATUS", travelExpHDRMaster.status),
                 p5,
                 p6,
                 p1);

@@ -41,11 +41,11 @@ $$;
 -- and logs the claimant's remarks.
 create function dbo.usp_travelexpense_insertupdate(trvlexpid integer, fromdate timestamp, todate timestamp, usercode text,
     userid integer, createdby text, totalamount numeric, xmltraveldetails text, xmltiffindetails text, xmllodgingdetails text,
-    xmlotherdetails text, xmlfaredetails text, mode text, status integer, remarks text, normedval jsonb, out travelexpcode text)
+    xmlotherdetails text, xmlfaredetails text, mode text, status text, remarks text, normedval jsonb, out travelexpcode text)
 language plpgsql as $$
 #variable_conflict use_column
 declare
-    eid integer := coalesce(trvlexpid, 0); st integer := status; usr integer := userid;
+    eid integer := coalesce(trvlexpid, 0); st integer := nullif(status, '')::integer; usr integer := userid;
     who text := createdby; d1 timestamp := fromdate; d2 timestamp := todate; amt numeric := totalamount;
 begin
     if upper(mode) = 'APPROVAL' then
@@ -107,8 +107,13 @@ begin
 end $$;
 
 -- The expenses a user claimed and those waiting (submitted) at the user's approval level, the latest first.
-create function dbo.usp_gettravelexpensebyuser(userid integer) returns setof dbo.travel_exp_hdr language sql stable as $$
-    select h.* from dbo.travel_exp_hdr h
+create function dbo.usp_gettravelexpensebyuser(userid integer)
+returns table (trvlexpid integer, travelexpcode text, fromdate timestamp(3), todate timestamp(3), createdid integer, status text,
+               createdby text, createddate timestamp(3), modifiedby text, modifieddate timestamp(3), total_amount numeric,
+               user_id integer, approvallevel integer, plantid integer) language sql stable as $$
+    select h.trvlexpid, h.travelexpcode, h.fromdate, h.todate, h.createdid, h.status::text, h.createdby, h.createddate,
+           h.modifiedby, h.modifieddate, h.total_amount, h.user_id, h.approvallevel, h.plantid
+    from dbo.travel_exp_hdr h
     where h.createdid = $1 or (h.status = 2 and dbo.travelexp_approverlevel(h.trvlexpid, $1) = h.approvallevel)
     order by h.trvlexpid desc;
 $$;
