@@ -42,8 +42,9 @@ if ! as_postgres "$bindir/pg_ctl" -D "$data/cluster" status >/dev/null 2>&1; the
         -o "-c listen_addresses=127.0.0.1 -p $port -k /tmp"
 fi
 
-# The SQL files go through stdin, read by root, so postgres needs no access to them.
-psql_db() { PGOPTIONS="-c client_min_messages=warning" psql -X -q -h 127.0.0.1 -p "$port" -U postgres -v ON_ERROR_STOP=1 "$@"; }
+# The SQL files go through stdin, read by root, so postgres needs no access to them. Function bodies are
+# checked when they run, not when they load, so that a procedure may call one from a file loaded later.
+psql_db() { PGOPTIONS="-c client_min_messages=warning -c check_function_bodies=off" psql -X -q -h 127.0.0.1 -p "$port" -U postgres -v ON_ERROR_STOP=1 "$@"; }
 psql_db -d postgres -c 'DROP DATABASE IF EXISTS draledex WITH (FORCE)' -c 'CREATE DATABASE draledex'
 
 for file in "$root/src/Database/Tables.sql" $(ls "$root"/src/Database/Procedures/*.sql 2>/dev/null | sort); do

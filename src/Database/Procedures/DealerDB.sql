@@ -4,10 +4,7 @@
 create function dbo.usp_getalldealerbyplant(userid integer)
 returns setof dbo.adm_dealer language sql stable as $$
     select d.* from dbo.adm_dealer d
-    where d.plant_id = (select coalesce(e.plant_id, ud.plant_id) from dbo.adm_user u
-                        left join dbo.cm_emp e on e.emp_id = u.emp_id
-                        left join dbo.adm_dealer ud on ud.dealer_id = u.dealer_id
-                        where u.user_id = userid)
+    where d.plant_id = dbo.emp_userplant(userid)
     order by d.dealername;
 $$;
 
@@ -72,10 +69,7 @@ returns table (dealer_id integer, dealercode text, dealername text, prospect_id 
 language sql stable as $$
     with cities as (select nullif(trim(x), '')::integer as city_id from unnest(string_to_array(cityids, ',')) x),
          plant as (select p.plant_id, p.plantcode from dbo.cm_plant p
-                   where p.plant_id = (select coalesce(e.plant_id, ud.plant_id) from dbo.adm_user u
-                                       left join dbo.cm_emp e on e.emp_id = u.emp_id
-                                       left join dbo.adm_dealer ud on ud.dealer_id = u.dealer_id
-                                       where u.user_id = userid))
+                   where p.plant_id = dbo.emp_userplant(userid))
     select d.dealer_id, d.dealercode, d.dealername, d.dealer_id, d.dealercode, d.dealername, prospecttypeid, d.plant_id,
            d.isactive, d.dealeremail_id, d.dealeremail_id, d.dealermobileno1, d.dealermobileno1, c.city_id, c.cityname
     from dbo.adm_dealer d

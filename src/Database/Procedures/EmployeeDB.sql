@@ -1,7 +1,7 @@
 -- Procedures that EmployeeDB calls.
 
 -- The plant of a user: its employee's plant, else its dealer's; null for a user with neither.
--- (PartOfSalaryDB's procedures use it too.)
+-- (Procedures of other classes use it too.)
 create function dbo.emp_userplant(userid integer) returns integer language sql stable as $$
     select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u
     left join dbo.cm_emp e on e.emp_id = u.emp_id

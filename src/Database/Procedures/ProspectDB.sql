@@ -17,10 +17,7 @@ create function dbo.usp_getprospectbyplant(userid integer)
 returns setof dbo.prospect_with_type language sql stable as $$
     select h.* from dbo.prospect_with_type h
     join dbo.cm_plant p on h.plant in (p.plantcode, p.plant_id::text)
-    where p.plant_id = (select coalesce(e.plant_id, ud.plant_id) from dbo.adm_user u
-                        left join dbo.cm_emp e on e.emp_id = u.emp_id
-                        left join dbo.adm_dealer ud on ud.dealer_id = u.dealer_id
-                        where u.user_id = userid)
+    where p.plant_id = dbo.emp_userplant(userid)
     order by h.prospectcode;
 $$;
 

@@ -15,8 +15,7 @@ begin
                                     approve_remarks, plantid)
         values (h."SchemeCode", h."SchemeName", coalesce(h."SchemeStatus", 0), h."Apply_on_Id", h."From_Date", h."To_Date", h."IsActive",
                 h."CreatedBy", coalesce(h."CreatedOn", now()), h."Approve_Remarks",
-                (select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u left join dbo.cm_emp e on e.emp_id = u.emp_id
-                 left join dbo.adm_dealer d on d.dealer_id = u.dealer_id where u.user_id = userid))
+                dbo.emp_userplant(userid))
         returning scheme_id into sid;
         update dbo.scheme_hdr set schemecode = 'SCH' || lpad(sid::text, 5, '0') where scheme_id = sid and coalesce(schemecode, '') = '';
     else

@@ -43,10 +43,7 @@ language sql stable as $$
                      join dbo.adm_dealer_address a on a.dealer_id = d.dealer_id and a.is_default = 'Y'
                      where datafor ilike any (array['%party%', '%dealer%']) and d.isactive = 'Y'
                        and d.plant_id is not distinct from coalesce(
-                           (select coalesce(e.plant_id, ud.plant_id) from dbo.adm_user u
-                            left join dbo.cm_emp e on e.emp_id = u.emp_id
-                            left join dbo.adm_dealer ud on ud.dealer_id = u.dealer_id
-                            where u.user_id = userid), d.plant_id))
+                           dbo.emp_userplant(userid), d.plant_id))
     select c.city_id, c.cityname, d.district_id, d.districtname, s.state_id, s.statename, s.country_id,
            coalesce(ua.user_area_id, 0), userid, case when ua.isactive = 'Y' then 'Y' else 'N' end,
            0, null::integer, p.dealer_id, p.dealername, p.dealercode

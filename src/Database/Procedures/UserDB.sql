@@ -26,10 +26,7 @@ $$;
 -- every user when the given user has no plant.
 create function dbo.usp_getalluserbyplant(userid integer)
 returns setof dbo.adm_user language sql stable as $$
-    with me as (select (select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u
-                        left join dbo.cm_emp e on e.emp_id = u.emp_id
-                        left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
-                        where u.user_id = userid) as plant_id)
+    with me as (select dbo.emp_userplant(userid) as plant_id)
     select u.* from dbo.adm_user u
     left join dbo.cm_emp e on e.emp_id = u.emp_id
     left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
@@ -42,10 +39,7 @@ $$;
 -- plant when the given user has no plant.
 create function dbo.usp_getallemplistbyplant(userid integer)
 returns setof dbo.adm_user language sql stable as $$
-    with me as (select (select coalesce(e.plant_id, d.plant_id) from dbo.adm_user u
-                        left join dbo.cm_emp e on e.emp_id = u.emp_id
-                        left join dbo.adm_dealer d on d.dealer_id = u.dealer_id
-                        where u.user_id = userid) as plant_id)
+    with me as (select dbo.emp_userplant(userid) as plant_id)
     select u.* from dbo.adm_user u
     join dbo.cm_emp e on e.emp_id = u.emp_id
     cross join me
