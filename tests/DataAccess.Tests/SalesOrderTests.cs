@@ -39,7 +39,7 @@ namespace DataAccess.Tests
                 int emp = Sql($"insert into dbo.cm_emp (empname, plant_id, isactive) values ('Emp', {Plant}, 'Y') returning emp_id");
                 User = Sql($"insert into dbo.adm_user (emp_id, usercode, isactive) values ({emp}, 'u', 'Y') returning user_id");
                 Sql($"insert into dbo.adm_user_area (city_id, user_id, isactive) values ({City}, {User}, 'Y')");
-                string code = Guid.NewGuid().ToString("N").Substring(0, 8);
+                string code = "D" + Guid.NewGuid().ToString("N").Substring(0, 7); // SAP codes carry no leading zero of their own
                 Dealer = Sql($"insert into dbo.adm_dealer (dealercode, dealername, plant_id, isactive, totalcreditlimit, utilizecreditlimit) values ('{code}', 'Dealer', {Plant}, 'Y', 100000, 1000) returning dealer_id");
                 Address = Sql($"insert into dbo.adm_dealer_address (dealer_id, pin_id, city_id, is_default) values ({Dealer}, 1, {City}, 'Y') returning dealer_address_id");
                 PartA = NewPart(Plant, 100);
