@@ -43,13 +43,13 @@ namespace DataAccess.Tests
                     "values (1, @p0, @p1, @p1, 'Part', 'Y', now(), @p2, 1, @p3, @p4, 7) returning part_id", Plant, code, mrp, Segment, Fy);
             }
 
-            public void Order(DealerMaster d, int status, int part, int qty) =>
+            public string Order(DealerMaster d, int status, int part, int qty, int partB = 0, int qtyB = 0) =>
                 new SalesOrderDB().insertSalesOrder(new SalesOrderMaster
                 {
                     PO_TYPE_ID = 1, PO_DATE = Today, PROSPECT_TYPE_ID = 1, PO_STATUS = status, FROM_ID = d.DEALER_ID, TO_ID = Plant, CREATED_ID = User,
                     CREATED_DATE = DateTime.Now, CREATED_BY = "test",
                     DEALER_ADDRESS_ID = DealerTests.Sql("select dealer_address_id from dbo.adm_dealer_address where dealer_id = @p0 and is_default = 'Y'", d.DEALER_ID)
-                }, new List<SalesOrderDetailMaster> { new SalesOrderDetailMaster { PO_DTL_ID = 0, PART_ID = part, PART_QTY = qty } });
+                }, new[] { (part, qty), (partB, qtyB) }.Where(l => l.Item2 > 0).Select(l => new SalesOrderDetailMaster { PO_DTL_ID = 0, PART_ID = l.Item1, PART_QTY = l.Item2 }).ToList());
 
             // Placed orders A: 3 of part A, B: 2 of part B, a draft of A; an invoice to A of 2 of part A at 90; A's target 1000.
             public World WithSales()
@@ -97,6 +97,41 @@ namespace DataAccess.Tests
             Assert.Equal(new object[] { w.A.DEALERCODE, w.CodeA, 2, 90m, 180m }, Values(Rows(r.GetSaleRegister(Today, Today, w.User, null, null, "")).Single(), "DEALERCODE", "PARTNUMBER", "TOTALQUANTITY", "UNITPRICE", "TOTAL"));
             Assert.Equal(new[] { new object[] { w.PartA, 2m, 180m }, new object[] { w.PartB, 0m, 0m } },
                 Rows(r.GetNPD(w.User, Fy)).OrderBy(x => x["PART_ID"]).Select(x => Values(x, "PART_ID", "SALEQTY", "SALEVALUE")));
+        }
+
+        // A's placed order of 5 of part A and 2 of part B, billed by SAP 3 and 2 against its number, the invoice sent SENDS times.
+        static string BilledOrder(World w, int sends)
+        {
+            string no = w.Order(w.A, 2, w.PartA, 5, w.PartB, 2);
+            string invoice = "INV" + InvoiceTests.Code();
+            for (int i = 0; i < sends; i++)
+            {
+                var lines = new[] { InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeA, 3, 90), InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeB, 2, 40) };
+                foreach (var l in lines) l.WebRefNumber = no;
+                new InvoiceDB().insertInvoice(lines.ToList(), DateTime.Now);
+                new CollectionDB().InsertStgtoDmsINVOICE();
+            }
+            return no;
+        }
+
+        [Fact]
+        public void InvoiceAgainstAnOrderShowsBilledAndPending()
+        {
+            var w = new World();
+            BilledOrder(w, 1);
+            Assert.Equal(new[] { new object[] { w.CodeA, 5m, 3m, 2m }, new object[] { w.CodeB, 2m, 2m, 0m } },
+                Rows(new SaleReportDB().GetSaleReportData(Today, Today, w.User, null, null, "")).Select(l => Values(l, "PARTNUMBER", "ORDERQTY", "BILLEDQTY", "PENDINGQTY")));
+            Assert.Single(new SalesOrderDB().GetOrdersOfPendingQty(w.A.DEALER_ID, 1, w.PartA));
+            Assert.Empty(new SalesOrderDB().GetOrdersOfPendingQty(w.A.DEALER_ID, 1, w.PartB));
+        }
+
+        [Fact]
+        public void ResentInvoiceChangesNoSum()
+        {
+            var w = new World();
+            BilledOrder(w, 2);
+            Assert.Equal(new object[] { 7m, 5m, 350m }, Values(Rows(new SaleReportDB().GetOrderVsSale(Today, Today, w.User, null, null, "")).Single(), "ORDERQTY", "SALEQTY", "SALEVALUE"));
+            Assert.Equal(new object[] { 3m, 2m }, Rows(new SaleReportDB().GetSaleReportData(Today, Today, w.User, null, null, "")).Select(l => l["BILLEDQTY"]).ToArray());
         }
 
         [Fact]

@@ -274,6 +274,29 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void NewScheduleRowsFollowTheLinesLastDisplayOrder()
+        {
+            var w = new World();
+            var order = w.Order(1, (w.PartA, 10));
+            var rows = new DataTable();
+            rows.Columns.Add("PO_SCHEDULE_ID", typeof(int));
+            rows.Columns.Add("SCHEDULEDATE", typeof(DateTime));
+            rows.Columns.Add("ITEMQTY", typeof(int));
+            rows.Rows.Add(0, DateTime.Today, 1);
+            rows.Rows.Add(0, DateTime.Today, 2);
+            new SalesOrderDB().insertScheduleDtail(w.PartA, order.Id, 100, 10, rows);
+            // One row edited and one added, then one more added.
+            rows.Clear();
+            rows.Rows.Add(new SalesOrderDB().GetScheduleDetailofItem(w.PartA, order.Id).Single(s => s.DISPLAYORDER == 1).PO_SCHEDULE_ID, DateTime.Today, 5);
+            rows.Rows.Add(0, DateTime.Today, 3);
+            new SalesOrderDB().insertScheduleDtail(w.PartA, order.Id, 100, 10, rows);
+            rows.Clear();
+            rows.Rows.Add(0, DateTime.Today, 4);
+            new SalesOrderDB().insertScheduleDtail(w.PartA, order.Id, 100, 10, rows);
+            Assert.Equal(new[] { (1, 5), (2, 2), (3, 3), (4, 4) }, new SalesOrderDB().GetScheduleDetailofItem(w.PartA, order.Id).Select(s => (s.DISPLAYORDER, s.ITEMQTY)).OrderBy(s => s));
+        }
+
+        [Fact]
         public void UserSeesPlantPartsAreaProspectsAndDealerIsSyncedFromSap()
         {
             var w = new World();

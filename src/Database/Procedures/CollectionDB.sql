@@ -171,7 +171,8 @@ $$;
 
 -- Moves unsynced SAP invoice lines from staging into invoices of known dealers: a header per invoice
 -- number not yet there, its amount the sum of its lines (value less discount plus insurance and taxes),
--- and its lines with the part found by SAP part number; those staging rows are marked synced.
+-- and its lines with the part found by SAP part number (an invoice sent again keeps the lines it holds); each order
+-- line it bills gets its billed quantity, the sum of its invoice lines by order number and part; those staging rows are marked synced.
 create function dbo.sync_invoice_dtl() returns void language sql as $$
     insert into dbo.invoice_hdr (dealerid, invoicenumber, invoicedate, particulars, pendingday, lrnumber, lrdate, invoicetype,
         billingaddress, shippingaddress, transportmode, vehichlenumber, transport, preparationdate, preparationtime, ewaybillnumber,
@@ -196,7 +197,10 @@ create function dbo.sync_invoice_dtl() returns void language sql as $$
     from dbo.sync_invoice_stg s join dbo.adm_dealer d on d.dealercode = ltrim(s.customernumber, '0')
     join dbo.invoice_hdr h on h.invoicenumber = s.invoicenumber and h.dealerid = d.dealer_id
     left join lateral (select pp.part_id, pp.partnumber from dbo.pa_part pp where pp.sap_partnumber = s.materialnumber limit 1) p on true
-    where coalesce(s.issync, 'N') <> 'Y';
+    where coalesce(s.issync, 'N') <> 'Y' and not exists (select 1 from dbo.invoice_dtl l where l.invoice_id = h.invoice_id);
+    update dbo.po_dtl l set billed_qty = (select coalesce(sum(i.totalquantity), 0) from dbo.invoice_dtl i where i.ponumber = o.po_no and i.partid = l.part_id)
+    from dbo.po_hdr o where o.po_hdr_id = l.po_hdr_id
+      and o.po_no in (select s.webrefnumber from dbo.sync_invoice_stg s where coalesce(s.issync, 'N') <> 'Y');
     update dbo.sync_invoice_stg s set issync = 'Y' from dbo.adm_dealer d
     where d.dealercode = ltrim(s.customernumber, '0') and coalesce(s.issync, 'N') <> 'Y';
 $$;

@@ -246,7 +246,7 @@ returns void language sql as $$
     insert into dbo.po_schedule_dtl (po_dtl_id, part_id, scheduledate, itemqty, displayorder, created_date, mrp, discount, po_hdr_id, rate, dlrdiscountper)
     select (select l.po_dtl_id from dbo.po_dtl l where l.po_hdr_id = pohdrid and l.part_id = partid limit 1), partid,
            t."SCHEDULEDATE", t."ITEMQTY",
-           n + (select count(*) from dbo.po_schedule_dtl s where s.po_hdr_id = pohdrid and s.part_id = partid),
+           row_number() over (order by n) + (select coalesce(max(s.displayorder), 0) from dbo.po_schedule_dtl s where s.po_hdr_id = pohdrid and s.part_id = partid),
            now(), mrp, discount, pohdrid, round(mrp * (100 - discount) / 100, 2), discount
     from rows from (jsonb_to_recordset(poscheduledtl) as ("PO_SCHEDULE_ID" integer, "SCHEDULEDATE" timestamp, "ITEMQTY" integer)) with ordinality as t("PO_SCHEDULE_ID", "SCHEDULEDATE", "ITEMQTY", n)
     where coalesce(t."PO_SCHEDULE_ID", 0) = 0;
