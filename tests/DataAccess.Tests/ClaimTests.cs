@@ -117,6 +117,39 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void ClaimKeepsEveryHeaderFieldItIsSavedWith()
+        {
+            DateTime day = DateTime.Today;
+            var claim = new ClaimHdrMaster
+            {
+                DEALERID = InvoiceTests.NewDealer(out _), CLAIMSTATUSID = 0, CREATEDBY = "t", CREATORID = 0, TRANSPORTERNAME = "Roadways", GR_RRNO = "GR1",
+                GRRRDATE = day.AddDays(-3), DOCNO = "DOC1", DOCDATE = day.AddDays(-2), F_TOPAIDAMT = 120, F_TOAMT = 80, NOCASES = "3", WEIGHTKG = "12.5",
+                BP_REMARKS = "torn cartons", INVOICENO = "INV1", INVOICEDATE = day.AddDays(-10), INVOICEAMT = 5000, PROSPECTNAME = "Shop", PROSPECTADDRESS = "Main road"
+            };
+            Func<ClaimHdrMaster, object[]> fields = c => new object[] { c.TRANSPORTERNAME, c.GR_RRNO, c.GRRRDATE, c.DOCNO, c.DOCDATE, c.F_TOPAIDAMT, c.F_TOAMT,
+                c.NOCASES, c.WEIGHTKG, c.BP_REMARKS, c.INVOICENO, c.INVOICEDATE, c.INVOICEAMT, c.PROSPECTNAME, c.PROSPECTADDRESS, c.GATEENTRYNO, c.GATEENTRYDATE,
+                c.OURSRNO, c.OURSRDATE, c.OURREMARK, c.TOTALDLRCLAIMQTY, c.TOTALHORCVQTY, c.RM_REMARKS, c.TOTALVALUERECIVED, c.TOTALVALUECLAIM };
+            string claimNo = new ClaimDB().insertClaim(claim, new List<ClaimDtlMaster>(), "");
+            ClaimHdrMaster saved = new ClaimDB().getClaimhdrByClaimId((int)InvoiceTests.Sql("select claimid from dbo.claim_hdr where claimno = @p0", claimNo));
+            Assert.Equal(fields(claim), fields(saved));
+
+            // Re-saved with the receiving side filled in (the screen sends its user as the creator).
+            saved.CREATORID = 0;
+            saved.GATEENTRYNO = "GE7";
+            saved.GATEENTRYDATE = day.AddDays(-1);
+            saved.OURSRNO = "SR9";
+            saved.OURSRDATE = day;
+            saved.OURREMARK = "checked";
+            saved.TOTALDLRCLAIMQTY = 4;
+            saved.TOTALHORCVQTY = 3.5m;
+            saved.RM_REMARKS = "one short";
+            saved.TOTALVALUERECIVED = 350;
+            saved.TOTALVALUECLAIM = 400;
+            Assert.Equal(claimNo, new ClaimDB().insertClaim(saved, new List<ClaimDtlMaster>(), ""));
+            Assert.Equal(fields(saved), fields(new ClaimDB().getClaimhdrByClaimId(saved.CLAIMID)));
+        }
+
+        [Fact]
         public void ClaimLinesArePricedFromAnUploadedTable()
         {
             int dealerId = InvoiceTests.NewDealer(out string dealer);

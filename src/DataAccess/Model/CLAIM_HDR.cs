@@ -27,6 +27,31 @@ namespace DataAccess.Model
         public Nullable<System.DateTime> CREATEDDATE { get; set; }
         public string MODIFIEDBY { get; set; }
         public Nullable<System.DateTime> MODIFIEDDATE { get; set; }
+        public string TRANSPORTERNAME { get; set; }
+        public string GR_RRNO { get; set; }
+        public Nullable<System.DateTime> GRRRDATE { get; set; }
+        public string DOCNO { get; set; }
+        public Nullable<System.DateTime> DOCDATE { get; set; }
+        public Nullable<decimal> F_TOPAIDAMT { get; set; }
+        public Nullable<decimal> F_TOAMT { get; set; }
+        public string NOCASES { get; set; }
+        public string WEIGHTKG { get; set; }
+        public string BP_REMARKS { get; set; }
+        public string INVOICENO { get; set; }
+        public Nullable<System.DateTime> INVOICEDATE { get; set; }
+        public Nullable<decimal> INVOICEAMT { get; set; }
+        public string PROSPECTNAME { get; set; }
+        public string PROSPECTADDRESS { get; set; }
+        public string GATEENTRYNO { get; set; }
+        public Nullable<System.DateTime> GATEENTRYDATE { get; set; }
+        public string OURSRNO { get; set; }
+        public Nullable<System.DateTime> OURSRDATE { get; set; }
+        public string OURREMARK { get; set; }
+        public Nullable<decimal> TOTALDLRCLAIMQTY { get; set; }
+        public Nullable<decimal> TOTALHORCVQTY { get; set; }
+        public string RM_REMARKS { get; set; }
+        public Nullable<decimal> TOTALVALUERECIVED { get; set; }
+        public Nullable<decimal> TOTALVALUECLAIM { get; set; }
     
         public virtual ADM_DEALER ADM_DEALER { get; set; }
         public virtual ICollection<CLAIM_DTL> CLAIM_DTL { get; set; }

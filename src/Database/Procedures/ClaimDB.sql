@@ -9,7 +9,12 @@ declare
     id integer;
 begin
     select * into h from jsonb_to_recordset(claimhdr) as t("CLAIMID" integer, "DEALERID" integer, "PROSPECTTYPEID" text,
-        "PROSPECTID" text, "CLAIMSTATUSID" integer, "BP_REMARKS" text, "CREATEDBY" text, "CREATORID" integer);
+        "PROSPECTID" text, "CLAIMSTATUSID" integer, "BP_REMARKS" text, "CREATEDBY" text, "CREATORID" integer,
+        "TRANSPORTERNAME" text, "GR_RRNO" text, "GRRRDATE" timestamp, "DOCNO" text, "DOCDATE" timestamp, "F_TOPAIDAMT" numeric,
+        "F_TOAMT" numeric, "NOCASES" text, "WEIGHTKG" text, "INVOICENO" text, "INVOICEDATE" timestamp, "INVOICEAMT" numeric,
+        "PROSPECTNAME" text, "PROSPECTADDRESS" text, "GATEENTRYNO" text, "GATEENTRYDATE" timestamp, "OURSRNO" text, "OURSRDATE" timestamp,
+        "OURREMARK" text, "TOTALDLRCLAIMQTY" numeric, "TOTALHORCVQTY" numeric, "RM_REMARKS" text, "TOTALVALUERECIVED" numeric,
+        "TOTALVALUECLAIM" numeric);
     if coalesce(h."CLAIMID", 0) = 0 then
         insert into dbo.claim_hdr (claimdate, dealerid, prospecttype_id, prospectid, claimstatusid, plantid, remarks, createdby, createddate)
         values (now(), h."DEALERID", nullif(h."PROSPECTTYPEID", '')::integer, nullif(h."PROSPECTID", '')::integer,
@@ -24,6 +29,14 @@ begin
         where c.claimid = id;
         delete from dbo.claim_dtl l where l.claimid = id;
     end if;
+    -- The header's own fields, as the row sends them, on insert and on update.
+    update dbo.claim_hdr c set transportername = h."TRANSPORTERNAME", gr_rrno = h."GR_RRNO", grrrdate = h."GRRRDATE", docno = h."DOCNO",
+        docdate = h."DOCDATE", f_topaidamt = h."F_TOPAIDAMT", f_toamt = h."F_TOAMT", nocases = h."NOCASES", weightkg = h."WEIGHTKG",
+        bp_remarks = h."BP_REMARKS", invoiceno = h."INVOICENO", invoicedate = h."INVOICEDATE", invoiceamt = h."INVOICEAMT",
+        prospectname = h."PROSPECTNAME", prospectaddress = h."PROSPECTADDRESS", gateentryno = h."GATEENTRYNO", gateentrydate = h."GATEENTRYDATE",
+        oursrno = h."OURSRNO", oursrdate = h."OURSRDATE", ourremark = h."OURREMARK", totaldlrclaimqty = h."TOTALDLRCLAIMQTY",
+        totalhorcvqty = h."TOTALHORCVQTY", rm_remarks = h."RM_REMARKS", totalvaluerecived = h."TOTALVALUERECIVED", totalvalueclaim = h."TOTALVALUECLAIM"
+    where c.claimid = id;
 
     insert into dbo.claim_dtl (claimid, part_id, claimreasonid, rejectedqty, freshqty, totalqty, focqty, rcvrejectedqty, rcvfreshqty,
         rcvfocqty, rcvtotalqty, totaldiffqty, actclaimreasonid, itemrate, itemvalueclaim, itemvaluerecived, remarks)
