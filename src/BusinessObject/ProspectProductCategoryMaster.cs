@@ -5,10 +5,7 @@ namespace BusinessObject
 {
     public class ProspectProductCategoryMaster
     {
-        public int PROSPECTPRODCATEGORY_ID { get; set; }
         public Nullable<int> PROSPECT_ID { get; set; }
-        public Nullable<int> PRODUCTCATEGORY_ID { get; set; }
-        public Nullable<decimal> DISCOUNTPERCENTAGE { get; set; }
         public Nullable<int> ProductCategory_Id { get; set; }
         public string CategoryName { get; set; }
         public Nullable<decimal> DiscountPercentage { get; set; }

@@ -251,14 +251,27 @@ namespace DataAccess.Tests
         {
             name = name ?? Unique("Prospect");
             string code = new ProspectDB().GetNewProspectCode(typeId);
-            var categories = categoryId == 0 ? new List<ProspectProductCategoryMaster>()
-                : new List<ProspectProductCategoryMaster> { new ProspectProductCategoryMaster { PRODUCTCATEGORY_ID = categoryId, DISCOUNTPERCENTAGE = 5m } };
+            var categories = new ProspectDB().GetAllProspectProductCategoryList().Where(c => c.ProductCategory_Id == categoryId).ToList();
+            categories.ForEach(c => c.DiscountPercentage = 5m);
             new ProspectDB().AddProspect(new ProspectMaster { PROSPECTCODE = code, PROSPECTNAME = name, PROSPECTTYPE_ID = typeId, PLANT = plant, ISACTIVE = "Y", PROSPECT_EMAILID = code + "@p.in" },
                 new List<ProspectAddressMaster> {
                     new ProspectAddressMaster { PROSPECT_ADDRESS1 = "Main", CITY_ID = place.City, PIN_ID = place.Pin, IS_DEFAULT = "Y" },
                     new ProspectAddressMaster { PROSPECT_ADDRESS1 = "Depot", CITY_ID = place.City, PIN_ID = place.Pin, IS_DEFAULT = "N" } },
                 categories);
             return new ProspectDB().GetAllActiveProspectByProspectType(typeId).Single(p => p.PROSPECTCODE == code);
+        }
+
+        [Fact]
+        public void ProspectEditSavesTheCategoryRowsItReadsWithTheirDiscounts()
+        {
+            NewPlant(out string plant);
+            Place place = NewCity();
+            int categoryId = NewCategory(out _);
+            ProspectMaster prospect = AddProspect(NewProspectType(out _), plant, place, categoryId: categoryId);
+            var rows = new ProspectDB().GetProspectProductCategoryByProspectId(prospect.PROSPECT_ID).Where(c => c.ProductCategory_Id == categoryId).ToList();
+            rows.ForEach(c => { c.PROSPECT_ID = prospect.PROSPECT_ID; c.DiscountPercentage = 8m; });
+            new ProspectDB().UpdateProspect(prospect, new List<ProspectAddressMaster>(), rows);
+            Assert.Equal(8m, new ProspectDB().GetProspectProductCategoryByProspectId(prospect.PROSPECT_ID).Single(c => c.ProductCategory_Id == categoryId).DiscountPercentage);
         }
 
         [Fact]

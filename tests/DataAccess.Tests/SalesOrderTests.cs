@@ -61,15 +61,15 @@ namespace DataAccess.Tests
         internal static int NewPart(int plantId, decimal mrp) =>
             Sql($"insert into dbo.pa_part (partfamily_id, plant_id, partnumber, sap_partnumber, partdescription, isactive, createddate, mrp, moq) values (1, {plantId}, '{GeographyTests.Unique("PN")}', 'SAP{Guid.NewGuid().ToString("N").Substring(0, 6)}', 'Part', 'Y', now(), {mrp}, 1) returning part_id");
 
-        // A discount scheme for one dealer and one part: PERCENT off from MINQTY on.
-        private static string NewScheme(World w, string name, int minQty, decimal percent, int schemeId = 0)
+        // A discount scheme for one dealer and one part (or the parts of an item group): PERCENT off from MINQTY on.
+        private static string NewScheme(World w, string name, int minQty, decimal percent, int schemeId = 0, int itemGroup = 0)
         {
             return new SchemeApplicatorDB().AddSchemeApplicator(
                 new SchemeHDRMaster { SCHEME_ID = schemeId, SCHEMENAME = name, SCHEMESTATUS = 1, APPLY_ON_ID = 1, FROM_DATE = DateTime.Today.AddDays(-1), TO_DATE = DateTime.Today.AddDays(30), ISACTIVE = "Y", CREATEDBY = "test", CREATEDON = DateTime.Now, MODIFYON = DateTime.Now },
                 new List<SchemePartyDetailMaster> { new SchemePartyDetailMaster { DEALERID = w.Dealer, CREATEDON = DateTime.Now } },
-                new List<SchemeItemDetailMaster> { new SchemeItemDetailMaster { ITEM_ID = w.PartA, CREATEDON = DateTime.Now } },
+                itemGroup != 0 ? new List<SchemeItemDetailMaster>() : new List<SchemeItemDetailMaster> { new SchemeItemDetailMaster { ITEM_ID = w.PartA, CREATEDON = DateTime.Now } },
                 new List<SchemeSlabDetailMaster> { new SchemeSlabDetailMaster { SCHEME_ID = 0, MIN_QTY = minQty, MIN_ITEM = 1, X_FACTOR = "%", DISCOUNT_RATE_OR_QTY = percent, CREATEDON = DateTime.Now } },
-                new List<SchemeItemGroupMaster>(), new List<SchemePartyGroupMaster>(), "INSERT", w.User, "");
+                new List<SchemeItemGroupMaster> { new SchemeItemGroupMaster { ITEMGROUP_ID = itemGroup } }.Where(g => itemGroup != 0).ToList(), new List<SchemePartyGroupMaster>(), "INSERT", w.User, "");
         }
 
         [Fact]
@@ -178,6 +178,25 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void SchemeGivesNoDiscountThroughAnInactiveGroupLineOrOnceRefused()
+        {
+            var w = new World();
+            var db = new SchemeApplicatorDB();
+            // Part A is in the scheme's item group by a line with no status, part B by a line made inactive.
+            new ItemGroupMasterDB().AddItemGroupDetail(new ItemGroupMaster { ITEMGRPCODE = "G1", ITEMGRPNAME = GeographyTests.Unique("Group"), ISACTIVE = "Y", PLANTID = w.Plant, CREATEDON = DateTime.Now },
+                new List<ItemGroupDetailMaster> { new ItemGroupDetailMaster { PART_ID = w.PartA, CREATEDON = DateTime.Now }, new ItemGroupDetailMaster { PART_ID = w.PartB, ISACTIVE = "N", CREATEDON = DateTime.Now } });
+            int group = new ItemGroupMasterDB().GetAllItemGroupList(w.Plant).Single().ITEMGRPHDR_ID;
+            string code = NewScheme(w, GeographyTests.Unique("Fifteen off"), 1, 15, itemGroup: group);
+            Assert.Equal(new[] { 15m, 0m }, new[] { w.PartA, w.PartB }.Select(p => db.GetItemLineDiscount(p, w.Dealer, 1, 5).DISCOUNT.Value));
+
+            // Refused, the scheme gives no discount.
+            SchemeHDRMaster refused = db.GetAllSchemeHDRList(1, w.User).Single(s => s.SCHEMECODE == code);
+            refused.APPROVE_STATUS = "R";
+            db.UpdateScheme(refused);
+            Assert.Equal(0m, db.GetItemLineDiscount(w.PartA, w.Dealer, 1, 5).DISCOUNT);
+        }
+
+        [Fact]
         public void SchemeIsSavedListedUpdatedAndChecked()
         {
             var w = new World();
@@ -247,15 +266,22 @@ namespace DataAccess.Tests
             Assert.EndsWith(" : Part", line.partName);
         }
 
+        // The schedule rows of an order's line as the screen sends them.
+        static DataTable ScheduleRows()
+        {
+            var rows = new DataTable();
+            rows.Columns.Add("PO_SCHEDULE_ID", typeof(int));
+            rows.Columns.Add("SCHEDULEDATE", typeof(DateTime));
+            rows.Columns.Add("ITEMQTY", typeof(int));
+            return rows;
+        }
+
         [Fact]
         public void LineScheduleIsSavedCheckedAndDeleted()
         {
             var w = new World();
             var order = w.Order(1, (w.PartA, 10));
-            var rows = new DataTable();
-            rows.Columns.Add("PO_SCHEDULE_ID", typeof(int));
-            rows.Columns.Add("SCHEDULEDATE", typeof(DateTime));
-            rows.Columns.Add("ITEMQTY", typeof(int));
+            DataTable rows = ScheduleRows();
             rows.Rows.Add(0, DateTime.Today.AddDays(7), 4);
             rows.Rows.Add(0, DateTime.Today.AddDays(14), 6);
             Assert.Equal("Ok", new SalesOrderDB().insertScheduleDtail(w.PartA, order.Id, 100, 10, rows));
@@ -278,10 +304,7 @@ namespace DataAccess.Tests
         {
             var w = new World();
             var order = w.Order(1, (w.PartA, 10));
-            var rows = new DataTable();
-            rows.Columns.Add("PO_SCHEDULE_ID", typeof(int));
-            rows.Columns.Add("SCHEDULEDATE", typeof(DateTime));
-            rows.Columns.Add("ITEMQTY", typeof(int));
+            DataTable rows = ScheduleRows();
             rows.Rows.Add(0, DateTime.Today, 1);
             rows.Rows.Add(0, DateTime.Today, 2);
             new SalesOrderDB().insertScheduleDtail(w.PartA, order.Id, 100, 10, rows);

@@ -229,6 +229,17 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void DsrVisitsShowTheirCustomer()
+        {
+            int userId = NewUser(NewDesignation(out _)), emp = new UserDB().GetByUserId(userId).EMP_ID.Value, city = DealerTests.NewCity().City;
+            DateTime day = new DateTime(2026, 5, 6);
+            DSR_DTLMaster visit = DsrTests.Visit(city, day, "Shop", day);
+            visit.CustomerID = Sql("insert into dbo.adm_dealer (dealercode, dealername, isactive) values ('C' || floor(random() * 1e8), 'Customer', 'Y') returning dealer_id");
+            DsrTests.Save("UNPLANNED", userId, emp, day, visit);
+            Assert.Equal(visit.CustomerID, Expenses.GetTravelExpDSRDTLByUserId(userId, day.AddDays(-1), day.AddDays(1)).Single().CustomerID);
+        }
+
+        [Fact]
         public void SubmittedExpenseIsApprovedLevelByLevelOrRejected()
         {
             int plant = EmployeeTests.NewPlant();

@@ -238,6 +238,20 @@ namespace DataAccess.Tests
             Assert.DoesNotContain(new RoleDB().GetRoleList(), r => r.ROLE_ID == role.ROLE_ID);
         }
 
+        [Fact]
+        public void RoleEditWithNoMenuSavesTheRole()
+        {
+            string name = Unique("Role");
+            new RoleDB().AddRole(new RoleMaster { ROLENAME = name, ISACTIVE = "Y" }, new List<MenuPermissionMapMaster>());
+            RoleMaster role = new RoleDB().GetRoleList().Single(r => r.ROLENAME == name);
+            role.ROLENAME = Unique("Renamed");
+            role.ROLEDESCRIPTION = "Sales";
+            role.ISACTIVE = "N";
+            new RoleDB().UpdateRole(role, new List<MenuPermissionMapMaster>());
+            RoleMaster saved = new RoleDB().GetByRoleId(role.ROLE_ID);
+            Assert.Equal((role.ROLENAME, "Sales", "N"), (saved.ROLENAME, saved.ROLEDESCRIPTION, saved.ISACTIVE));
+        }
+
         // country -> zone (state A) -> states A, B -> districts a1, a2 (A), b (B) -> territory (a2, b) -> a city a district.
         internal class Geography
         {

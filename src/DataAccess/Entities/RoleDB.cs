@@ -70,6 +70,7 @@ namespace DataAccess.Entities
                     //update record for ADM_ROLE table
                     var role = mapper.Map<RoleMaster, ADM_ROLE>(roleMaster);
                     uow.Repository<ADM_ROLE>().Update(role);
+                    uow.Save();
 
                     //update role menu permission records
                     if (menupermissionlist != null && menupermissionlist.Count > 0)

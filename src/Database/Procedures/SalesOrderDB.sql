@@ -1,7 +1,8 @@
 -- Procedures that SalesOrderDB calls.
 
--- The active schemes that give a party (a dealer: prospect type 1) a discount on a part at a quantity today,
--- the dealer named in the scheme or in one of its party groups, the part in it or in one of its item groups;
+-- The active schemes, not refused (approval empty or 'A'), that give a party (a dealer: prospect type 1) a discount on
+-- a part at a quantity today, the dealer named in the scheme or in one of its party groups, the part in it or in an
+-- active line (no status counts) of one of its item groups;
 -- each with the percent of its highest slab that the quantity reaches.
 create function dbo.applicable_schemes(fromid integer, prospecttypeid integer, partid integer, qty numeric)
 returns table (scheme_id integer, schemename text, discount numeric) language sql stable as $$
@@ -9,14 +10,14 @@ returns table (scheme_id integer, schemename text, discount numeric) language sq
            (select s.discount_rate_or_qty from dbo.scheme_slab_dtl s
             where s.scheme_id = h.scheme_id and s.min_qty <= qty order by s.min_qty desc limit 1)
     from dbo.scheme_hdr h
-    where prospecttypeid = 1 and h.isactive = 'Y'
+    where prospecttypeid = 1 and h.isactive = 'Y' and coalesce(h.approve_status, '') in ('', 'A')
       and h.from_date::date <= current_date and coalesce(h.to_date::date, current_date) >= current_date
       and (exists (select 1 from dbo.scheme_dealer_dtl d where d.scheme_id = h.scheme_id and d.dealerid = fromid)
            or exists (select 1 from dbo.scheme_partygroup_mapping g join dbo.party_group_dtl p on p.partygrphdr_id = g.partygroup_id
                       where g.scheme_id = h.scheme_id and p.party_id = fromid))
       and (exists (select 1 from dbo.scheme_item_dtl i where i.scheme_id = h.scheme_id and i.item_id = partid and coalesce(i.min_qty, 0) <= qty)
            or exists (select 1 from dbo.scheme_itemgroup_mapping g join dbo.item_group_dtl i on i.itemgrphdr_id = g.itemgroup_id
-                      where g.scheme_id = h.scheme_id and i.part_id = partid))
+                      where g.scheme_id = h.scheme_id and i.part_id = partid and i.isactive is distinct from 'N'))
       and exists (select 1 from dbo.scheme_slab_dtl s where s.scheme_id = h.scheme_id and s.min_qty <= qty);
 $$;
 

@@ -141,13 +141,12 @@ create function dbo.usp_get_fareexpbytravelexpid(travelexpid integer) returns se
     select * from dbo.travel_fare where trvlexpid = $1 order by fareexpid;
 $$;
 
--- DSR visits as travel expenses show them: dsr_dtl without customerid, which DSR_DTLMaster maps to two properties
--- (CUSTOMERID and CustomerID), so that EF refuses a result holding it.
+-- DSR visits as travel expenses show them.
 create view dbo.travel_dsrvisit as
     select dtlplan_id, planid, purpose, cityid, prospecttypeid, prospectname, shopno, contactperson, contactnumber, mobile, marketname,
            planintime, plantouttime, checkintime, checkouttime, is_palnnedvisit, statusnumber, remarks, createdby, createddate, modifiedby,
            modifieddate, r_dtlplanid, is_approve, approvalremarks, checkinlongitude, checkoutlongitude, checkintlatitude, checkoutlatitude,
-           checkinaddress, checkoutaddress, actual_remarks, shopaddress, checkoutimage, checkoutsignature, marketvisittype
+           checkinaddress, checkoutaddress, actual_remarks, shopaddress, checkoutimage, checkoutsignature, marketvisittype, customerid
     from dbo.dsr_dtl;
 
 -- The visits of a user's DSR plans dated within a range (by day; an open end is no limit).
