@@ -100,18 +100,17 @@ namespace DataAccess.Tests
         }
 
         // A's placed order of 5 of part A and 2 of part B, billed by SAP 3 and 2 against its number, the invoice sent SENDS times.
-        static string BilledOrder(World w, int sends)
+        static void BilledOrder(World w, int sends)
         {
             string no = w.Order(w.A, 2, w.PartA, 5, w.PartB, 2);
             string invoice = "INV" + InvoiceTests.Code();
             for (int i = 0; i < sends; i++)
             {
-                var lines = new[] { InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeA, 3, 90), InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeB, 2, 40) };
-                foreach (var l in lines) l.WebRefNumber = no;
-                new InvoiceDB().insertInvoice(lines.ToList(), DateTime.Now);
+                var lines = new List<SAPInvoiceDetailMaster> { InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeA, 3, 90), InvoiceTests.Line(w.A.DEALERCODE, invoice, Today, w.CodeB, 2, 40) };
+                lines.ForEach(l => l.WebRefNumber = no);
+                new InvoiceDB().insertInvoice(lines, DateTime.Now);
                 new CollectionDB().InsertStgtoDmsINVOICE();
             }
-            return no;
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace DataAccess.Tests
                 new List<SchemePartyDetailMaster> { new SchemePartyDetailMaster { DEALERID = w.Dealer, CREATEDON = DateTime.Now } },
                 itemGroup != 0 ? new List<SchemeItemDetailMaster>() : new List<SchemeItemDetailMaster> { new SchemeItemDetailMaster { ITEM_ID = w.PartA, CREATEDON = DateTime.Now } },
                 new List<SchemeSlabDetailMaster> { new SchemeSlabDetailMaster { SCHEME_ID = 0, MIN_QTY = minQty, MIN_ITEM = 1, X_FACTOR = "%", DISCOUNT_RATE_OR_QTY = percent, CREATEDON = DateTime.Now } },
-                new List<SchemeItemGroupMaster> { new SchemeItemGroupMaster { ITEMGROUP_ID = itemGroup } }.Where(g => itemGroup != 0).ToList(), new List<SchemePartyGroupMaster>(), "INSERT", w.User, "");
+                itemGroup == 0 ? new List<SchemeItemGroupMaster>() : new List<SchemeItemGroupMaster> { new SchemeItemGroupMaster { ITEMGROUP_ID = itemGroup } }, new List<SchemePartyGroupMaster>(), "INSERT", w.User, "");
         }
 
         [Fact]
