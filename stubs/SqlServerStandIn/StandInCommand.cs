@@ -65,6 +65,10 @@ namespace SqlServerStandIn
             return new StandInDataReader(call.Command.ExecuteReader(behavior));
         }
 
+        // SqlClient does not send a parameter whose Value is null, and SQL Server then names it as missing.
+        private static InvalidOperationException NotSupplied(string name) =>
+            new InvalidOperationException("The parameterized query expects the parameter '@" + name + "', which was not supplied.");
+
         private sealed class Call
         {
             public NpgsqlCommand Command;
@@ -90,7 +94,8 @@ namespace SqlServerStandIn
                 {
                     if (parameter.Direction == ParameterDirection.Output || parameter.Direction == ParameterDirection.InputOutput)
                         call.Outputs.Add(parameter);
-                    if (parameter.Direction == ParameterDirection.Input || parameter.Direction == ParameterDirection.InputOutput)
+                    // As SqlClient, an input whose Value is null (not DBNull) is not sent: the function's DEFAULT applies.
+                    if ((parameter.Direction == ParameterDirection.Input && parameter.Value != null) || parameter.Direction == ParameterDirection.InputOutput)
                     {
                         string name = StandInParameterCollection.Name(parameter.ParameterName).ToLowerInvariant();
                         arguments.Add(new KeyValuePair<string, DbParameter>(name.Length == 0 ? null : name, parameter));
@@ -105,6 +110,7 @@ namespace SqlServerStandIn
                     string name = Regex.Match(argument.Value, @"@(\w+)").Groups[1].Value;
                     bool output = Regex.IsMatch(argument.Value, @"\s+OUT", RegexOptions.IgnoreCase);
                     var parameter = _parameters.Find(name) ?? throw new InvalidOperationException("Must declare the scalar variable @" + name + ".");
+                    if (parameter.Value == null && parameter.Direction == ParameterDirection.Input) throw NotSupplied(name);
                     if (output) call.Outputs.Add(parameter);
                     if (!output || parameter.Direction == ParameterDirection.InputOutput)
                         arguments.Add(new KeyValuePair<string, DbParameter>(null, parameter));
@@ -117,6 +123,7 @@ namespace SqlServerStandIn
                 {
                     var parameter = _parameters.Find(name);
                     if (parameter == null) return "@" + name;
+                    if (parameter.Value == null && parameter.Direction == ParameterDirection.Input) throw NotSupplied(name);
                     if (!names.TryGetValue(parameter, out string npgsqlName))
                     {
                         var converted = ParameterConversion.ToNpgsql("p" + names.Count, parameter);

@@ -259,7 +259,7 @@ namespace DataAccess.Entities
          
                 var DT = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
                             @COMPLAINTHDR, @COMPLAINTDTL,@COMPLAINTHDRID, @USERID, @APPROVEDVALUE,@CREDITNOTENUMBER,@CREDITNOTEDATE, @APPROVALREMARKS,@ISFINALVALUEAPPROVED, 
-                            @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id),new SqlParameter("@APPROVEDVALUE",ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", ApprovalRemark), new SqlParameter("@ISFINALVALUEAPPROVED", IsApproveBtn), param1);
+                            @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id),new SqlParameter("@APPROVEDVALUE",ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", DbNullIfNull(ApprovalRemark)), new SqlParameter("@ISFINALVALUEAPPROVED", DbNullIfNull(IsApproveBtn)), param1);
                 return DT["@COMPLAINTNO"];
             }
         }
@@ -499,7 +499,7 @@ namespace DataAccess.Entities
 
                 var DT = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
                             @COMPLAINTHDR, @COMPLAINTDTL,@COMPLAINTHDRID, @USERID, @APPROVEDVALUE,@CREDITNOTENUMBER,@CREDITNOTEDATE, @APPROVALREMARKS,@ISFINALVALUEAPPROVED, 
-                            @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id), new SqlParameter("@APPROVEDVALUE", ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", ApprovalRemark), new SqlParameter("@ISFINALVALUEAPPROVED", IsApproveBtn), param1);
+                            @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id), new SqlParameter("@APPROVEDVALUE", ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", DbNullIfNull(ApprovalRemark)), new SqlParameter("@ISFINALVALUEAPPROVED", DbNullIfNull(IsApproveBtn)), param1);
                 return DT["@COMPLAINTNO"];
             }
         }
