@@ -85,6 +85,11 @@ namespace DataAccess.Tests
                 new List<ClaimDtlMaster> { line }, "");
             Assert.StartsWith("CLM", claimNo);
             ClaimHdrMaster claim = new ClaimDB().GetAllClaimByUserID(userId).Single(c => c.CLAIMNO == claimNo);
+            // Another dealer's claim (saved with no remarks) is not the user's.
+            ClaimHdrMaster other = new ClaimDB().getClaimhdrByClaimId(claim.CLAIMID);
+            (other.CLAIMID, other.DEALERID, other.CREATORID) = (0, InvoiceTests.NewDealer(out _), userId);
+            new ClaimDB().insertClaim(other, new List<ClaimDtlMaster>(), null);
+            Assert.Equal(new[] { claimNo }, new ClaimDB().GetAllClaimByUserID(userId).Select(c => c.CLAIMNO));
             Assert.DoesNotContain(new ClaimDB().GetClaimListApprovelBasedByUserId(userId), c => c.CLAIMID == claim.CLAIMID);
             Assert.Empty(new ClaimDB().GetAllClaimNotDraftAndPlantId(plantId));
 

@@ -81,6 +81,7 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { new object[] { w.A.DEALERCODE, 3m, 0m, 3m, 300m }, new object[] { w.B.DEALERCODE, 2m, 0m, 2m, 100m } },
                 lines.Select(l => Values(l, "DEALERCODE", "ORDERQTY", "BILLEDQTY", "PENDINGQTY", "VALUE")));
             Assert.Equal(w.B.DEALERCODE, Rows(r.GetSaleReportData(Today, Today, w.User, 6, w.PlaceB.City.ToString(), "")).Single()["DEALERCODE"]);
+            Assert.Equal(2, Rows(r.GetSaleReportData(Today, Today, w.User, 6, $"{w.PlaceA.City},{w.PlaceB.City}", "")).Length);
 
             DataRow[] orderVsSale = Rows(r.GetOrderVsSale(Today, Today, w.User, null, null, ""));
             Assert.Equal(new[] { new object[] { w.A.DEALER_ID, 3m, 300m, 2m, 180m }, new object[] { w.B.DEALER_ID, 2m, 100m, 0m, 0m } },

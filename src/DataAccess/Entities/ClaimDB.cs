@@ -65,7 +65,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork _UOW = new UnitOfWork())
             {
-                var claimHdrlList = _UOW.Repository<CLAIM_HDR>().GetAll();
+                int? dealerId = _UOW.Repository<ADM_USER>().GetById(userId)?.DEALER_ID;
+                var claimHdrlList = _UOW.Repository<CLAIM_HDR>().GetAll().Where(m => m.DEALERID == dealerId);
                 List<ClaimHdrMaster> List = mapper.Map<List<ClaimHdrMaster>>(claimHdrlList);
                 return List;
             }
@@ -247,7 +248,7 @@ namespace DataAccess.Entities
                 ChildGrid.TypeName = "[dbo].[CLAIMDTL]";
                 ChildGrid.Value = childclaimtable;
 
-                return _UOW.ExecuteSqlForStringReturn("USP_CLAIM_INSERTUPDATE @CLAIMHDR, @CLAIMDTL,@REMARKS,@CLAIMNO OUTPUT", ParentGrid, ChildGrid, new SqlParameter("@REMARKS", appRemarks), outParama)["@CLAIMNO"];
+                return _UOW.ExecuteSqlForStringReturn("USP_CLAIM_INSERTUPDATE @CLAIMHDR, @CLAIMDTL,@REMARKS,@CLAIMNO OUTPUT", ParentGrid, ChildGrid, new SqlParameter("@REMARKS", (object)appRemarks ?? DBNull.Value), outParama)["@CLAIMNO"];
 
 
 
@@ -359,7 +360,7 @@ namespace DataAccess.Entities
                 catch (Exception)
                 {
 
-                    return new List<SAPRejectionOrderDetailMaster>();
+                    throw;
                 }
             }
         }
@@ -416,7 +417,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-                    return new List<ClaimReasonMaster>();
+                    throw;
                 }
             }
         }
@@ -454,7 +455,7 @@ namespace DataAccess.Entities
                 catch (Exception)
                 {
 
-                    return new List<ClaimHdrMaster>();
+                    throw;
                 }
 
             }
@@ -538,8 +539,9 @@ namespace DataAccess.Entities
 
                     return ds;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    ErrorMsg = ex.Message;
                     return new DataSet();
                 }
 

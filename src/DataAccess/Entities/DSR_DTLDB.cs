@@ -156,7 +156,7 @@ namespace DataAccess.Entities
                     row[3] = dsrhdrMaster.CREATEDBY;
                     row[4] = Convert.ToDateTime(dsrhdrMaster.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                     row[5] = dsrhdrMaster.MODIFIEDBY;
-                    row[6] = Convert.ToDateTime(dsrhdrMaster.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+                    row[6] = Convert.ToDateTime(dsrhdrMaster.MODIFIEDDATE ?? dsrhdrMaster.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                     row[7] = dsrhdrMaster.DAYTYPEID;
                     row[8] = dsrhdrMaster.CREATERID;
                     row[9] = dsrhdrMaster.STATUS == null ? 1 : 1;
@@ -219,7 +219,7 @@ namespace DataAccess.Entities
                         rowdtl[18] = Syncpart.CREATEDBY;
                         rowdtl[19] = Convert.ToDateTime(Syncpart.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                         rowdtl[20] = Syncpart.MODIFIEDBY;
-                        rowdtl[21] = Convert.ToDateTime(Syncpart.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[21] = Convert.ToDateTime(Syncpart.MODIFIEDDATE ?? Syncpart.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                         rowdtl[22] = Syncpart.CustomerID == null ? 0 : Syncpart.CustomerID;
                         rowdtl[23] = Syncpart.ACTUAL_REMARKS;
                         rowdtl[24] = Syncpart.SHOPADDRESS;
@@ -256,6 +256,7 @@ namespace DataAccess.Entities
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
 
@@ -271,32 +272,34 @@ namespace DataAccess.Entities
 
         public string ApproveDSRDTL(List<DSR_DTLMaster> dsrDTLList, int userId, string mode)
         {
-            IUnitOfWork _unitOfWork = new UnitOfWork();
-            DataTable DtlDataTable = new DataTable();
-            if (dsrDTLList != null)
+            using (IUnitOfWork _unitOfWork = new UnitOfWork())
             {
-                DtlDataTable.Columns.Add("PLANID", typeof(int));
-                DtlDataTable.Columns.Add("DTLPLANID", typeof(int));
-                DtlDataTable.Columns.Add("APPROVALREMARKS", typeof(string));
-
-                foreach (DSR_DTLMaster x in dsrDTLList)
+                DataTable DtlDataTable = new DataTable();
+                if (dsrDTLList != null)
                 {
-                    DataRow row = DtlDataTable.NewRow();
-                    row[0] = x.PLANID;
-                    row[1] = x.DTLPLAN_ID;
-                    row[2] = x.APPROVALREMARKS;
-                    DtlDataTable.Rows.Add(row);
+                    DtlDataTable.Columns.Add("PLANID", typeof(int));
+                    DtlDataTable.Columns.Add("DTLPLANID", typeof(int));
+                    DtlDataTable.Columns.Add("APPROVALREMARKS", typeof(string));
+
+                    foreach (DSR_DTLMaster x in dsrDTLList)
+                    {
+                        DataRow row = DtlDataTable.NewRow();
+                        row[0] = x.PLANID;
+                        row[1] = x.DTLPLAN_ID;
+                        row[2] = x.APPROVALREMARKS;
+                        DtlDataTable.Rows.Add(row);
+                    }
                 }
+                var DSRDTL = new SqlParameter("@DSRAPPROVAL", System.Data.SqlDbType.Structured);
+                DSRDTL.TypeName = "[dbo].[DSRAPPROVAL]";
+                DSRDTL.Value = DtlDataTable;
+
+                var msg = new SqlParameter("@MSG", System.Data.SqlDbType.VarChar, 20);
+                msg.Direction = ParameterDirection.Output;
+
+                return _unitOfWork.ExecuteSqlForStringReturn("USP_DSR_FINALAPPROVAL @DSRAPPROVAL, @USERID,@ACTIONAME, @MSG OUTPUT", new object[]
+                                     {DSRDTL,new SqlParameter("@USERID",userId),new SqlParameter("@ACTIONAME",mode),msg})["@MSG"];
             }
-            var DSRDTL = new SqlParameter("@DSRAPPROVAL", System.Data.SqlDbType.Structured);
-            DSRDTL.TypeName = "[dbo].[DSRAPPROVAL]";
-            DSRDTL.Value = DtlDataTable;
-
-            var msg = new SqlParameter("@MSG", System.Data.SqlDbType.VarChar, 20);
-            msg.Direction = ParameterDirection.Output;
-
-            return _unitOfWork.ExecuteSqlForStringReturn("USP_DSR_FINALAPPROVAL @DSRAPPROVAL, @USERID,@ACTIONAME, @MSG OUTPUT", new object[]
-                                 {DSRDTL,new SqlParameter("@USERID",userId),new SqlParameter("@ACTIONAME",mode),msg})["@MSG"];
         }
 
         public DSR_DTLMaster GetById(int id)

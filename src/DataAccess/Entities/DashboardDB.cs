@@ -69,7 +69,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-                    return dsDashboard;
+                    throw;
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-                    return new DataSet();
+                    throw;
                 }
             }
         }

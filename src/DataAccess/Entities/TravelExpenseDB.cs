@@ -45,62 +45,63 @@ namespace DataAccess.Entities
 
         public string InsertTravelExpenses(TravelExpHDRMaster travelExpHDRMaster)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-
-            SqlParameter p1 = new SqlParameter("@TRAVELEXPCODE", SqlDbType.VarChar, 30); p1.Direction = ParameterDirection.Output;
-            SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = travelExpHDRMaster.fromDate ?? Convert.DBNull;
-            SqlParameter p3 = new SqlParameter("@TODATE", SqlDbType.DateTime); p3.Value = travelExpHDRMaster.toDate ?? Convert.DBNull;
-            SqlParameter p4 = new SqlParameter("@USERCODE", SqlDbType.VarChar, 50); p4.Value = travelExpHDRMaster.UserCode ?? Convert.DBNull;
-            SqlParameter p5 = new SqlParameter("@REMARKS", SqlDbType.VarChar, 500); p5.Value = travelExpHDRMaster.REMARKS ?? Convert.DBNull;
-
-
-            System.Data.DataTable normvaltable = new DataTable();
-            if (travelExpHDRMaster.NormedValist != null)
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
+
+                SqlParameter p1 = new SqlParameter("@TRAVELEXPCODE", SqlDbType.VarChar, 30); p1.Direction = ParameterDirection.Output;
+                SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = travelExpHDRMaster.fromDate ?? Convert.DBNull;
+                SqlParameter p3 = new SqlParameter("@TODATE", SqlDbType.DateTime); p3.Value = travelExpHDRMaster.toDate ?? Convert.DBNull;
+                SqlParameter p4 = new SqlParameter("@USERCODE", SqlDbType.VarChar, 50); p4.Value = travelExpHDRMaster.UserCode ?? Convert.DBNull;
+                SqlParameter p5 = new SqlParameter("@REMARKS", SqlDbType.VarChar, 500); p5.Value = travelExpHDRMaster.REMARKS ?? Convert.DBNull;
+
+
+                System.Data.DataTable normvaltable = new DataTable();
                 normvaltable.Columns.Add("key", typeof(string));
                 normvaltable.Columns.Add("NormValue", typeof(decimal));
                 normvaltable.Columns.Add("ActualValue", typeof(decimal));
-
-                foreach (NormedValue context in travelExpHDRMaster.NormedValist)
+                if (travelExpHDRMaster.NormedValist != null)
                 {
-                    DataRow dr = normvaltable.NewRow();
+                    foreach (NormedValue context in travelExpHDRMaster.NormedValist)
+                    {
+                        DataRow dr = normvaltable.NewRow();
 
-                    dr[0] = context.key;
-                    dr[1] = context.NormValue;
-                    dr[2] = context.ActualValue;
-                    normvaltable.Rows.Add(dr);
+                        dr[0] = context.key;
+                        dr[1] = context.NormValue;
+                        dr[2] = context.ActualValue;
+                        normvaltable.Rows.Add(dr);
+                    }
                 }
-            }
 
-            SqlParameter p6 = new SqlParameter("@NORMEDVAL", SqlDbType.Structured); p6.TypeName = "[dbo].[NORMEDVAL]"; p6.Value = normvaltable;
+                SqlParameter p6 = new SqlParameter("@NORMEDVAL", SqlDbType.Structured); p6.TypeName = "[dbo].[NORMEDVAL]"; p6.Value = normvaltable;
 
-            try
-            {
-                var opMessage = unitOfWork.ExecuteSqlForStringReturn(
-                "USP_TRAVELEXPENSE_INSERTUPDATE @TRVLEXPID,@FROMDATE,@TODATE,@USERCODE,@USERID,@CREATEDBY,@TOTALAMOUNT,@XmltravelDetails,@XmltiffinDetails,@XmllodgingDetails,@XmlotherDetails,@XmlFareDetails,@Mode,@STATUS,@REMARKS,@NORMEDVAL, @TRAVELEXPCODE OUTPUT",
-                new SqlParameter("@TRVLEXPID", travelExpHDRMaster.trvlExpId),
-                p2,
-                p3,
-                p4,
-                new SqlParameter("@USERID", travelExpHDRMaster.createdId),
-                new SqlParameter("@CREATEDBY", travelExpHDRMaster.createdBy),
-                new SqlParameter("@TOTALAMOUNT", travelExpHDRMaster.total_Amount),
-                new SqlParameter("@XmltravelDetails", travelExpHDRMaster.XmltravelDetails),
-                new SqlParameter("@XmltiffinDetails", travelExpHDRMaster.XmltiffinDetails),
-                new SqlParameter("@XmllodgingDetails", travelExpHDRMaster.XmllodgingDetails),
-                new SqlParameter("@XmlotherDetails", travelExpHDRMaster.XmlotherDetails),
-                new SqlParameter("@XmlFareDetails", travelExpHDRMaster.XmlFareDetails),
-                new SqlParameter("@Mode", travelExpHDRMaster.mode),
-                new SqlParameter("@STATUS", travelExpHDRMaster.status),
-                p5,
-                p6,
-                p1);
-                string vchMessage = opMessage["@TRAVELEXPCODE"];
-                return vchMessage;
-            }
-            catch (Exception)
-            {
-                return "Internal Error occurred";
+                try
+                {
+                    var opMessage = unitOfWork.ExecuteSqlForStringReturn(
+                    "USP_TRAVELEXPENSE_INSERTUPDATE @TRVLEXPID,@FROMDATE,@TODATE,@USERCODE,@USERID,@CREATEDBY,@TOTALAMOUNT,@XmltravelDetails,@XmltiffinDetails,@XmllodgingDetails,@XmlotherDetails,@XmlFareDetails,@Mode,@STATUS,@REMARKS,@NORMEDVAL, @TRAVELEXPCODE OUTPUT",
+                    new SqlParameter("@TRVLEXPID", travelExpHDRMaster.trvlExpId),
+                    p2,
+                    p3,
+                    p4,
+                    new SqlParameter("@USERID", travelExpHDRMaster.createdId),
+                    new SqlParameter("@CREATEDBY", travelExpHDRMaster.createdBy),
+                    new SqlParameter("@TOTALAMOUNT", travelExpHDRMaster.total_Amount),
+                    new SqlParameter("@XmltravelDetails", travelExpHDRMaster.XmltravelDetails),
+                    new SqlParameter("@XmltiffinDetails", travelExpHDRMaster.XmltiffinDetails),
+                    new SqlParameter("@XmllodgingDetails", travelExpHDRMaster.XmllodgingDetails),
+                    new SqlParameter("@XmlotherDetails", travelExpHDRMaster.XmlotherDetails),
+                    new SqlParameter("@XmlFareDetails", travelExpHDRMaster.XmlFareDetails),
+                    new SqlParameter("@Mode", travelExpHDRMaster.mode),
+                    new SqlParameter("@STATUS", travelExpHDRMaster.status),
+                    p5,
+                    p6,
+                    p1);
+                    string vchMessage = opMessage["@TRAVELEXPCODE"];
+                    return vchMessage;
+                }
+                catch (Exception)
+                {
+                    return "Internal Error occurred";
+                }
             }
         }
 
@@ -252,21 +253,23 @@ namespace DataAccess.Entities
 
         public string InsertOtherDtl(string dtlxml, string othrdate, string usercode,string CreatedBy)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            try
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                unitOfWork.ExecuteSqlForStringReturn(
-                            "USP_OTHERDTL_INSERT @DATE,@USERCODE,@CREATEDBY,@OTHRDTLXML",
-                            new SqlParameter("@DATE", Convert.ToDateTime(othrdate)),
-                            new SqlParameter("@USERCODE", usercode),
-                            new SqlParameter("@CREATEDBY", CreatedBy),
-                            new SqlParameter("@OTHRDTLXML", dtlxml)
-                            );
-                return "Success";
-            }
-            catch (Exception)
-            {
-                return "Fail";
+                try
+                {
+                    unitOfWork.ExecuteSqlForStringReturn(
+                                "USP_OTHERDTL_INSERT @DATE,@USERCODE,@CREATEDBY,@OTHRDTLXML",
+                                new SqlParameter("@DATE", Convert.ToDateTime(othrdate)),
+                                new SqlParameter("@USERCODE", usercode),
+                                new SqlParameter("@CREATEDBY", CreatedBy),
+                                new SqlParameter("@OTHRDTLXML", dtlxml)
+                                );
+                    return "Success";
+                }
+                catch (Exception)
+                {
+                    return "Fail";
+                }
             }
         }
 
@@ -284,24 +287,26 @@ namespace DataAccess.Entities
 
         public string InsertUpdateOtherDTL(int otherExpId, int UserId, DateTime ExpDate)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
 
-            SqlParameter p1 = new SqlParameter("@OTHEREXPDATE", SqlDbType.DateTime); p1.Value = (object)ExpDate ?? Convert.DBNull;
-            SqlParameter p2 = new SqlParameter("@USERID", SqlDbType.Int); p2.Value = (object)UserId ?? Convert.DBNull;
-            SqlParameter p3 = new SqlParameter("@OTHEREXPID", SqlDbType.Int); p3.Value = (object)otherExpId ?? Convert.DBNull;
+                SqlParameter p1 = new SqlParameter("@OTHEREXPDATE", SqlDbType.DateTime); p1.Value = (object)ExpDate ?? Convert.DBNull;
+                SqlParameter p2 = new SqlParameter("@USERID", SqlDbType.Int); p2.Value = (object)UserId ?? Convert.DBNull;
+                SqlParameter p3 = new SqlParameter("@OTHEREXPID", SqlDbType.Int); p3.Value = (object)otherExpId ?? Convert.DBNull;
             
-            try
-            {
-                unitOfWork.ExecuteSqlForStringReturn(
-            "USP_INSERTUPATEOTHERDTL @OTHEREXPID,@USERID,@OTHEREXPDATE",
-            p3,
-            p2,
-            p1);
-                return "Success";
-            }
-            catch (Exception)
-            {
-                return "Internal Error occurred";
+                try
+                {
+                    unitOfWork.ExecuteSqlForStringReturn(
+                "USP_INSERTUPATEOTHERDTL @OTHEREXPID,@USERID,@OTHEREXPDATE",
+                p3,
+                p2,
+                p1);
+                    return "Success";
+                }
+                catch (Exception)
+                {
+                    return "Internal Error occurred";
+                }
             }
         }
 
@@ -334,24 +339,26 @@ namespace DataAccess.Entities
 
         public string IsTravelDateExist(int UserId, DateTime FromDate)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            SqlParameter p1 = new SqlParameter("@MSG", SqlDbType.VarChar,200); p1.Direction = ParameterDirection.Output;
-            SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = (object)FromDate ?? Convert.DBNull;
-            SqlParameter p3 = new SqlParameter("@USERID", SqlDbType.Int); p3.Value = (object)UserId ?? Convert.DBNull;
-            try
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                System.Collections.Generic.Dictionary<string, string> opMessage = unitOfWork.ExecuteSqlForStringReturn(
-                                                                                    "USP_ISTRAVELDATEEXIST  @FROMDATE,@USERID, @MSG OUTPUT",
-                                                                                    p2,
-                                                                                    p3,
-                                                                                    p1
-                                                                                    );
-                string vchMessage = opMessage["@MSG"];
-                return vchMessage;
-            }
-            catch (Exception)
-            {
-                return "Internal Error occurred";
+                SqlParameter p1 = new SqlParameter("@MSG", SqlDbType.VarChar,200); p1.Direction = ParameterDirection.Output;
+                SqlParameter p2 = new SqlParameter("@FROMDATE", SqlDbType.DateTime); p2.Value = (object)FromDate ?? Convert.DBNull;
+                SqlParameter p3 = new SqlParameter("@USERID", SqlDbType.Int); p3.Value = (object)UserId ?? Convert.DBNull;
+                try
+                {
+                    System.Collections.Generic.Dictionary<string, string> opMessage = unitOfWork.ExecuteSqlForStringReturn(
+                                                                                        "USP_ISTRAVELDATEEXIST  @FROMDATE,@USERID, @MSG OUTPUT",
+                                                                                        p2,
+                                                                                        p3,
+                                                                                        p1
+                                                                                        );
+                    string vchMessage = opMessage["@MSG"];
+                    return vchMessage;
+                }
+                catch (Exception)
+                {
+                    return "Internal Error occurred";
+                }
             }
         }
 

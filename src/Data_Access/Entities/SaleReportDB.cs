@@ -24,7 +24,7 @@ namespace DataAccess.Entities
                 SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
                 pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID",SqlDbType.Int);
+                SqlParameter pSubAreaId = new SqlParameter("@AREAID",SqlDbType.VarChar);
                 pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);

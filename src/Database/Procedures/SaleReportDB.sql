@@ -5,13 +5,13 @@
 -- The sale order details: each line of the placed orders with its dealer, part, ordered, billed and pending
 -- quantity and value. DATAFOR names the calling page (the other reports' callers don't pass it).
 create function dbo.usp_dashboard_getsaleorderdetails(fromdate timestamp, todate timestamp, userid integer,
-    areatypeid integer, areaid integer, datafor text default '')
+    areatypeid integer, areaid text, datafor text default '')
 returns setof refcursor language plpgsql as $$
 declare a refcursor := 'orders';
 begin
     open a for select h.po_no, h.po_date, d.dealercode, d.dealername, p.partnumber, p.partdescription,
             l.part_qty orderqty, coalesce(l.billed_qty, 0) billedqty, l.part_qty - coalesce(l.billed_qty, 0) pendingqty, o.value
-        from dbo.dash_orders(userid, areatypeid, areaid::text, fromdate, todate) o
+        from dbo.dash_orders(userid, areatypeid, areaid, fromdate, todate) o
         join dbo.po_hdr h on h.po_hdr_id = o.po_hdr_id join dbo.po_dtl l on l.po_hdr_id = h.po_hdr_id and l.part_id = o.part_id
         join dbo.adm_dealer d on d.dealer_id = o.dealer_id left join dbo.pa_part p on p.part_id = o.part_id
         order by h.po_date, h.po_no, l.displayorder;

@@ -416,8 +416,8 @@ namespace DataAccess.Entities
                     foreach (var item in result1)
                     {
                         item.STATUS = item1.APPROVEDSTATUS;
-                        item1.MODIFIEDBY = item1.CREATEDBY;
-                        item1.MODIFIEDDATE = item1.CREATEDDATE;
+                        item.MODIFIEDBY = item1.CREATEDBY;
+                        item.MODIFIEDDATE = item1.CREATEDDATE;
                         uow.Repository<DataAccess.Model.POS_BILL_DTL>().Update(item);
                     }
                 }

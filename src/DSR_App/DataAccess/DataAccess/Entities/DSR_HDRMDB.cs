@@ -106,11 +106,11 @@ namespace DataAccess.Entities
                 var p_PLANID = new SqlParameter("@PLANTID", System.Data.SqlDbType.VarChar, 100);
                 p_PLANID.Value = PLANID;
                 var p_PLANDATE = new SqlParameter("@PLANDATE", System.Data.SqlDbType.VarChar, 100);
-                p_PLANDATE.Value = PLANDATE;
+                p_PLANDATE.Value = PLANDATE.ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                 var p_PLANINTIME = new SqlParameter("@PLANINTIME", System.Data.SqlDbType.VarChar, 100);
-                p_PLANINTIME.Value = PLANINTIME;
+                p_PLANINTIME.Value = PLANINTIME.ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                 var p_PLANTOUTTIME = new SqlParameter("@PLANTOUTTIME", System.Data.SqlDbType.VarChar, 100);
-                p_PLANTOUTTIME.Value = PLANTOUTTIME;
+                p_PLANTOUTTIME.Value = PLANTOUTTIME.ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                 var p_DAYTYPEID = new SqlParameter("@DAYTYPEID", System.Data.SqlDbType.VarChar, 100);
                 p_DAYTYPEID.Value = DAYTYPEID;
                 var p_CREATEDBY = new SqlParameter("@CREATEDBY", System.Data.SqlDbType.VarChar, 100);
@@ -134,7 +134,7 @@ namespace DataAccess.Entities
 
         public List<DSR_HDRMaster> Getdsr_hdrlist(string CREATEDBY, DateTime? fromDate, DateTime? toDate, string dsrType)
         {
-            var createdByParam = new SqlParameter("@CREATORID", CREATEDBY);
+            var createdByParam = new SqlParameter("@CREATORID", (object)CREATEDBY ?? DBNull.Value);
             var fromDateParam = new SqlParameter("@FROMDATE", System.Data.SqlDbType.DateTime);
             fromDateParam.Value = (object)fromDate ?? DBNull.Value;
 
@@ -145,11 +145,11 @@ namespace DataAccess.Entities
                 try
                 {
                     return dsrhdrMDB.Repository<BusinessObject.DSR_HDRMaster>().GetEntityByExecuteSql("USP_HDR_GETALLDSRHDRBYCREATEDID @CREATORID,@FROMDATE,@TODATE,@DSRTYPE"
-                        , createdByParam, fromDateParam, toDateParam, new SqlParameter("@DSRTYPE", dsrType)).ToList();
+                        , createdByParam, fromDateParam, toDateParam, new SqlParameter("@DSRTYPE", (object)dsrType ?? DBNull.Value)).ToList();
                 }
                 catch (Exception)
                 {
-                    return new List<BusinessObject.DSR_HDRMaster>();
+                    throw;
                 }
 
 

@@ -160,7 +160,10 @@ namespace DataAccess.Entities
 
         public void DeleteTravelNorms(int Id)
         {
-            new UnitOfWork().ExecuteSql("USP_DELETE_TRAVELNORM @TRAVELNORMSID", new SqlParameter("@TRAVELNORMSID", Id));
+            using (var unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.ExecuteSql("USP_DELETE_TRAVELNORM @TRAVELNORMSID", new SqlParameter("@TRAVELNORMSID", Id));
+            }
         }
         public List<TravelNormsHDRMaster> GetAllTravelNorms()
         {
