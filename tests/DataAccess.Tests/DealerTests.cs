@@ -327,6 +327,7 @@ namespace DataAccess.Tests
             Assert.Equal((3, 3), (total, filtered));
             Assert.Equal(names[1], page.Single().PROSPECTNAME);
 
+            Sql("update dbo.prospect_hdr set prospect_emailid = null where prospectname = @p0", names[0]);
             request.Search.Value = names[2].Substring(6);
             request.Start = 0;
             page = new ProspectDB().GetProspectList_Querable(request, user, ref filtered, ref total);

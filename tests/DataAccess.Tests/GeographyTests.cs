@@ -92,6 +92,7 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { c }, new ZoneDB().GetStateByCountryIdNotInExistingZone(countryId).Select(s => s.STATE_ID));
             Assert.Equal(new[] { a, b }, new StateDB().GetAllStateByZoneId(zone.ZONE_ID).Select(s => s.STATE_ID).OrderBy(i => i));
             Assert.False(new ZoneDB().IsZoneNameAllow("West", 0, countryId));
+            Assert.True(new ZoneDB().IsZoneNameAllow("West", zone.ZONE_ID, countryId));
 
             // An update renames the zone and swaps a state: the listed states go, the selected ones come in.
             zone = new ZoneDB().GetByZoneId(zone.ZONE_ID);
@@ -217,6 +218,7 @@ namespace DataAccess.Tests
             int dealerId = Sql("select coalesce(max(dealer_id), 0) + 1000 from dbo.adm_dealer_address");
             Sql($"insert into dbo.adm_dealer_address (dealer_id, pin_id, city_id, is_default) values ({dealerId}, 0, {NewCity(districtId)}, 'N'), ({dealerId}, 0, {id}, 'Y')");
             Assert.Equal(id, new CityDB().GetCityByDealerId(dealerId).CITY_ID);
+            Assert.Null(new CityDB().GetCityByDealerId(-1));
 
             int classId = Sql("insert into dbo.mst_cityclass (classname, isactive) values ('A', 'Y') returning cityclass_id");
             Assert.Contains(new CityDB().GetAllCityClassByStatus("Y"), c => c.CITYCLASS_ID == classId);

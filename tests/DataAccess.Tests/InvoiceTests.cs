@@ -93,6 +93,7 @@ namespace DataAccess.Tests
             Assert.Equal(2, new InvoiceDB().GetQtyByInvcId(b, invoices[1].INVOICE_ID).TOTALQUANTITY);
             Assert.Equal(latest, new InvoiceDB().GetLastInvoiceDetail().INVOICENUMBER);
             Assert.Contains(new CollectionDB().GetAllInvoiceByDealerId(dealerId), i => i.INVOICENUMBER == first);
+            Assert.Empty(new CollectionDB().GetAllInvoiceByDealerId(NewDealer(out _)));
 
             // Old invoices go to the old tables.
             string old = "OLD" + Code();
@@ -178,6 +179,7 @@ namespace DataAccess.Tests
             Assert.Equal(new decimal?[] { 100m, 60m }, new[] { line.BILLAMOUNT, line.RECIVEDAMOUNT });
             CollectionMaster view = new CollectionDB().GetCollectionByCollectionId(saved.COLLECTIONID);
             Assert.StartsWith("Dealer", view.DEALERNAME);
+            Assert.Null(new CollectionDB().GetCollectionByCollectionId(-1));
             Assert.StartsWith("Cheque", new CollectionDB().GetCollectionForSAPByCollectionId(saved.COLLECTIONID).DEPOSITTYPENAME);
             Assert.Contains(new CollectionDB().GetAllCollectionByUserId(userId, DateTime.Today, DateTime.Today, "ALL"), c => c.COLLECTIONCODE == code);
             Assert.Empty(new CollectionDB().GetAllCollectionByUserId(userId, null, null, "APPROVED"));

@@ -47,7 +47,7 @@ namespace DataAccess.Tests
 
         static MenuPermissionMapMaster Map(int menuId, int permissionId) => new MenuPermissionMapMaster { MENU_ID = menuId, PERMISSION_ID = permissionId };
 
-        static string Pairs(IEnumerable<MenuPermissionMapMaster> list) => string.Join(",", list.Select(p => p.MENU_ID + ":" + p.PERMISSION_ID).OrderBy(s => s));
+        static string Pairs(IEnumerable<MenuPermissionMapMaster> list) => string.Join(",", list.OrderBy(p => p.MENU_ID).ThenBy(p => p.PERMISSION_ID).Select(p => p.MENU_ID + ":" + p.PERMISSION_ID));
 
         [Fact]
         public void UserIsAddedWithMenusEditedAndChecked()
@@ -229,6 +229,8 @@ namespace DataAccess.Tests
             new RoleDB().UpdateRole(role, new List<MenuPermissionMapMaster> { Map(m2, p1) });
             Assert.Equal($"{m2}:{p1}", Pairs(new RoleDB().GetByRoleId(role.ROLE_ID).MenuPermissionList));
             Assert.DoesNotContain(new RoleDB().GetallActiveRole(), r => r.ROLE_ID == role.ROLE_ID);
+            new RoleDB().UpdateRole(role, new List<MenuPermissionMapMaster> { new MenuPermissionMapMaster { MENU_ID = m1 } });
+            Assert.Equal($"{m1}:0", Pairs(new RoleDB().GetByRoleId(role.ROLE_ID).MenuPermissionList));
 
             // The name check finds a duplicate name and lets the role's own name pass.
             Assert.True(new RoleDB().IsRoleNameAllow(name, 0));

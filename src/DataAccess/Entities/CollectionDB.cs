@@ -31,7 +31,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-                    return new List<CollectionMaster>();
+                    throw;
                 }
             }
         }
@@ -85,6 +85,10 @@ namespace DataAccess.Entities
                                             dealerName = h.dealerName,
                                             depositTypeName = deposittype.DEPOSITTYPENAME
                                         }).FirstOrDefault();
+                if (CollectionView == null)
+                {
+                    return null;
+                }
                 var data = mapper.Map<CollectionMaster>(CollectionView.collection);
                 data.DEALERNAME = CollectionView.dealerName;
                 data.DEPOSITTYPENAME = CollectionView.depositTypeName;
@@ -288,7 +292,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-                
+                    throw;
                 }
             }
         }
@@ -302,7 +306,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
         }
@@ -328,7 +332,7 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                var Invoice_HDRList = unitOfWork.Repository<INVOICE_HDR>().GetAll();
+                var Invoice_HDRList = unitOfWork.Repository<INVOICE_HDR>().GetAll().Where(m => m.DEALERID == DealerId);
                 return mapper.Map<List<Invoice_HDRMaster>>(Invoice_HDRList);
             }
         }

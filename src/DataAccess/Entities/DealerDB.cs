@@ -51,7 +51,7 @@ namespace DataAccess.Entities
                 DealerMaster DealerModel = new DealerMaster();
                 string partyCode = uow.Repository<ADM_DEALER>().GetById(DealerId).DEALERCODE;
                 ADM_DEALER_ADDRESS dealerAddress = uow.Repository<ADM_DEALER_ADDRESS>().GetAll().Where(m => m.MAINDEALERCODE == partyCode && m.IS_DEFAULT == "N").FirstOrDefault();
-                int? dealerID = 0;
+                int? dealerID = null;
                 if (dealerAddress != null)
                 {
                     dealerID = dealerAddress.DEALER_ID;
@@ -470,100 +470,102 @@ namespace DataAccess.Entities
 
         public string insertSAPDealer(SAPDealerMaster model, DateTime syncDate, List<SAPDealerDiscountMaster> SAPDealerDiscountList)
         {
-            IUnitOfWork uow = new UnitOfWork();
-
-            DataTable discountTable = new DataTable();
-
-            if (SAPDealerDiscountList != null)
+            using (IUnitOfWork uow = new UnitOfWork())
             {
-                discountTable.Columns.Add("PriceGroup", typeof(string));
-                discountTable.Columns.Add("Description", typeof(string));
-                discountTable.Columns.Add("Discount", typeof(decimal));
-                discountTable.Columns.Add("Segment", typeof(string));
 
-                foreach (var discountdata in SAPDealerDiscountList)
+                DataTable discountTable = new DataTable();
+
+                if (SAPDealerDiscountList != null)
                 {
-                    DataRow discountrow = discountTable.NewRow();
-                    discountrow[0] = discountdata.PriceGroup;
-                    discountrow[1] = discountdata.Description;
-                    discountrow[2] = discountdata.Discount;
-                    discountrow[3] = discountdata.Segment;
+                    discountTable.Columns.Add("PriceGroup", typeof(string));
+                    discountTable.Columns.Add("Description", typeof(string));
+                    discountTable.Columns.Add("Discount", typeof(decimal));
+                    discountTable.Columns.Add("Segment", typeof(string));
 
-                    discountTable.Rows.Add(discountrow);
+                    foreach (var discountdata in SAPDealerDiscountList)
+                    {
+                        DataRow discountrow = discountTable.NewRow();
+                        discountrow[0] = discountdata.PriceGroup;
+                        discountrow[1] = discountdata.Description;
+                        discountrow[2] = discountdata.Discount;
+                        discountrow[3] = discountdata.Segment;
+
+                        discountTable.Rows.Add(discountrow);
+                    }
                 }
+                SqlParameter discountParameter = new SqlParameter("@DISCOUNTDTL", SqlDbType.Structured);
+                discountParameter.TypeName = "[dbo].[DISCOUNTDTL]";
+                discountParameter.Value = discountTable;
+
+                uow.ExecuteSqlForStringReturn("Sync_Dealer_Master_STG @salesOrg,@distributionChannel,@customerCode,@customerLinkage,@gstNo,@vendorCode,\r\n                       @vendorLinkage,@customerCreditLimit,@mobileNo,@email,@companyName,@companyAddress,@city,@pincode,@state,@country,@customerGroupCode,@customerGroupName,\r\n                       @searchTerm1,@eccNo,@exciseRegNo,@exciseRegRange,@exciseDiv,@exciseCommissionerate,@cstNo,@lstNo,@pan,@serviceTaxRegNo,@paymentTerms,@paymentTermsText,\r\n                       @reconAccount,@cmCode,@transportCode,@transportName,@freightTerms1,@freightTerms2,@freightAmount,@transportZone,@transportZoneName,@deletionFlag,\r\n                       @priceGroup,@priceGroupDescription,@unloadingPostring,@customerCreatedBy,@customerCreationDate,@lastCustomerChangesBy,@lastCustomerChangesDate,@cashMgmtAcc,\r\n                       @organization,@target,@light,@mirror,@horn,@electricals,@cable,@other,@cawling,@fendor,@bulb,@filter,@billingAddress,@PlantCode,@syncDate,@MainDealerCode,@DISCOUNTDTL", 
+                            new SqlParameter("@salesOrg", model.SalesOrganization),
+                            new SqlParameter("@distributionChannel", model.DistributionChannel),
+                            new SqlParameter("@customerCode", model.CustomerCode),
+                            new SqlParameter("@customerLinkage", model.CustomerLinkage),
+                            new SqlParameter("@gstNo", model.GSTNumber),
+                            new SqlParameter("@vendorCode", model.VendorCode),
+                            new SqlParameter("@vendorLinkage", model.VendorLinkage),
+                            new SqlParameter("@customerCreditLimit", model.CustomerCreditLimit),
+                            new SqlParameter("@mobileNo", model.MobileNumber),
+                            new SqlParameter("@email", model.Email),
+                            new SqlParameter("@companyName", model.CompanyName),
+                            new SqlParameter("@companyAddress", model.CompanyAddress),
+                            new SqlParameter("@city", model.CompanyCity),
+                            new SqlParameter("@pincode", model.PinCode),
+                            new SqlParameter("@state", model.CompanyState),
+                            new SqlParameter("@country", model.CompanyCountry),
+                            new SqlParameter("@customerGroupCode", model.CustomerGroupCode),
+                            new SqlParameter("@customerGroupName", model.CustomerGroupName),
+                            new SqlParameter("@searchTerm1", model.SearchTerm1),
+                            new SqlParameter("@eccNo", model.ECCNumber),
+                            new SqlParameter("@exciseRegNo", model.ExciseRegistrationNumber),
+                            new SqlParameter("@exciseRegRange", model.ExciseRegistrationRange),
+                            new SqlParameter("@exciseDiv", model.ExciseDivision),
+                            new SqlParameter("@exciseCommissionerate", model.ExciseCommissionerate),
+                            new SqlParameter("@cstNo", model.CSTNumber),
+                            new SqlParameter("@lstNo", model.LSTNumber),
+                            new SqlParameter("@pan", model.PANNumber),
+                            new SqlParameter("@serviceTaxRegNo", model.ServiceTaxRegistrationNumber),
+                            new SqlParameter("@paymentTerms", model.PaymentTerms),
+                            new SqlParameter("@paymentTermsText", model.PaymentTermsText),
+                            new SqlParameter("@reconAccount", model.ReconAccount),
+                            new SqlParameter("@cmCode", model.CMCode),
+                            new SqlParameter("@transportCode", model.TransportCode),
+                            new SqlParameter("@transportName", model.TransportName),
+                            new SqlParameter("@freightTerms1", model.FreightTerm1),
+                            new SqlParameter("@freightTerms2", model.FreightTerm2),
+                            new SqlParameter("@freightAmount", model.FreightAmount),
+                            new SqlParameter("@transportZone", model.TransportZone),
+                            new SqlParameter("@transportZoneName", model.TransportZoneName),
+                            new SqlParameter("@deletionFlag", model.DeletionFlag),
+                            new SqlParameter("@priceGroup", model.PriceGroup),
+                            new SqlParameter("@priceGroupDescription", model.PriceGroupDescription),
+                            new SqlParameter("@unloadingPostring", model.UnloadingPostring),
+                            new SqlParameter("@customerCreatedBy", model.CustomerCreatedBy),
+                            new SqlParameter("@customerCreationDate", model.CustomerCreationDate),
+                            new SqlParameter("@lastCustomerChangesBy", model.LastCustomerChangesBy),
+                            new SqlParameter("@lastCustomerChangesDate", model.LastCustomerChangesDate),
+                            new SqlParameter("@cashMgmtAcc", model.CashMgmtAccount),
+                            new SqlParameter("@organization", model.SalesOrganization),
+                            new SqlParameter("@target", model.Target),
+                            new SqlParameter("@light", string.Empty),
+                            new SqlParameter("@mirror", string.Empty),
+                            new SqlParameter("@horn", string.Empty),
+                            new SqlParameter("@electricals", string.Empty),
+                            new SqlParameter("@cable", string.Empty),
+                            new SqlParameter("@other", string.Empty),
+                            new SqlParameter("@cawling", string.Empty),
+                            new SqlParameter("@fendor", string.Empty),
+                            new SqlParameter("@bulb", string.Empty),
+                            new SqlParameter("@filter", string.Empty),
+                            new SqlParameter("@billingAddress", model.BillingAddress),
+                            new SqlParameter("@PlantCode", model.Plant),
+                            new SqlParameter("@syncDate", syncDate),
+                            new SqlParameter("@MainDealerCode", model.MainDealerCode),
+                            discountParameter);
+
+                return "Successfully saved";
             }
-            SqlParameter discountParameter = new SqlParameter("@DISCOUNTDTL", SqlDbType.Structured);
-            discountParameter.TypeName = "[dbo].[DISCOUNTDTL]";
-            discountParameter.Value = discountTable;
-
-            uow.ExecuteSqlForStringReturn("Sync_Dealer_Master_STG @salesOrg,@distributionChannel,@customerCode,@customerLinkage,@gstNo,@vendorCode,\r\n                       @vendorLinkage,@customerCreditLimit,@mobileNo,@email,@companyName,@companyAddress,@city,@pincode,@state,@country,@customerGroupCode,@customerGroupName,\r\n                       @searchTerm1,@eccNo,@exciseRegNo,@exciseRegRange,@exciseDiv,@exciseCommissionerate,@cstNo,@lstNo,@pan,@serviceTaxRegNo,@paymentTerms,@paymentTermsText,\r\n                       @reconAccount,@cmCode,@transportCode,@transportName,@freightTerms1,@freightTerms2,@freightAmount,@transportZone,@transportZoneName,@deletionFlag,\r\n                       @priceGroup,@priceGroupDescription,@unloadingPostring,@customerCreatedBy,@customerCreationDate,@lastCustomerChangesBy,@lastCustomerChangesDate,@cashMgmtAcc,\r\n                       @organization,@target,@light,@mirror,@horn,@electricals,@cable,@other,@cawling,@fendor,@bulb,@filter,@billingAddress,@PlantCode,@syncDate,@MainDealerCode,@DISCOUNTDTL", 
-                        new SqlParameter("@salesOrg", model.SalesOrganization),
-                        new SqlParameter("@distributionChannel", model.DistributionChannel),
-                        new SqlParameter("@customerCode", model.CustomerCode),
-                        new SqlParameter("@customerLinkage", model.CustomerLinkage),
-                        new SqlParameter("@gstNo", model.GSTNumber),
-                        new SqlParameter("@vendorCode", model.VendorCode),
-                        new SqlParameter("@vendorLinkage", model.VendorLinkage),
-                        new SqlParameter("@customerCreditLimit", model.CustomerCreditLimit),
-                        new SqlParameter("@mobileNo", model.MobileNumber),
-                        new SqlParameter("@email", model.Email),
-                        new SqlParameter("@companyName", model.CompanyName),
-                        new SqlParameter("@companyAddress", model.CompanyAddress),
-                        new SqlParameter("@city", model.CompanyCity),
-                        new SqlParameter("@pincode", model.PinCode),
-                        new SqlParameter("@state", model.CompanyState),
-                        new SqlParameter("@country", model.CompanyCountry),
-                        new SqlParameter("@customerGroupCode", model.CustomerGroupCode),
-                        new SqlParameter("@customerGroupName", model.CustomerGroupName),
-                        new SqlParameter("@searchTerm1", model.SearchTerm1),
-                        new SqlParameter("@eccNo", model.ECCNumber),
-                        new SqlParameter("@exciseRegNo", model.ExciseRegistrationNumber),
-                        new SqlParameter("@exciseRegRange", model.ExciseRegistrationRange),
-                        new SqlParameter("@exciseDiv", model.ExciseDivision),
-                        new SqlParameter("@exciseCommissionerate", model.ExciseCommissionerate),
-                        new SqlParameter("@cstNo", model.CSTNumber),
-                        new SqlParameter("@lstNo", model.LSTNumber),
-                        new SqlParameter("@pan", model.PANNumber),
-                        new SqlParameter("@serviceTaxRegNo", model.ServiceTaxRegistrationNumber),
-                        new SqlParameter("@paymentTerms", model.PaymentTerms),
-                        new SqlParameter("@paymentTermsText", model.PaymentTermsText),
-                        new SqlParameter("@reconAccount", model.ReconAccount),
-                        new SqlParameter("@cmCode", model.CMCode),
-                        new SqlParameter("@transportCode", model.TransportCode),
-                        new SqlParameter("@transportName", model.TransportName),
-                        new SqlParameter("@freightTerms1", model.FreightTerm1),
-                        new SqlParameter("@freightTerms2", model.FreightTerm2),
-                        new SqlParameter("@freightAmount", model.FreightAmount),
-                        new SqlParameter("@transportZone", model.TransportZone),
-                        new SqlParameter("@transportZoneName", model.TransportZoneName),
-                        new SqlParameter("@deletionFlag", model.DeletionFlag),
-                        new SqlParameter("@priceGroup", model.PriceGroup),
-                        new SqlParameter("@priceGroupDescription", model.PriceGroupDescription),
-                        new SqlParameter("@unloadingPostring", model.UnloadingPostring),
-                        new SqlParameter("@customerCreatedBy", model.CustomerCreatedBy),
-                        new SqlParameter("@customerCreationDate", model.CustomerCreationDate),
-                        new SqlParameter("@lastCustomerChangesBy", model.LastCustomerChangesBy),
-                        new SqlParameter("@lastCustomerChangesDate", model.LastCustomerChangesDate),
-                        new SqlParameter("@cashMgmtAcc", model.CashMgmtAccount),
-                        new SqlParameter("@organization", model.SalesOrganization),
-                        new SqlParameter("@target", model.Target),
-                        new SqlParameter("@light", string.Empty),
-                        new SqlParameter("@mirror", string.Empty),
-                        new SqlParameter("@horn", string.Empty),
-                        new SqlParameter("@electricals", string.Empty),
-                        new SqlParameter("@cable", string.Empty),
-                        new SqlParameter("@other", string.Empty),
-                        new SqlParameter("@cawling", string.Empty),
-                        new SqlParameter("@fendor", string.Empty),
-                        new SqlParameter("@bulb", string.Empty),
-                        new SqlParameter("@filter", string.Empty),
-                        new SqlParameter("@billingAddress", model.BillingAddress),
-                        new SqlParameter("@PlantCode", model.Plant),
-                        new SqlParameter("@syncDate", syncDate),
-                        new SqlParameter("@MainDealerCode", model.MainDealerCode),
-                        discountParameter);
-
-            return "Successfully saved";
         }
 
         public List<DealerTargetMaster> GetDealerTargetByDealerIdAndYear(int DealerId, int Year)

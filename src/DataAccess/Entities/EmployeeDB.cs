@@ -233,7 +233,7 @@ namespace DataAccess.Entities
                 var emplist = unitOfWork.Repository<EmployeeMaster>().GetEntityByExecuteSql("USP_GETEMPLIST @CRITERIAID, @CRITERIA,@DEPARTMENTID",
                     new SqlParameter("@CRITERIAID",criteriaid),
                     new SqlParameter("@CRITERIA",criteria),
-                    new SqlParameter("@DEPARTMENTID",depId)).ToList();
+                    new SqlParameter("@DEPARTMENTID",(object)depId ?? System.DBNull.Value)).ToList();
                 return emplist;
             }
         }

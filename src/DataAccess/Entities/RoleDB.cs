@@ -35,7 +35,7 @@ namespace DataAccess.Entities
                     List<ADM_ROLEMENU_PERMISSION> listrolePermission = new List<ADM_ROLEMENU_PERMISSION>();
                     foreach (var p in menupermissionlist.Where(m => m.MENU_ID == o))
                     {
-                        if (p.PERMISSION_ID != 0)
+                        if ((p.PERMISSION_ID ?? 0) != 0)
                         {
                             ADM_ROLEMENU_PERMISSION permission = new ADM_ROLEMENU_PERMISSION()
                             {
@@ -57,6 +57,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception ex)
                 {
+                    throw;
                 }
             }
         }
@@ -88,7 +89,7 @@ namespace DataAccess.Entities
                             List<ADM_ROLEMENU_PERMISSION> listrolePermission = new List<ADM_ROLEMENU_PERMISSION>();
                             foreach (var p in menupermissionlist.Where(m => m.MENU_ID == o))
                             {
-                                if (p.PERMISSION_ID != 0)
+                                if ((p.PERMISSION_ID ?? 0) != 0)
                                 {
                                     ADM_ROLEMENU_PERMISSION permission = new ADM_ROLEMENU_PERMISSION()
                                     {
@@ -112,6 +113,7 @@ namespace DataAccess.Entities
                         }
                         catch (Exception ex)
                         {
+                            throw;
                         }
                     }
                 }

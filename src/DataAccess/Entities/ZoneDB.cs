@@ -116,7 +116,7 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
                 var zone = unitOfWork.Repository<CM_ZONE>()
-                      .GetAll().Where(m => m.ZONENAME == zoneName && m.COUNTRY_ID == countryID).FirstOrDefault();
+                      .GetAll().Where(m => m.ZONENAME == zoneName && m.COUNTRY_ID == countryID && m.ZONE_ID != zoneId).FirstOrDefault();
                 bool isZoneNameAllow = true;
                 if (zone != null)
                 {

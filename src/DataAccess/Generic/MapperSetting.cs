@@ -106,7 +106,7 @@ namespace DataAccess.Generic
                 cfg.CreateMap<MST_VEHICLETYPE, VehicleTypeMaster>();
                 cfg.CreateMap<DSR_HDR, DSR_HDRMaster>();
                 cfg.CreateMap<MST_DAYTYPE, DaytypeMaster>();
-                cfg.CreateMap<MST_DEPOSITTYPE, DepartmentMaster>();
+                cfg.CreateMap<MST_DEPOSITTYPE, DepositTypeMaster>();
                 cfg.CreateMap<MST_PAYMENTMODE, PaymentModeMaster>();
                 cfg.CreateMap<INVOICE_HDR, Invoice_HDRMaster>();
                 cfg.CreateMap<CM_ACCOUNT, AccountMaster>();
@@ -216,9 +216,9 @@ namespace DataAccess.Generic
                 cfg.CreateMap<ClaimDtlMaster, CLAIM_DTL>();
                 cfg.CreateMap<ClaimReasonMaster, CM_CLAIMREASON>();
                 cfg.CreateMap<ClaimReasonSubcategoryMaster, CLAIMREASON_SUBCATEGORY_MAPPPING>();
-                cfg.CreateMap<MST_OEM, OemMaster>();
-                cfg.CreateMap<MST_UOM, UmoMaster>();
-                cfg.CreateMap<MST_VEHICLETYPE, VehicleTypeMaster>();
+                cfg.CreateMap<OemMaster, MST_OEM>();
+                cfg.CreateMap<UmoMaster, MST_UOM>();
+                cfg.CreateMap<VehicleTypeMaster, MST_VEHICLETYPE>();
                 cfg.CreateMap<CollectionDtlMaster, COLLECTION_DTL>();
                 cfg.CreateMap<CollectionMaster, COLLECTION_HDR>();
                 cfg.CreateMap<DepositTypeMaster, MST_DEPOSITTYPE>();

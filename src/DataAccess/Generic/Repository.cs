@@ -34,8 +34,10 @@ namespace DataAccess.Entities
 
         public TEntity GetById(int id)
         {
-            context.Configuration.LazyLoadingEnabled = false;
-            return dbset.Find(id);
+            context.Configuration.ProxyCreationEnabled = false;
+            TEntity entity = dbset.Find(id);
+            context.Configuration.ProxyCreationEnabled = true;
+            return entity;
         }
 
         public void Delete(TEntity entity)

@@ -64,6 +64,7 @@ namespace DataAccess.Entities
                     {
                     }
                 }
+                throw;
             }
         }
 

@@ -37,7 +37,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             }
 
@@ -110,9 +110,9 @@ namespace DataAccess.Entities
                 if (requestModel.Search.Value != string.Empty)
                 {
                     string filterby = requestModel.Search.Value.Trim();
-                    objList = objList.Where(p => p.PROSPECTCODE.Contains(filterby) || p.PROSPECTNAME.Contains(filterby) ||
-                    p.ProspectTypeName.Contains(filterby) || p.ISACTIVE.Contains(filterby) || p.PROSPECTPHONENO.ToString().Contains(filterby) ||
-                    p.PROSPECT_EMAILID.Contains(filterby)
+                    objList = objList.Where(p => (p.PROSPECTCODE ?? "").Contains(filterby) || (p.PROSPECTNAME ?? "").Contains(filterby) ||
+                    (p.ProspectTypeName ?? "").Contains(filterby) || (p.ISACTIVE ?? "").Contains(filterby) || p.PROSPECTPHONENO.ToString().Contains(filterby) ||
+                    (p.PROSPECT_EMAILID ?? "").Contains(filterby)
                     ).ToList();
                 }
                 filteredCount = objList.Count();

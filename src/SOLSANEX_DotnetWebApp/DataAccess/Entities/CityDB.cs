@@ -179,7 +179,7 @@ namespace DataAccess.Entities
                          .Where(h => h.dealeraddress.DEALER_ID == dealerId && h.dealeraddress.IS_DEFAULT == "Y")
                          .Select(h => new { h.city }).FirstOrDefault();
 
-                return mapper.Map<CM_CITY, CityMaster>(query.city);
+                return mapper.Map<CM_CITY, CityMaster>(query?.city);
             }
         }
 

@@ -264,8 +264,8 @@ namespace DataAccess.Entities
             {
                 return unitOfWork.Repository<BusinessObject.VisitCountMaster>().GetEntityByExecuteSql("USP_API_VISITSUMMARY @USERID,@FROMDATE,@TODATE",
                     new SqlParameter("@USERID", userId),
-                    new SqlParameter("@FROMDATE", fromDate),
-                    new SqlParameter("@TODATE", toDate)).ToList();
+                    new SqlParameter("@FROMDATE", (object)fromDate ?? DBNull.Value),
+                    new SqlParameter("@TODATE", (object)toDate ?? DBNull.Value)).ToList();
             }
         }
 
