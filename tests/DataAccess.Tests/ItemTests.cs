@@ -107,6 +107,12 @@ namespace DataAccess.Tests
             request.Length = 10;
             page = new ItemDB().GetAllPart_QuerableList(request, c.PlantId, ref filtered, ref total);
             Assert.Equal((2, 1, c.A.PART_ID), (total, filtered, page.Single().PART_ID));
+
+            // A sorted column that is no part field (the grid's action column) is passed over.
+            request.Search.Value = "";
+            request.Columns.Add(new Column { Data = "", IsOrdered = true });
+            page = new ItemDB().GetAllPart_QuerableList(request, c.PlantId, ref filtered, ref total);
+            Assert.Equal(new[] { c.B.PART_ID, c.A.PART_ID }, page.Select(p => p.PART_ID));
         }
 
         [Fact]
@@ -216,6 +222,9 @@ namespace DataAccess.Tests
             // The app's filter narrows by segment and category.
             Assert.Equal(2, db.GetAllItemDTLByFilter(4, "APP", c.FamilyId.ToString(), c.SegmentId, c.CategoryId, c.UserId).Count);
             Assert.Empty(db.GetAllItemDTLByFilter(4, "APP", c.FamilyId.ToString(), c.SegmentId + 1000000, null, c.UserId));
+            // No user (all plants) or no area (all of the level) is no filter.
+            Assert.Equal(2, db.GetAllItemDTLByFilter(4, "APP", c.FamilyId.ToString(), null, null, null).Count);
+            Assert.Equal(2, db.GetAllItemDTLByFilter(4, "ITEMGROUP", null, c.UserId).Count);
 
             // The price list holds the active parts of the user's plant.
             Assert.Equal(new[] { c.A.PART_ID, c.B.PART_ID }, db.GetAllItemPriceList_API(c.SegmentId, null, null, c.UserId).Select(p => p.PART_ID));

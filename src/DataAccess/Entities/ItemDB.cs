@@ -118,7 +118,7 @@ namespace DataAccess.Entities
                 }
                 filteredCount = itemList.Count();
                 string sortbycolumn = string.Empty;
-                foreach (var item in requestModel.Columns.GetSortedColumns())
+                foreach (var item in requestModel.Columns.GetSortedColumns().Where(c => typeof(PartMaster).GetProperty(c.Data ?? "") != null))
                 {
                     sortbycolumn += sortbycolumn != string.Empty ? "," : "";
                     sortbycolumn += item.Data + (item.SortDirection == DataTables.Mvc.Column.OrderDirection.Ascendant ? " asc" : " desc");
@@ -129,13 +129,15 @@ namespace DataAccess.Entities
         public void updateStock(System.Data.DataTable dtStock)
         {
 
-            var unitOfWork = new UnitOfWork();
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
 
-            var DSRTYPE = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
-            DSRTYPE.TypeName = "[dbo].[PARTSTOCK]";
-            DSRTYPE.Value = dtStock;
+                var DSRTYPE = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
+                DSRTYPE.TypeName = "[dbo].[PARTSTOCK]";
+                DSRTYPE.Value = dtStock;
 
-            unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { DSRTYPE });
+                unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { DSRTYPE });
+            }
          
         }
 
@@ -156,7 +158,7 @@ namespace DataAccess.Entities
             }
             catch (Exception ex)
             {
-                return "";
+                return ex.Message;
             }
 
         }
@@ -177,33 +179,37 @@ namespace DataAccess.Entities
 
         public void UpdateItemByExcel(System.Data.DataTable populatedtabel, int userId)
         {
-            var unitOfWork = new UnitOfWork();
-
-            var tvp = new SqlParameter("@PARTHDR", System.Data.SqlDbType.Structured);
-            tvp.TypeName = "[dbo].[PARTHDR]";
-            tvp.Value = populatedtabel;
-            try
-            {
-                unitOfWork.ExecuteSql("USP_PARTUPDATEBYEXCEL @PARTHDR,@USERID", new object[] { tvp,  new SqlParameter("@USERID",userId)});
-            }
-            catch (Exception ex)
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
+                var tvp = new SqlParameter("@PARTHDR", System.Data.SqlDbType.Structured);
+                tvp.TypeName = "[dbo].[PARTHDR]";
+                tvp.Value = populatedtabel;
+                try
+                {
+                    unitOfWork.ExecuteSql("USP_PARTUPDATEBYEXCEL @PARTHDR,@USERID", new object[] { tvp,  new SqlParameter("@USERID",userId)});
+                }
+                catch (Exception ex)
+                {
+                    throw;
+                }
             }
         }
 
         public void ResetpriceSupport()
         {
 
-            var unitOfWork = new UnitOfWork();
-
-            try
-            {
-                unitOfWork.ExecuteSql("USP_RESETPRICESUPPORT", new object[0]);
-            }
-            catch (Exception ex)
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
+                try
+                {
+                    unitOfWork.ExecuteSql("USP_RESETPRICESUPPORT", new object[0]);
+                }
+                catch (Exception ex)
+                {
+                    throw;
+                }
             }
             
 

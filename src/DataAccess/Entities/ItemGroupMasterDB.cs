@@ -127,7 +127,7 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitWork = new UnitOfWork())
             {
-                return unitWork.Repository<PartMaster>().GetEntityByExecuteSql("SP_PA_PART_GetAllPart @SegmentId,@ProductCategoryId,@SubCategoryId,@PartFamilyId,@PartId,@GroupId", new SqlParameter("@SegmentId", SegmentId), new SqlParameter("@ProductCategoryId", ProductCategoryId), new SqlParameter("@SubCategoryId", SubCategoryId), new SqlParameter("@PartFamilyId", PartFamilyId), new SqlParameter("@PartId", PartId), new SqlParameter("@GroupId", GroupId)).ToList();
+                return unitWork.Repository<PartMaster>().GetEntityByExecuteSql("SP_PA_PART_GetAllPart @SegmentId,@ProductCategoryId,@SubCategoryId,@PartFamilyId,@PartId,@GroupId", new SqlParameter("@SegmentId", (object)SegmentId ?? DBNull.Value), new SqlParameter("@ProductCategoryId", (object)ProductCategoryId ?? DBNull.Value), new SqlParameter("@SubCategoryId", (object)SubCategoryId ?? DBNull.Value), new SqlParameter("@PartFamilyId", (object)PartFamilyId ?? DBNull.Value), new SqlParameter("@PartId", (object)PartId ?? DBNull.Value), new SqlParameter("@GroupId", (object)GroupId ?? DBNull.Value)).ToList();
             }
         }
 
@@ -219,7 +219,7 @@ namespace DataAccess.Entities
             {
                 List<Common_UserArea> result = new List<Common_UserArea>();
 
-                result = unitWork.Repository<Common_UserArea>().GetEntityByExecuteSql("USP_GETITEMGROUPBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", data), new SqlParameter("@USERID", UserId)).ToList();
+                result = unitWork.Repository<Common_UserArea>().GetEntityByExecuteSql("USP_GETITEMGROUPBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", (object)data ?? DBNull.Value), new SqlParameter("@USERID", UserId)).ToList();
 
                 return result;
             }
@@ -232,12 +232,12 @@ namespace DataAccess.Entities
                 List<ItemGroupDetailMaster> result = new List<ItemGroupDetailMaster>();
                 try
                 {
-                    result = unitWork.Repository<ItemGroupDetailMaster>().GetEntityByExecuteSql("USP_GETITEMGROUPBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", data), new SqlParameter("@USERID", userid)).ToList();
+                    result = unitWork.Repository<ItemGroupDetailMaster>().GetEntityByExecuteSql("USP_GETITEMGROUPBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", (object)data ?? DBNull.Value), new SqlParameter("@USERID", userid)).ToList();
                     return result;
                 }
                 catch (Exception)
                 {
-                    return new List<ItemGroupDetailMaster>();
+                    throw;
                 }
 
 
@@ -276,7 +276,7 @@ namespace DataAccess.Entities
 
                 SqlParameter CATEGORYID = new SqlParameter("@CATEGORYID", System.Data.SqlDbType.VarChar);
                 CATEGORYID.Value = (object)CetagoryId ?? DBNull.Value;
-                result = unitWork.Repository<Common_UserArea>().GetEntityByExecuteSql("USP_API_GETITEMBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@SEGMENTID,@CATEGORYID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", data), SEGMENTID, CATEGORYID, new SqlParameter("@USERID", userId)).ToList();
+                result = unitWork.Repository<Common_UserArea>().GetEntityByExecuteSql("USP_API_GETITEMBYAREAFITER @AREATYPE,@DATAFOR,@AREAID,@SEGMENTID,@CATEGORYID,@USERID", new SqlParameter("@AREATYPE", TypeId), new SqlParameter("@DATAFOR", PageName), new SqlParameter("@AREAID", (object)data ?? DBNull.Value), SEGMENTID, CATEGORYID, new SqlParameter("@USERID", (object)userId ?? DBNull.Value)).ToList();
 
                 return result;
             }

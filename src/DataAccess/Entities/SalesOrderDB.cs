@@ -199,7 +199,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception ex)
                 {
-
+                    @msg.Value = ex.Message;
                 }
 
                 if (@msg != null)
@@ -268,7 +268,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception e)
                 {
-
+                    throw;
                 }
             }
         }
@@ -312,7 +312,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception e)
                 {
-
+                    throw;
                 }
             }
         }
@@ -333,6 +333,7 @@ namespace DataAccess.Entities
                 {
                     SqlParameter @VBTypeParts = new SqlParameter("@POTBDTL", SqlDbType.Structured);
                     @VBTypeParts.TypeName = "[dbo].[PODTL]";
+                    @VBTypeParts.Value = DBNull.Value;
                     return unitOfWork.Repository<ApplySchemeMaster>().GetEntityByExecuteSql("USP_PO_GETSCHEMEDISCOUNT @DEALERID,@PODTL,@POTBDTL,@DATAFOR,@ISINTERNALCALL,@POID",
                         new SqlParameter("@DEALERID", DEALERID), new SqlParameter("@PODTL", PODTL), @VBTypeParts, new SqlParameter("@DATAFOR", dataFor), new SqlParameter("@ISINTERNALCALL", ISINTERNALCALL), new SqlParameter("@POID", POID)).ToList();
                 }
@@ -393,16 +394,20 @@ namespace DataAccess.Entities
 
             if (salesOrderDetailMasterList != null)
             {
+                tblpodtl.Columns.Add("PO_DTL_ID", typeof(int));
                 tblpodtl.Columns.Add("PART_ID", typeof(int));
                 tblpodtl.Columns.Add("PART_QTY", typeof(int));
                 tblpodtl.Columns.Add("REMARKS", typeof(string));
+                tblpodtl.Columns.Add("DISPLAYORDER", typeof(int));
 
                 foreach (SalesOrderDetailMaster ssorderdetailmaster in salesOrderDetailMasterList)
                 {
                     DataRow dtrpodtl = tblpodtl.NewRow();
-                    dtrpodtl[0] = ssorderdetailmaster.PART_ID;
-                    dtrpodtl[1] = ssorderdetailmaster.PART_QTY;
-                    dtrpodtl[2] = ssorderdetailmaster.REMARKS;
+                    dtrpodtl[0] = ssorderdetailmaster.PO_DTL_ID;
+                    dtrpodtl[1] = ssorderdetailmaster.PART_ID;
+                    dtrpodtl[2] = ssorderdetailmaster.PART_QTY;
+                    dtrpodtl[3] = ssorderdetailmaster.REMARKS;
+                    dtrpodtl[4] = tblpodtl.Rows.Count + 1;
                     tblpodtl.Rows.Add(dtrpodtl);
                 }
             }
@@ -572,67 +577,77 @@ namespace DataAccess.Entities
 
         public string insertScheduleDtail(int partid, int poId, decimal mrp, decimal discount, DataTable ScheduleDetail)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            SqlParameter scheduledetail = new SqlParameter("@POSCHEDULEDTL", SqlDbType.Structured);
-            scheduledetail.TypeName = "[dbo].[POSCHEDULEDTL]";
-            scheduledetail.Value = ScheduleDetail;
-            string strMSG = string.Empty;
-            try
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                Dictionary<string, string> outputValue = unitOfWork.ExecuteSqlForStringReturn("USP_POSCHEDULE_INSERT @POSCHEDULEDTL,@PARTID,@POHDRID,@MRP,@DISCOUNT", scheduledetail,
-                    new SqlParameter("@PARTID", partid),
-                    new SqlParameter("@POHDRID", poId),
-                    new SqlParameter("@MRP", mrp),
-                    new SqlParameter("@DISCOUNT", discount));
-                strMSG = "Ok";
+                SqlParameter scheduledetail = new SqlParameter("@POSCHEDULEDTL", SqlDbType.Structured);
+                scheduledetail.TypeName = "[dbo].[POSCHEDULEDTL]";
+                scheduledetail.Value = ScheduleDetail;
+                string strMSG = string.Empty;
+                try
+                {
+                    Dictionary<string, string> outputValue = unitOfWork.ExecuteSqlForStringReturn("USP_POSCHEDULE_INSERT @POSCHEDULEDTL,@PARTID,@POHDRID,@MRP,@DISCOUNT", scheduledetail,
+                        new SqlParameter("@PARTID", partid),
+                        new SqlParameter("@POHDRID", poId),
+                        new SqlParameter("@MRP", mrp),
+                        new SqlParameter("@DISCOUNT", discount));
+                    strMSG = "Ok";
+                }
+                catch (Exception ex)
+                {
+                    strMSG = "Failed";
+                }
+                return strMSG;
             }
-            catch (Exception ex)
-            {
-                strMSG = "Failed";
-            }
-            return strMSG;
         }
 
         public void DeleteScheduleDetailofItm(int Id)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            unitOfWork.ExecuteSql("USP_DELETE_SCHEDULEDTLBYID @ID",
-                new SqlParameter("@ID", Id));
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.ExecuteSql("USP_DELETE_SCHEDULEDTLBYID @ID",
+                    new SqlParameter("@ID", Id));
+            }
         }
 
         public string CheckScheduleDateValidation(int PoId, DateTime date)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            SqlParameter msg = new SqlParameter("@MSG", SqlDbType.VarChar, 50);
-            msg.Direction = System.Data.ParameterDirection.Output;
-            string strMSG = string.Empty;
-            try
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                Dictionary<string, string> outputValue = unitOfWork.ExecuteSqlForStringReturn("USP_CHECKSCHEDULEDATE @POID, @SCHEDULEDATE, @MSG OUTPUT",
-                    new SqlParameter("@POID", PoId),
-                    new SqlParameter("@SCHEDULEDATE", date),
-                    msg);
-                strMSG = outputValue["@MSG"];
-            }
-            catch (Exception ex)
-            {
+                SqlParameter msg = new SqlParameter("@MSG", SqlDbType.VarChar, 50);
+                msg.Direction = System.Data.ParameterDirection.Output;
+                string strMSG = string.Empty;
+                try
+                {
+                    Dictionary<string, string> outputValue = unitOfWork.ExecuteSqlForStringReturn("USP_CHECKSCHEDULEDATE @POID, @SCHEDULEDATE, @MSG OUTPUT",
+                        new SqlParameter("@POID", PoId),
+                        new SqlParameter("@SCHEDULEDATE", date),
+                        msg);
+                    strMSG = outputValue["@MSG"];
+                }
+                catch (Exception ex)
+                {
 
+                }
+                return strMSG;
             }
-            return strMSG;
         }
 
         public void DeleteScheduleDetailByPoid(int partid, int PoId)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            unitOfWork.ExecuteSql("USP_DELETE_AllSCHEDULEDTLBYID @PARTID,@POID",
-                new SqlParameter("@PARTID", partid), new SqlParameter("@POID", PoId));
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.ExecuteSql("USP_DELETE_AllSCHEDULEDTLBYID @PARTID,@POID",
+                    new SqlParameter("@PARTID", partid), new SqlParameter("@POID", PoId));
+            }
         }
 
         public void DeleteAllPoDTLByPoId(int PoId)
         {
-            IUnitOfWork unitOfWork = new UnitOfWork();
-            unitOfWork.ExecuteSql("USP_DELETE_AllDTLBYPOID @POID",
-                new SqlParameter("@POID", PoId));
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.ExecuteSql("USP_DELETE_AllDTLBYPOID @POID",
+                    new SqlParameter("@POID", PoId));
+            }
         }
 
         public List<SalesOrderMaster> GetPOByDealerId(string DealerIds)
@@ -648,7 +663,7 @@ namespace DataAccess.Entities
                 }
                 catch (Exception e)
                 {
-                    return sorder;
+                    throw;
                 }
             }
         }
