@@ -65,7 +65,11 @@ namespace SqlServerStandIn
             return new StandInDataReader(call.Command.ExecuteReader(behavior));
         }
 
-        // SqlClient does not send a parameter whose Value is null, and SQL Server then names it as missing.
+        // SqlClient does not send a parameter whose Value is null, and SQL Server then names it as missing
+        // (a table-valued one, whose default is an empty table, goes on as NULL).
+        private static bool NotSent(DbParameter parameter) => parameter.Value == null && parameter.Direction == ParameterDirection.Input
+            && !(parameter is System.Data.SqlClient.SqlParameter sql && sql.SqlDbType == SqlDbType.Structured);
+
         private static InvalidOperationException NotSupplied(string name) =>
             new InvalidOperationException("The parameterized query expects the parameter '@" + name + "', which was not supplied.");
 
@@ -95,7 +99,7 @@ namespace SqlServerStandIn
                     if (parameter.Direction == ParameterDirection.Output || parameter.Direction == ParameterDirection.InputOutput)
                         call.Outputs.Add(parameter);
                     // As SqlClient, an input whose Value is null (not DBNull) is not sent: the function's DEFAULT applies.
-                    if ((parameter.Direction == ParameterDirection.Input && parameter.Value != null) || parameter.Direction == ParameterDirection.InputOutput)
+                    if ((parameter.Direction == ParameterDirection.Input && !NotSent(parameter)) || parameter.Direction == ParameterDirection.InputOutput)
                     {
                         string name = StandInParameterCollection.Name(parameter.ParameterName).ToLowerInvariant();
                         arguments.Add(new KeyValuePair<string, DbParameter>(name.Length == 0 ? null : name, parameter));
@@ -110,7 +114,7 @@ namespace SqlServerStandIn
                     string name = Regex.Match(argument.Value, @"@(\w+)").Groups[1].Value;
                     bool output = Regex.IsMatch(argument.Value, @"\s+OUT", RegexOptions.IgnoreCase);
                     var parameter = _parameters.Find(name) ?? throw new InvalidOperationException("Must declare the scalar variable @" + name + ".");
-                    if (parameter.Value == null && parameter.Direction == ParameterDirection.Input) throw NotSupplied(name);
+                    if (NotSent(parameter)) throw NotSupplied(name);
                     if (output) call.Outputs.Add(parameter);
                     if (!output || parameter.Direction == ParameterDirection.InputOutput)
                         arguments.Add(new KeyValuePair<string, DbParameter>(null, parameter));
@@ -123,7 +127,7 @@ namespace SqlServerStandIn
                 {
                     var parameter = _parameters.Find(name);
                     if (parameter == null) return "@" + name;
-                    if (parameter.Value == null && parameter.Direction == ParameterDirection.Input) throw NotSupplied(name);
+                    if (NotSent(parameter)) throw NotSupplied(name);
                     if (!names.TryGetValue(parameter, out string npgsqlName))
                     {
                         var converted = ParameterConversion.ToNpgsql("p" + names.Count, parameter);

@@ -333,6 +333,9 @@ namespace DataAccess.Tests
             page = new ProspectDB().GetProspectList_Querable(request, user, ref filtered, ref total);
             Assert.Equal((3, 1), (total, filtered));
             Assert.EndsWith("type", page.Single().ProspectTypeName);
+            // A sorted column that is no prospect field (the grid's action column) is passed over.
+            request.Columns.Add(new Column { Data = "", IsOrdered = true });
+            Assert.Single(new ProspectDB().GetProspectList_Querable(request, user, ref filtered, ref total));
         }
 
         [Fact]

@@ -267,6 +267,10 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { tag + "B", tag + "A" }, page.Select(p => p.PINCODE));
             Assert.Equal(3, filtered);
             Assert.True(total >= 3);
+
+            // A sorted column that is no pin field (the grid's action column) is passed over.
+            request.Columns.Add(new Column { Data = "", IsOrdered = true });
+            Assert.Equal(new[] { tag + "B", tag + "A" }, new PinDB().GetAllPin_QuerableList(request, ref filtered, ref total).Select(p => p.PINCODE));
         }
 
         [Fact]

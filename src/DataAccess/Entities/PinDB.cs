@@ -105,7 +105,7 @@ namespace DataAccess.Entities
             }
             filteredCount = pins.Count();
             string sortbycolumn = string.Empty;
-            foreach (var item in requestModel.Columns.GetSortedColumns())
+            foreach (var item in requestModel.Columns.GetSortedColumns().Where(c => typeof(PinMaster).GetProperty(c.Data ?? "") != null))
             {
                 sortbycolumn += sortbycolumn != string.Empty ? "," : "";
                 sortbycolumn += item.Data + (item.SortDirection == DataTables.Mvc.Column.OrderDirection.Ascendant ? " asc" : " desc");

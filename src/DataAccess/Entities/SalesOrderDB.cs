@@ -333,7 +333,6 @@ namespace DataAccess.Entities
                 {
                     SqlParameter @VBTypeParts = new SqlParameter("@POTBDTL", SqlDbType.Structured);
                     @VBTypeParts.TypeName = "[dbo].[PODTL]";
-                    @VBTypeParts.Value = DBNull.Value;
                     return unitOfWork.Repository<ApplySchemeMaster>().GetEntityByExecuteSql("USP_PO_GETSCHEMEDISCOUNT @DEALERID,@PODTL,@POTBDTL,@DATAFOR,@ISINTERNALCALL,@POID",
                         new SqlParameter("@DEALERID", DEALERID), new SqlParameter("@PODTL", PODTL), @VBTypeParts, new SqlParameter("@DATAFOR", dataFor), new SqlParameter("@ISINTERNALCALL", ISINTERNALCALL), new SqlParameter("@POID", POID)).ToList();
                 }

@@ -116,7 +116,7 @@ namespace DataAccess.Entities
                     ).ToList();
                 }
                 filteredCount = objList.Count();
-                var orderedColumns = requestModel.Columns.GetSortedColumns();
+                var orderedColumns = requestModel.Columns.GetSortedColumns().Where(c => typeof(ProspectMaster).GetProperty(c.Data ?? "") != null);
                 string sortbycolumn = string.Empty;
                 foreach (var item in orderedColumns)
                 {
