@@ -39,8 +39,8 @@ namespace DataAccess.Entities
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 SqlParameter param1 = new SqlParameter("@CASETYPEID", CaseTypeId);
-                SqlParameter param1a = new SqlParameter("@REVISION", Revision);
-                uow.ExecuteSql(@"USP_DELETECASETYPEDEPARTMENT_RELATION @CASETYPEID,@REVISION", param1, param1a);
+                SqlParameter param2 = new SqlParameter("@REVISION", Revision);
+                uow.ExecuteSql(@"USP_DELETECASETYPEDEPARTMENT_RELATION @CASETYPEID,@REVISION", param1, param2);
             }
         }
         public void DeleteCaseRelation(int CaseTypeId)
@@ -257,10 +257,10 @@ namespace DataAccess.Entities
                 param3.TypeName = "[dbo].[COMPLAINTDTL]";
                 param3.Value = COMPLAINTDTL_DT;
          
-                var DT = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
+                var outputValue = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
                             @COMPLAINTHDR, @COMPLAINTDTL,@COMPLAINTHDRID, @USERID, @APPROVEDVALUE,@CREDITNOTENUMBER,@CREDITNOTEDATE, @APPROVALREMARKS,@ISFINALVALUEAPPROVED, 
                             @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id),new SqlParameter("@APPROVEDVALUE",ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", DbNullIfNull(ApprovalRemark)), new SqlParameter("@ISFINALVALUEAPPROVED", DbNullIfNull(IsApproveBtn)), param1);
-                return DT["@COMPLAINTNO"];
+                return outputValue["@COMPLAINTNO"];
             }
         }
 
@@ -497,10 +497,10 @@ namespace DataAccess.Entities
                 param3.TypeName = "[dbo].[COMPLAINTDTL]";
                 param3.Value = COMPLAINTDTL_DT;
 
-                var DT = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
+                var outputValue = uow.ExecuteSqlForStringReturn(@"USP_COMPLAINT_INSERTUPDATE @ACTIONNAME, 
                             @COMPLAINTHDR, @COMPLAINTDTL,@COMPLAINTHDRID, @USERID, @APPROVEDVALUE,@CREDITNOTENUMBER,@CREDITNOTEDATE, @APPROVALREMARKS,@ISFINALVALUEAPPROVED, 
                             @COMPLAINTNO OUTPUT", new SqlParameter("ACTIONNAME", ActionName), param2, param3, new SqlParameter("@COMPLAINTHDRID", COMPLAINTHDR.COMPLAINTID), new SqlParameter("@USERID", User_Id), new SqlParameter("@APPROVEDVALUE", ApproveValue), new SqlParameter("@CREDITNOTENUMBER", DbNullIfNull(COMPLAINTHDR.CREDITNOTENUMBER)), new SqlParameter("@CREDITNOTEDATE", DbNullIfNull(COMPLAINTHDR.CREDITNOTEDATE)), new SqlParameter("@APPROVALREMARKS", DbNullIfNull(ApprovalRemark)), new SqlParameter("@ISFINALVALUEAPPROVED", DbNullIfNull(IsApproveBtn)), param1);
-                return DT["@COMPLAINTNO"];
+                return outputValue["@COMPLAINTNO"];
             }
         }
 
@@ -611,12 +611,12 @@ namespace DataAccess.Entities
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 var casetypes = uow.Repository<CM_CASETYPE>().GetAll().Where(m => m.CASETYPENAME == casetypename && m.APPROVALDAYS == approvaldays && m.PLANTID==plantId).FirstOrDefault();
-                bool isempCode = false;
+                bool isExist = false;
                 if (casetypes != null)
                 {
-                    isempCode = true;
+                    isExist = true;
                 }
-                return isempCode;
+                return isExist;
             }
         }
         public List<CaseType_ZoneMappingMaster> GetZoneMappingByCaseTypeId(int CaseTypeId,int Revision)
@@ -648,12 +648,12 @@ namespace DataAccess.Entities
 
         public List<CaseType_CategoryMappingMaster> GetCategoryMappingByCaseTypeId(int CaseTypeId)
         {
-            List<CaseType_CategoryMappingMaster> caseZoneMasters = new List<CaseType_CategoryMappingMaster>();
+            List<CaseType_CategoryMappingMaster> caseCategoryMasters = new List<CaseType_CategoryMappingMaster>();
             using (IUnitOfWork UOW = new UnitOfWork())
             {
 
             }
-            return caseZoneMasters;
+            return caseCategoryMasters;
 
         }
         public List<BusinessObject.Complaint_HDRMaster> GetAllComplaint(int UserId)
@@ -737,10 +737,10 @@ namespace DataAccess.Entities
             using (IUnitOfWork UOW = new UnitOfWork())
             {
                 var zoneIdsList = ZoneIds.Split(',');
-                List<int> ZoneIdLis = new List<int>();
+                List<int> zoneIds = new List<int>();
                 foreach (var item in zoneIdsList)
                 {
-                    ZoneIdLis.Add(Convert.ToInt32(item));
+                    zoneIds.Add(Convert.ToInt32(item));
                 }
                 var casetype = UOW.Repository<CM_CASETYPE>().GetAll();
                 var case_zone_map = UOW.Repository<CASETYPE_ZONE_MAPPING>().GetAll();
@@ -751,10 +751,10 @@ namespace DataAccess.Entities
                                 {
                                     casetype,
                                     casezone
-                                }).Where(m => ZoneIdLis.Contains(m.casezone.ZONEID.Value)  && m.casezone.CASETYPEID == CaseTypeId && m.casezone.REVISION!=Revision).Select(m => m.casezone.ZONEID).ToList();
+                                }).Where(m => zoneIds.Contains(m.casezone.ZONEID.Value)  && m.casezone.CASETYPEID == CaseTypeId && m.casezone.REVISION!=Revision).Select(m => m.casezone.ZONEID).ToList();
 
                 string result = string.Empty;
-                foreach (var item in ZoneIdLis)
+                foreach (var item in zoneIds)
                 {
                     if (join.Contains(item) == false)
                     {
@@ -780,9 +780,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork UOW = new UnitOfWork())
             {
-                var CaseType = UOW.Repository<COMPLAINT_HDR>().GetById(COMPLAINTID);
-                CaseType.ATTACHEDDOCUMENT = "";
-                UOW.Repository<COMPLAINT_HDR>().Update(CaseType);
+                var complaint = UOW.Repository<COMPLAINT_HDR>().GetById(COMPLAINTID);
+                complaint.ATTACHEDDOCUMENT = "";
+                UOW.Repository<COMPLAINT_HDR>().Update(complaint);
                 UOW.Save();
             }
         }
