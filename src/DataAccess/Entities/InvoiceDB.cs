@@ -111,10 +111,10 @@ namespace DataAccess.Entities
                     }
                    
                 }
-                SqlParameter accountdtl = new SqlParameter("@INVOICEDTL", SqlDbType.Structured);
-                accountdtl.TypeName = "[dbo].[INVOICEDTL]";
-                accountdtl.Value = invoicedtl;
-                var dpt = work.ExecuteSqlForStringReturn("SYNC_INVOICEDTL_STG @INVOICEDTL", accountdtl);
+                SqlParameter invoicedtlParam = new SqlParameter("@INVOICEDTL", SqlDbType.Structured);
+                invoicedtlParam.TypeName = "[dbo].[INVOICEDTL]";
+                invoicedtlParam.Value = invoicedtl;
+                work.ExecuteSqlForStringReturn("SYNC_INVOICEDTL_STG @INVOICEDTL", invoicedtlParam);
                 return "SUCCESS";
             }
         }
@@ -418,10 +418,10 @@ namespace DataAccess.Entities
                     }
 
                 }
-                SqlParameter accountdtl = new SqlParameter("@INVOICEDTL", SqlDbType.Structured);
-                accountdtl.TypeName = "[dbo].[INVOICEDTL]";
-                accountdtl.Value = invoicedtl;
-                var dpt = work.ExecuteSqlForStringReturn("SYNC_INVOICEDTL_STG_OLD @INVOICEDTL", accountdtl);
+                SqlParameter invoicedtlParam = new SqlParameter("@INVOICEDTL", SqlDbType.Structured);
+                invoicedtlParam.TypeName = "[dbo].[INVOICEDTL]";
+                invoicedtlParam.Value = invoicedtl;
+                work.ExecuteSqlForStringReturn("SYNC_INVOICEDTL_STG_OLD @INVOICEDTL", invoicedtlParam);
                 return "SUCCESS";
             }
         }
@@ -677,12 +677,12 @@ namespace DataAccess.Entities
                         outstandingdtl.Rows.Add(acount);
                     }
 
-                    SqlParameter accountdtlParam = new SqlParameter("@OUTSTANDINGDTL", SqlDbType.Structured);
-                    accountdtlParam.TypeName = "[dbo].[OUTSTANDINGDTL]";
-                    accountdtlParam.Value = outstandingdtl;
+                    SqlParameter outstandingdtlParam = new SqlParameter("@OUTSTANDINGDTL", SqlDbType.Structured);
+                    outstandingdtlParam.TypeName = "[dbo].[OUTSTANDINGDTL]";
+                    outstandingdtlParam.Value = outstandingdtl;
                     try
                     {
-                        work.ExecuteSqlForStringReturn("USP_SYNC_ACCOUNTOUTSTANDING @OUTSTANDINGDTL,@CUSTOMERNO", accountdtlParam,new SqlParameter("@CUSTOMERNO", AccountOutstandingList[0].CUSTOMERNUMBER));
+                        work.ExecuteSqlForStringReturn("USP_SYNC_ACCOUNTOUTSTANDING @OUTSTANDINGDTL,@CUSTOMERNO", outstandingdtlParam,new SqlParameter("@CUSTOMERNO", AccountOutstandingList[0].CUSTOMERNUMBER));
                     }
                     catch (Exception ex)
                     {
@@ -757,7 +757,7 @@ namespace DataAccess.Entities
             {
                 var invInfo = work.Repository<INVOICE_DTL>().GetAll().Where(m => m.INVOICE_ID == InvoiceId && m.PARTID == PartId).FirstOrDefault();
 
-                return mapper.Map<Invoice_DTLMaster>(invInfo); ;
+                return mapper.Map<Invoice_DTLMaster>(invInfo);
             }
         }
     }
