@@ -70,44 +70,44 @@ namespace DataAccess.Entities
                     
                     foreach(SAPInvoiceDetailMaster invoiceDetailMaster in invoiceDetailMasterList)
                     {
-                        DataRow acount = invoicedtl.NewRow();
-                        acount[0] = invoiceDetailMaster.CustomerNumber;
-                        acount[1] = invoiceDetailMaster.CustomerName;
-                        acount[2] = invoiceDetailMaster.InvoiceNumber;
-                        acount[3] = invoiceDetailMaster.InvoiceDate;
-                        acount[4] = invoiceDetailMaster.Particulars;
-                        acount[5] = invoiceDetailMaster.Debit;
-                        acount[6] = invoiceDetailMaster.Credit;
-                        acount[7] = invoiceDetailMaster.NumberOfDays;
-                        acount[8] = invoiceDetailMaster.LRNumber;
-                        acount[9] = invoiceDetailMaster.LRDate;
-                        acount[10] = invoiceDetailMaster.Type;
-                        acount[11] = invoiceDetailMaster.BillAdd;
-                        acount[12] = invoiceDetailMaster.ShipAdd;
-                        acount[13] = invoiceDetailMaster.TransportMode;
-                        acount[14] = invoiceDetailMaster.VehicleNumber;
-                        acount[15] = invoiceDetailMaster.Transport;
-                        acount[16] = invoiceDetailMaster.PreparationDate;
-                        acount[17] = invoiceDetailMaster.PreparationTime;
-                        acount[18] = invoiceDetailMaster.EWayBill;
-                        acount[19] = invoiceDetailMaster.PONumber;
-                        acount[20] = invoiceDetailMaster.PODate;
-                        acount[21] = invoiceDetailMaster.WebRefNumber;
-                        acount[22] = invoiceDetailMaster.MaterialNumber;
-                        acount[23] = invoiceDetailMaster.MaterialDescription;
-                        acount[24] = invoiceDetailMaster.HSNCode;
-                        acount[25] = invoiceDetailMaster.TotalQuantity;
-                        acount[26] = invoiceDetailMaster.UnitPrice;
-                        acount[27] = invoiceDetailMaster.BasicValue;
-                        acount[28] = invoiceDetailMaster.Discount;
-                        acount[29] = invoiceDetailMaster.Insurance;
-                        acount[30] = invoiceDetailMaster.IGST;
-                        acount[31] = invoiceDetailMaster.CGST;
-                        acount[32] = invoiceDetailMaster.SGST;
-                        acount[33] = syncDate;
+                        DataRow invoice = invoicedtl.NewRow();
+                        invoice[0] = invoiceDetailMaster.CustomerNumber;
+                        invoice[1] = invoiceDetailMaster.CustomerName;
+                        invoice[2] = invoiceDetailMaster.InvoiceNumber;
+                        invoice[3] = invoiceDetailMaster.InvoiceDate;
+                        invoice[4] = invoiceDetailMaster.Particulars;
+                        invoice[5] = invoiceDetailMaster.Debit;
+                        invoice[6] = invoiceDetailMaster.Credit;
+                        invoice[7] = invoiceDetailMaster.NumberOfDays;
+                        invoice[8] = invoiceDetailMaster.LRNumber;
+                        invoice[9] = invoiceDetailMaster.LRDate;
+                        invoice[10] = invoiceDetailMaster.Type;
+                        invoice[11] = invoiceDetailMaster.BillAdd;
+                        invoice[12] = invoiceDetailMaster.ShipAdd;
+                        invoice[13] = invoiceDetailMaster.TransportMode;
+                        invoice[14] = invoiceDetailMaster.VehicleNumber;
+                        invoice[15] = invoiceDetailMaster.Transport;
+                        invoice[16] = invoiceDetailMaster.PreparationDate;
+                        invoice[17] = invoiceDetailMaster.PreparationTime;
+                        invoice[18] = invoiceDetailMaster.EWayBill;
+                        invoice[19] = invoiceDetailMaster.PONumber;
+                        invoice[20] = invoiceDetailMaster.PODate;
+                        invoice[21] = invoiceDetailMaster.WebRefNumber;
+                        invoice[22] = invoiceDetailMaster.MaterialNumber;
+                        invoice[23] = invoiceDetailMaster.MaterialDescription;
+                        invoice[24] = invoiceDetailMaster.HSNCode;
+                        invoice[25] = invoiceDetailMaster.TotalQuantity;
+                        invoice[26] = invoiceDetailMaster.UnitPrice;
+                        invoice[27] = invoiceDetailMaster.BasicValue;
+                        invoice[28] = invoiceDetailMaster.Discount;
+                        invoice[29] = invoiceDetailMaster.Insurance;
+                        invoice[30] = invoiceDetailMaster.IGST;
+                        invoice[31] = invoiceDetailMaster.CGST;
+                        invoice[32] = invoiceDetailMaster.SGST;
+                        invoice[33] = syncDate;
 
 
-                        invoicedtl.Rows.Add(acount);
+                        invoicedtl.Rows.Add(invoice);
                     }
                    
                 }
@@ -377,44 +377,44 @@ namespace DataAccess.Entities
 
                     foreach (SAPInvoiceDetailMaster invoiceDetailMaster in invoiceDetailMasterList)
                     {
-                        DataRow acount = invoicedtl.NewRow();
-                        acount[0] = invoiceDetailMaster.CustomerNumber;
-                        acount[1] = invoiceDetailMaster.CustomerName;
-                        acount[2] = invoiceDetailMaster.InvoiceNumber;
-                        acount[3] = invoiceDetailMaster.InvoiceDate;
-                        acount[4] = invoiceDetailMaster.Particulars;
-                        acount[5] = invoiceDetailMaster.Debit;
-                        acount[6] = invoiceDetailMaster.Credit;
-                        acount[7] = invoiceDetailMaster.NumberOfDays;
-                        acount[8] = invoiceDetailMaster.LRNumber;
-                        acount[9] = invoiceDetailMaster.LRDate;
-                        acount[10] = invoiceDetailMaster.Type;
-                        acount[11] = invoiceDetailMaster.BillAdd;
-                        acount[12] = invoiceDetailMaster.ShipAdd;
-                        acount[13] = invoiceDetailMaster.TransportMode;
-                        acount[14] = invoiceDetailMaster.VehicleNumber;
-                        acount[15] = invoiceDetailMaster.Transport;
-                        acount[16] = invoiceDetailMaster.PreparationDate;
-                        acount[17] = invoiceDetailMaster.PreparationTime;
-                        acount[18] = invoiceDetailMaster.EWayBill;
-                        acount[19] = invoiceDetailMaster.PONumber;
-                        acount[20] = invoiceDetailMaster.PODate;
-                        acount[21] = invoiceDetailMaster.WebRefNumber;
-                        acount[22] = invoiceDetailMaster.MaterialNumber;
-                        acount[23] = invoiceDetailMaster.MaterialDescription;
-                        acount[24] = invoiceDetailMaster.HSNCode;
-                        acount[25] = invoiceDetailMaster.TotalQuantity;
-                        acount[26] = invoiceDetailMaster.UnitPrice;
-                        acount[27] = invoiceDetailMaster.BasicValue;
-                        acount[28] = invoiceDetailMaster.Discount;
-                        acount[29] = invoiceDetailMaster.Insurance;
-                        acount[30] = invoiceDetailMaster.IGST;
-                        acount[31] = invoiceDetailMaster.CGST;
-                        acount[32] = invoiceDetailMaster.SGST;
-                        acount[33] = syncDate;
+                        DataRow invoice = invoicedtl.NewRow();
+                        invoice[0] = invoiceDetailMaster.CustomerNumber;
+                        invoice[1] = invoiceDetailMaster.CustomerName;
+                        invoice[2] = invoiceDetailMaster.InvoiceNumber;
+                        invoice[3] = invoiceDetailMaster.InvoiceDate;
+                        invoice[4] = invoiceDetailMaster.Particulars;
+                        invoice[5] = invoiceDetailMaster.Debit;
+                        invoice[6] = invoiceDetailMaster.Credit;
+                        invoice[7] = invoiceDetailMaster.NumberOfDays;
+                        invoice[8] = invoiceDetailMaster.LRNumber;
+                        invoice[9] = invoiceDetailMaster.LRDate;
+                        invoice[10] = invoiceDetailMaster.Type;
+                        invoice[11] = invoiceDetailMaster.BillAdd;
+                        invoice[12] = invoiceDetailMaster.ShipAdd;
+                        invoice[13] = invoiceDetailMaster.TransportMode;
+                        invoice[14] = invoiceDetailMaster.VehicleNumber;
+                        invoice[15] = invoiceDetailMaster.Transport;
+                        invoice[16] = invoiceDetailMaster.PreparationDate;
+                        invoice[17] = invoiceDetailMaster.PreparationTime;
+                        invoice[18] = invoiceDetailMaster.EWayBill;
+                        invoice[19] = invoiceDetailMaster.PONumber;
+                        invoice[20] = invoiceDetailMaster.PODate;
+                        invoice[21] = invoiceDetailMaster.WebRefNumber;
+                        invoice[22] = invoiceDetailMaster.MaterialNumber;
+                        invoice[23] = invoiceDetailMaster.MaterialDescription;
+                        invoice[24] = invoiceDetailMaster.HSNCode;
+                        invoice[25] = invoiceDetailMaster.TotalQuantity;
+                        invoice[26] = invoiceDetailMaster.UnitPrice;
+                        invoice[27] = invoiceDetailMaster.BasicValue;
+                        invoice[28] = invoiceDetailMaster.Discount;
+                        invoice[29] = invoiceDetailMaster.Insurance;
+                        invoice[30] = invoiceDetailMaster.IGST;
+                        invoice[31] = invoiceDetailMaster.CGST;
+                        invoice[32] = invoiceDetailMaster.SGST;
+                        invoice[33] = syncDate;
 
 
-                        invoicedtl.Rows.Add(acount);
+                        invoicedtl.Rows.Add(invoice);
                     }
 
                 }
