@@ -16,7 +16,6 @@ namespace DataAccess.Entities
     public class SalesOrderDB : ISalesOrderDB
     {
         private static IMapper mapper = DataAccess.Generic.MapperSetting.Current.Setting;
-        private static IMapper mapperdb = DataAccess.Generic.MapperSetting.Current.Setting;
 
         public List<SalesOrderMaster> GetAllSalesOrderByCreatedId(int CreatedId)
         {
@@ -569,7 +568,7 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
                 List<PO_SCHEDULE_DTL> lstScheduleDetails = unitOfWork.Repository<PO_SCHEDULE_DTL>().GetAll().Where(m => m.PO_HDR_ID == poDtlId && m.PART_ID == partid).ToList();
-                List<POScheduleDtlMaster> lstscheduleMaster = mapperdb.Map<List<POScheduleDtlMaster>>(lstScheduleDetails);
+                List<POScheduleDtlMaster> lstscheduleMaster = mapper.Map<List<POScheduleDtlMaster>>(lstScheduleDetails);
                 return lstscheduleMaster;
             }
         }
