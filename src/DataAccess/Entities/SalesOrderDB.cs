@@ -119,13 +119,13 @@ namespace DataAccess.Entities
                 try
                 {
                     Dictionary<string, string> outputValue = unitOfWork.ExecuteSqlForStringReturn("USP_PO_INSERT @POHDR, @PODTL, @PO_NO OUTPUT, @RET_POHDRID OUTPUT", pohdr_sqlparam, podtl_sqlparam, pono, pohdrid);
-                    string pono_sqlparam = outputValue["@PO_NO"];
-                    string ret_pohdr_sqlparam = outputValue["@RET_POHDRID"];
-                    if (ret_pohdr_sqlparam != "")
+                    string poNo = outputValue["@PO_NO"];
+                    string retPoHdrId = outputValue["@RET_POHDRID"];
+                    if (retPoHdrId != "")
                     {
-                        salesOrderMaster.PO_HDR_ID = Convert.ToInt32(ret_pohdr_sqlparam);
+                        salesOrderMaster.PO_HDR_ID = Convert.ToInt32(retPoHdrId);
                     }
-                    return pono_sqlparam;
+                    return poNo;
                 }
                 catch (Exception ex)
                 {
