@@ -586,14 +586,14 @@ namespace DataAccess.Entities
                     var categorytarget = uow.Repository<ADM_DEALER_CAT_TARGET>().GetAll().Where(m => m.DEALERTARTGETID.Value == DealerTargetId);
 
                     var result = (from cat in categorytarget
-                                  select new { CategorDealerTargetlist = cat, culmulativediscount = (cat.MONTHLYTARGET) }).ToList();
+                                  select new { categoryDealerTarget = cat, culmulativediscount = (cat.MONTHLYTARGET) }).ToList();
 
                     List<CategoryDealerTargetMaster> CategoryDealerTargetList = new List<CategoryDealerTargetMaster>();
                     if (result != null)
                     {
                         foreach (var data in result)
                         {
-                            CategoryDealerTargetMaster catdealerTarget = mapper.Map<ADM_DEALER_CAT_TARGET, CategoryDealerTargetMaster>(data.CategorDealerTargetlist);
+                            CategoryDealerTargetMaster catdealerTarget = mapper.Map<ADM_DEALER_CAT_TARGET, CategoryDealerTargetMaster>(data.categoryDealerTarget);
                             if (data.culmulativediscount.HasValue)
                             {
                                 catdealerTarget.CulmulativeDiscount = data.culmulativediscount.Value;
