@@ -132,7 +132,7 @@ namespace DataAccess.Entities
 
                 try
                 {
-                    return uow.GetDataSetByExecuteSql(procName ?? "",
+                    return uow.GetDataSetByExecuteSql(procName,
                     param1,
                     param2,
                     param3,
