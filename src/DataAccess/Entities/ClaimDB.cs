@@ -41,8 +41,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork _UOW = new UnitOfWork())
             {
-                CM_CLAIMREASON claimreasonList = _UOW.Repository<CM_CLAIMREASON>().GetById(claimReasonId);
-                ClaimReasonMaster claimReasonMaster = mapper.Map<ClaimReasonMaster>(claimreasonList);
+                CM_CLAIMREASON claimReason = _UOW.Repository<CM_CLAIMREASON>().GetById(claimReasonId);
+                ClaimReasonMaster claimReasonMaster = mapper.Map<ClaimReasonMaster>(claimReason);
                 return claimReasonMaster;
             }
         }
@@ -287,9 +287,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork _UOW = new UnitOfWork())
             {
-                var claimDetails = _UOW.Repository<CLAIM_HDR>().GetAll().Where(m => m.CLAIMID == claimId).FirstOrDefault();
-                ClaimHdrMaster claimDetailList = mapper.Map<ClaimHdrMaster>(claimDetails);
-                return claimDetailList;
+                var claimHdr = _UOW.Repository<CLAIM_HDR>().GetAll().Where(m => m.CLAIMID == claimId).FirstOrDefault();
+                ClaimHdrMaster claimHdrMaster = mapper.Map<ClaimHdrMaster>(claimHdr);
+                return claimHdrMaster;
             }
         }
         #endregion
