@@ -157,14 +157,14 @@ namespace DataAccess.Entities
                 dtItemGroup.Columns.Add("MODIFYON", typeof(DateTime));
                 if (SchemeItemGroupList.Count > 0)
                 {
-                    foreach (var objslab in SchemeItemGroupList)
+                    foreach (var objitemgroup in SchemeItemGroupList)
                     {
                         DataRow dr = dtItemGroup.NewRow();
-                        dr[0] = objslab.SCHEME_ID;
-                        dr[1] = objslab.ITEMGROUP_ID;
-                        dr[2] = objslab.CREATEDBY;
+                        dr[0] = objitemgroup.SCHEME_ID;
+                        dr[1] = objitemgroup.ITEMGROUP_ID;
+                        dr[2] = objitemgroup.CREATEDBY;
                         dr[3] = DateTime.Now;
-                        dr[4] = objslab.MODIFYBY;
+                        dr[4] = objitemgroup.MODIFYBY;
                         dr[5] = DateTime.Now;
                         dtItemGroup.Rows.Add(dr);
                     }
@@ -183,14 +183,14 @@ namespace DataAccess.Entities
                 dtPartyGroup.Columns.Add("MODIFYON", typeof(DateTime));
                 if (SchemePartyGroupList.Count > 0)
                 {
-                    foreach (var objslab in SchemePartyGroupList)
+                    foreach (var objpartygroup in SchemePartyGroupList)
                     {
                         DataRow dr = dtPartyGroup.NewRow();
-                        dr[0] = objslab.SCHEME_ID;
-                        dr[1] = objslab.PARTYGROUP_ID;
-                        dr[2] = objslab.CREATEDBY;
+                        dr[0] = objpartygroup.SCHEME_ID;
+                        dr[1] = objpartygroup.PARTYGROUP_ID;
+                        dr[2] = objpartygroup.CREATEDBY;
                         dr[3] = DateTime.Now;
-                        dr[4] = objslab.MODIFYBY;
+                        dr[4] = objpartygroup.MODIFYBY;
                         dr[5] = DateTime.Now;
                         dtPartyGroup.Rows.Add(dr);
                     }
