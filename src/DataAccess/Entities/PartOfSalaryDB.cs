@@ -409,15 +409,15 @@ namespace DataAccess.Entities
 
                 var approvallist = mapper.Map<List<BusinessObject.POSBillApprovalHdr>, List<DataAccess.Model.POS_BILL_APPROVAL>>(objlist);
 
-                foreach (var item1 in objlist)
+                foreach (var approval in objlist)
                 {
-                    var result1 = uow.Repository<DataAccess.Model.POS_BILL_DTL>().GetAll().Where(s => s.ACCOUNTID == item1.ACCOUNTID && s.POSBILLHDR_ID == item1.POSBILLHDRID && s.STATUS == item1.POSBillDTLStatus).ToList();
+                    var billDetails = uow.Repository<DataAccess.Model.POS_BILL_DTL>().GetAll().Where(s => s.ACCOUNTID == approval.ACCOUNTID && s.POSBILLHDR_ID == approval.POSBILLHDRID && s.STATUS == approval.POSBillDTLStatus).ToList();
 
-                    foreach (var item in result1)
+                    foreach (var item in billDetails)
                     {
-                        item.STATUS = item1.APPROVEDSTATUS;
-                        item.MODIFIEDBY = item1.CREATEDBY;
-                        item.MODIFIEDDATE = item1.CREATEDDATE;
+                        item.STATUS = approval.APPROVEDSTATUS;
+                        item.MODIFIEDBY = approval.CREATEDBY;
+                        item.MODIFIEDDATE = approval.CREATEDDATE;
                         uow.Repository<DataAccess.Model.POS_BILL_DTL>().Update(item);
                     }
                 }
