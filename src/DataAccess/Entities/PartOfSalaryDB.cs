@@ -361,13 +361,13 @@ namespace DataAccess.Entities
 
                 int MonthDiff = (ToMonth - FromMonth) + 1;
 
-                var existingexpamountAsonDate = (from s in uow.Repository<DataAccess.Model.POS_HDR>().GetAll()
+                var existingexpmonthsAsonDate = (from s in uow.Repository<DataAccess.Model.POS_HDR>().GetAll()
                                                  join detail in uow.Repository<POS_DTL>().GetAll()
                                                    on s.POSID equals detail.POS_ID
                                                  where s.EMPID == EmployeeId && s.FINACIALYEAR == FinancialYearId
                                                        && detail.ACCOUNTID == AccountId && (detail.MONTH >= FromMonth && detail.MONTH <= ToMonth)
                                                  select (s)).ToList();
-                if (existingexpamountAsonDate.Count() < MonthDiff)
+                if (existingexpmonthsAsonDate.Count() < MonthDiff)
                 {
                     return true;
                 }
