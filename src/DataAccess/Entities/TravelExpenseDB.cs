@@ -61,13 +61,13 @@ namespace DataAccess.Entities
                 normvaltable.Columns.Add("ActualValue", typeof(decimal));
                 if (travelExpHDRMaster.NormedValist != null)
                 {
-                    foreach (NormedValue context in travelExpHDRMaster.NormedValist)
+                    foreach (NormedValue normedValue in travelExpHDRMaster.NormedValist)
                     {
                         DataRow dr = normvaltable.NewRow();
 
-                        dr[0] = context.key;
-                        dr[1] = context.NormValue;
-                        dr[2] = context.ActualValue;
+                        dr[0] = normedValue.key;
+                        dr[1] = normedValue.NormValue;
+                        dr[2] = normedValue.ActualValue;
                         normvaltable.Rows.Add(dr);
                     }
                 }
