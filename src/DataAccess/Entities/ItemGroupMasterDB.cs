@@ -21,8 +21,8 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitWork = new UnitOfWork())
             {
                 var result = mapper.Map<ItemGroupMaster, ITEM_GROUP_HDR>(itemGroupMaster);
-                var result1 = mapper.Map<List<ItemGroupDetailMaster>, List<ITEM_GROUP_DTL>>(itemGroupDetail);
-                result.ITEM_GROUP_DTL = result1;
+                var itemGroupDtl = mapper.Map<List<ItemGroupDetailMaster>, List<ITEM_GROUP_DTL>>(itemGroupDetail);
+                result.ITEM_GROUP_DTL = itemGroupDtl;
                 unitWork.Repository<ITEM_GROUP_HDR>().Insert(result);
                 unitWork.Save();
                 return itemGroupMaster.ITEMGRPCODE;
@@ -39,8 +39,8 @@ namespace DataAccess.Entities
                 if (itemGroupDetail != null && itemGroupDetail.Count > 0)
                 {
                     unitWork.ExecuteSql("usp_ITEM_GROUP_DTL_DeleteDetailByHeaderId @ItemGroupHDRId", new SqlParameter("@ItemGroupHDRId", itemGroupMaster.ITEMGRPHDR_ID));
-                    var result1 = mapper.Map<List<ItemGroupDetailMaster>, List<ITEM_GROUP_DTL>>(itemGroupDetail);
-                    unitWork.Repository<ITEM_GROUP_DTL>().InsertRange(result1);
+                    var itemGroupDtl = mapper.Map<List<ItemGroupDetailMaster>, List<ITEM_GROUP_DTL>>(itemGroupDetail);
+                    unitWork.Repository<ITEM_GROUP_DTL>().InsertRange(itemGroupDtl);
                 }
 
                 unitWork.Save();
