@@ -56,8 +56,8 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
-                var roleList = unitOfWork.Repository<DSR_DTL>().GetById(plandtlId);
-                return mapper.Map<DSR_DTLMaster>(roleList);
+                var planDtl = unitOfWork.Repository<DSR_DTL>().GetById(plandtlId);
+                return mapper.Map<DSR_DTLMaster>(planDtl);
             }
         }
         public string UPDSiglesdr(DSR_DTLMaster dsrdtlmaster, int PLANID)
@@ -317,11 +317,11 @@ namespace DataAccess.Entities
             {
 
 
-                var DSRdtlList = unitOfWork.Repository<DSR_DTLMaster>().GetEntityByExecuteSql("USP_GetdsrdtlByDsrDtlId_View @DsrDtlId", new object[] {
+                var DSRdtl = unitOfWork.Repository<DSR_DTLMaster>().GetEntityByExecuteSql("USP_GetdsrdtlByDsrDtlId_View @DsrDtlId", new object[] {
                    new SqlParameter("@DsrDtlId",DsrDtlId)
                 }).FirstOrDefault();
 
-                return DSRdtlList;
+                return DSRdtl;
             }
 
         }
