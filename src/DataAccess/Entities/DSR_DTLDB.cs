@@ -130,26 +130,26 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
-                DataTable dtPartTable = new DataTable();
-                DataTable DTLdtPartTable = new DataTable();
+                DataTable dsrHdrTable = new DataTable();
+                DataTable dsrDtlTable = new DataTable();
 
 
 
                 if (dsrhdrMaster != null)
                 {
-                    dtPartTable.Columns.Add("PLANID", typeof(int));
-                    dtPartTable.Columns.Add("PLANCODE", typeof(string));
-                    dtPartTable.Columns.Add("PLANDATE", typeof(string));
-                    dtPartTable.Columns.Add("CREATEDBY", typeof(string));
-                    dtPartTable.Columns.Add("CREATEDDATE", typeof(string));
-                    dtPartTable.Columns.Add("MODIFIEDBY", typeof(string));
-                    dtPartTable.Columns.Add("MODIFIEDDATE", typeof(string));
-                    dtPartTable.Columns.Add("DAYTYPEID", typeof(int));
-                    dtPartTable.Columns.Add("CREATERID", typeof(int));
-                    dtPartTable.Columns.Add("STATUS", typeof(int));
-                    dtPartTable.Columns.Add("REMARKS", typeof(string));
+                    dsrHdrTable.Columns.Add("PLANID", typeof(int));
+                    dsrHdrTable.Columns.Add("PLANCODE", typeof(string));
+                    dsrHdrTable.Columns.Add("PLANDATE", typeof(string));
+                    dsrHdrTable.Columns.Add("CREATEDBY", typeof(string));
+                    dsrHdrTable.Columns.Add("CREATEDDATE", typeof(string));
+                    dsrHdrTable.Columns.Add("MODIFIEDBY", typeof(string));
+                    dsrHdrTable.Columns.Add("MODIFIEDDATE", typeof(string));
+                    dsrHdrTable.Columns.Add("DAYTYPEID", typeof(int));
+                    dsrHdrTable.Columns.Add("CREATERID", typeof(int));
+                    dsrHdrTable.Columns.Add("STATUS", typeof(int));
+                    dsrHdrTable.Columns.Add("REMARKS", typeof(string));
 
-                    DataRow row = dtPartTable.NewRow();
+                    DataRow row = dsrHdrTable.NewRow();
                     row[0] = dsrhdrMaster.PLANID;
                     row[1] = dsrhdrMaster.PLANCODE;
                     row[2] = Convert.ToDateTime(dsrhdrMaster.PLANDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
@@ -161,70 +161,70 @@ namespace DataAccess.Entities
                     row[8] = dsrhdrMaster.CREATERID;
                     row[9] = dsrhdrMaster.STATUS == null ? 1 : 1;
                     row[10] = dsrhdrMaster.REMARKS;
-                    dtPartTable.Rows.Add(row);
+                    dsrHdrTable.Rows.Add(row);
 
                 }
                 if (dsrdtlMasterList != null)
                 {
 
-                    DTLdtPartTable.Columns.Add("DTLPLAN_ID", typeof(int));
-                    DTLdtPartTable.Columns.Add("PLANID", typeof(string));
-                    DTLdtPartTable.Columns.Add("PURPOSE", typeof(string));
-                    DTLdtPartTable.Columns.Add("CITYID", typeof(int));
-                    DTLdtPartTable.Columns.Add("PROSPECTTYPEID", typeof(int));
-                    DTLdtPartTable.Columns.Add("PROSPECTNAME", typeof(string));
-                    DTLdtPartTable.Columns.Add("SHOPNO", typeof(string));
-                    DTLdtPartTable.Columns.Add("CONTACTPERSON", typeof(string));
-                    DTLdtPartTable.Columns.Add("CONTACTNUMBER", typeof(string));
-                    DTLdtPartTable.Columns.Add("MOBILE", typeof(string));
-                    DTLdtPartTable.Columns.Add("MARKETNAME", typeof(string));
-                    DTLdtPartTable.Columns.Add("PLANINTIME", typeof(string));
-                    DTLdtPartTable.Columns.Add("PLANTOUTTIME", typeof(string));
-                    DTLdtPartTable.Columns.Add("CHECKINTIME", typeof(string));
-                    DTLdtPartTable.Columns.Add("CHECKOUTTIME", typeof(string));
-                    DTLdtPartTable.Columns.Add("IS_PALNNEDVISIT", typeof(string));
-                    DTLdtPartTable.Columns.Add("STATUSNUMBER", typeof(int));
-                    DTLdtPartTable.Columns.Add("REMARKS", typeof(string));
-                    DTLdtPartTable.Columns.Add("CREATEDBY", typeof(string));
-                    DTLdtPartTable.Columns.Add("CREATEDDATE", typeof(string));
-                    DTLdtPartTable.Columns.Add("MODIFIEDBY", typeof(string));
-                    DTLdtPartTable.Columns.Add("MODIFIEDDATE", typeof(string));
-                    DTLdtPartTable.Columns.Add("CustomerID", typeof(int));
-                    DTLdtPartTable.Columns.Add("ACTUALREMARKS", typeof(string));
+                    dsrDtlTable.Columns.Add("DTLPLAN_ID", typeof(int));
+                    dsrDtlTable.Columns.Add("PLANID", typeof(string));
+                    dsrDtlTable.Columns.Add("PURPOSE", typeof(string));
+                    dsrDtlTable.Columns.Add("CITYID", typeof(int));
+                    dsrDtlTable.Columns.Add("PROSPECTTYPEID", typeof(int));
+                    dsrDtlTable.Columns.Add("PROSPECTNAME", typeof(string));
+                    dsrDtlTable.Columns.Add("SHOPNO", typeof(string));
+                    dsrDtlTable.Columns.Add("CONTACTPERSON", typeof(string));
+                    dsrDtlTable.Columns.Add("CONTACTNUMBER", typeof(string));
+                    dsrDtlTable.Columns.Add("MOBILE", typeof(string));
+                    dsrDtlTable.Columns.Add("MARKETNAME", typeof(string));
+                    dsrDtlTable.Columns.Add("PLANINTIME", typeof(string));
+                    dsrDtlTable.Columns.Add("PLANTOUTTIME", typeof(string));
+                    dsrDtlTable.Columns.Add("CHECKINTIME", typeof(string));
+                    dsrDtlTable.Columns.Add("CHECKOUTTIME", typeof(string));
+                    dsrDtlTable.Columns.Add("IS_PALNNEDVISIT", typeof(string));
+                    dsrDtlTable.Columns.Add("STATUSNUMBER", typeof(int));
+                    dsrDtlTable.Columns.Add("REMARKS", typeof(string));
+                    dsrDtlTable.Columns.Add("CREATEDBY", typeof(string));
+                    dsrDtlTable.Columns.Add("CREATEDDATE", typeof(string));
+                    dsrDtlTable.Columns.Add("MODIFIEDBY", typeof(string));
+                    dsrDtlTable.Columns.Add("MODIFIEDDATE", typeof(string));
+                    dsrDtlTable.Columns.Add("CustomerID", typeof(int));
+                    dsrDtlTable.Columns.Add("ACTUALREMARKS", typeof(string));
 
-                    DTLdtPartTable.Columns.Add("SHOPADDRESS", typeof(string));
-                    DTLdtPartTable.Columns.Add("MARKETVISITTYPE", typeof(string));
+                    dsrDtlTable.Columns.Add("SHOPADDRESS", typeof(string));
+                    dsrDtlTable.Columns.Add("MARKETVISITTYPE", typeof(string));
 
-                    foreach (DSR_DTLMaster Syncpart in dsrdtlMasterList)
+                    foreach (DSR_DTLMaster dsrdtlMaster in dsrdtlMasterList)
                     {
-                        DataRow rowdtl = DTLdtPartTable.NewRow();
-                        rowdtl[0] = Syncpart.DTLPLAN_ID;
-                        rowdtl[1] = Syncpart.PLANID;
-                        rowdtl[2] = Syncpart.PURPOSE;
-                        rowdtl[3] = Syncpart.CITYID;
-                        rowdtl[4] = Syncpart.PROSPECTTYPEID == null ? 0 : Syncpart.PROSPECTTYPEID;
-                        rowdtl[5] = Syncpart.PROSPECTNAME;
-                        rowdtl[6] = Syncpart.SHOPNO;
-                        rowdtl[7] = Syncpart.CONTACTPERSON;
-                        rowdtl[8] = Syncpart.CONTACTNUMBER;
-                        rowdtl[9] = Syncpart.MOBILE;
-                        rowdtl[10] = Syncpart.MARKETNAME;
-                        rowdtl[11] = Syncpart.PLANINTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(Syncpart.PLANINTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[12] = Syncpart.PLANTOUTTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(Syncpart.PLANTOUTTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[13] = Syncpart.CHECKINTIME == null || Syncpart.CHECKINTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(Syncpart.CHECKINTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[14] = Syncpart.CHECKOUTTIME == null || Syncpart.CHECKOUTTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(Syncpart.CHECKOUTTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[15] = Syncpart.IS_PALNNEDVISIT;
-                        rowdtl[16] = Syncpart.STATUSNUMBER == null ? 0 : Syncpart.STATUSNUMBER;
-                        rowdtl[17] = Syncpart.REMARKS;
-                        rowdtl[18] = Syncpart.CREATEDBY;
-                        rowdtl[19] = Convert.ToDateTime(Syncpart.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[20] = Syncpart.MODIFIEDBY;
-                        rowdtl[21] = Convert.ToDateTime(Syncpart.MODIFIEDDATE ?? Syncpart.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
-                        rowdtl[22] = Syncpart.CustomerID == null ? 0 : Syncpart.CustomerID;
-                        rowdtl[23] = Syncpart.ACTUAL_REMARKS;
-                        rowdtl[24] = Syncpart.SHOPADDRESS;
-                        rowdtl[25] = Syncpart.MARKETVISITTYPE;
-                        DTLdtPartTable.Rows.Add(rowdtl);
+                        DataRow rowdtl = dsrDtlTable.NewRow();
+                        rowdtl[0] = dsrdtlMaster.DTLPLAN_ID;
+                        rowdtl[1] = dsrdtlMaster.PLANID;
+                        rowdtl[2] = dsrdtlMaster.PURPOSE;
+                        rowdtl[3] = dsrdtlMaster.CITYID;
+                        rowdtl[4] = dsrdtlMaster.PROSPECTTYPEID == null ? 0 : dsrdtlMaster.PROSPECTTYPEID;
+                        rowdtl[5] = dsrdtlMaster.PROSPECTNAME;
+                        rowdtl[6] = dsrdtlMaster.SHOPNO;
+                        rowdtl[7] = dsrdtlMaster.CONTACTPERSON;
+                        rowdtl[8] = dsrdtlMaster.CONTACTNUMBER;
+                        rowdtl[9] = dsrdtlMaster.MOBILE;
+                        rowdtl[10] = dsrdtlMaster.MARKETNAME;
+                        rowdtl[11] = dsrdtlMaster.PLANINTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(dsrdtlMaster.PLANINTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[12] = dsrdtlMaster.PLANTOUTTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(dsrdtlMaster.PLANTOUTTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[13] = dsrdtlMaster.CHECKINTIME == null || dsrdtlMaster.CHECKINTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(dsrdtlMaster.CHECKINTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[14] = dsrdtlMaster.CHECKOUTTIME == null || dsrdtlMaster.CHECKOUTTIME == DateTime.MinValue ? string.Empty : Convert.ToDateTime(dsrdtlMaster.CHECKOUTTIME).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[15] = dsrdtlMaster.IS_PALNNEDVISIT;
+                        rowdtl[16] = dsrdtlMaster.STATUSNUMBER == null ? 0 : dsrdtlMaster.STATUSNUMBER;
+                        rowdtl[17] = dsrdtlMaster.REMARKS;
+                        rowdtl[18] = dsrdtlMaster.CREATEDBY;
+                        rowdtl[19] = Convert.ToDateTime(dsrdtlMaster.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[20] = dsrdtlMaster.MODIFIEDBY;
+                        rowdtl[21] = Convert.ToDateTime(dsrdtlMaster.MODIFIEDDATE ?? dsrdtlMaster.CREATEDDATE).ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+                        rowdtl[22] = dsrdtlMaster.CustomerID == null ? 0 : dsrdtlMaster.CustomerID;
+                        rowdtl[23] = dsrdtlMaster.ACTUAL_REMARKS;
+                        rowdtl[24] = dsrdtlMaster.SHOPADDRESS;
+                        rowdtl[25] = dsrdtlMaster.MARKETVISITTYPE;
+                        dsrDtlTable.Rows.Add(rowdtl);
                     }
 
 
@@ -234,11 +234,11 @@ namespace DataAccess.Entities
 
                 var DSRHDR = new SqlParameter("@DSRHDR", System.Data.SqlDbType.Structured);
                 DSRHDR.TypeName = "[dbo].[DSRHDR]";
-                DSRHDR.Value = dtPartTable;
+                DSRHDR.Value = dsrHdrTable;
 
                 var DSRDTL = new SqlParameter("@DSRDTL", System.Data.SqlDbType.Structured);
                 DSRDTL.TypeName = "[dbo].[DSRDTL]";
-                DSRDTL.Value = DTLdtPartTable;
+                DSRDTL.Value = dsrDtlTable;
                 string refmasterno = "";
 
                 if (dsrType == "PLANNED")
