@@ -144,67 +144,67 @@ namespace DataAccess.Entities
                     collectionMst.Columns.Add("APPROVALREMARK", typeof(string));
                     collectionMst.Columns.Add("DOCUMENTNAME", typeof(string));
                     collectionMst.Columns.Add("DOCUMENTPATH", typeof(string));
-                    DataRow physicalStockHdrRow = collectionMst.NewRow();
+                    DataRow collectionHdrRow = collectionMst.NewRow();
 
-                    physicalStockHdrRow[0] = collectionMaster.COLLECTIONID;
-                    physicalStockHdrRow[1] = collectionMaster.COLLECTIONCODE;
-                    physicalStockHdrRow[2] = collectionMaster.DEALERID;
-                    physicalStockHdrRow[3] = collectionMaster.EMPID;
-                    physicalStockHdrRow[4] = collectionMaster.PAYMENTMODEID;
-                    physicalStockHdrRow[5] = collectionMaster.DEPOSITTYPEID;
-                    physicalStockHdrRow[6] = collectionMaster.BANKNAME;
-                    physicalStockHdrRow[7] = collectionMaster.C_REFDOCNO;
+                    collectionHdrRow[0] = collectionMaster.COLLECTIONID;
+                    collectionHdrRow[1] = collectionMaster.COLLECTIONCODE;
+                    collectionHdrRow[2] = collectionMaster.DEALERID;
+                    collectionHdrRow[3] = collectionMaster.EMPID;
+                    collectionHdrRow[4] = collectionMaster.PAYMENTMODEID;
+                    collectionHdrRow[5] = collectionMaster.DEPOSITTYPEID;
+                    collectionHdrRow[6] = collectionMaster.BANKNAME;
+                    collectionHdrRow[7] = collectionMaster.C_REFDOCNO;
                     if (collectionMaster.C_REFDOCDATE.HasValue && collectionMaster.C_REFDOCDATE != DateTime.MinValue)
                     {
-                        physicalStockHdrRow[8] = collectionMaster.C_REFDOCDATE;
+                        collectionHdrRow[8] = collectionMaster.C_REFDOCDATE;
                     }
                     else
                     {
-                        physicalStockHdrRow[8] = DBNull.Value;
+                        collectionHdrRow[8] = DBNull.Value;
                     }
-                    physicalStockHdrRow[9] = collectionMaster.SLIPNO;
+                    collectionHdrRow[9] = collectionMaster.SLIPNO;
                     if (collectionMaster.SLIPDATE.HasValue && collectionMaster.SLIPDATE != DateTime.MinValue)
                     {
-                        physicalStockHdrRow[10] = collectionMaster.SLIPDATE;
+                        collectionHdrRow[10] = collectionMaster.SLIPDATE;
                     }
                     else
                     {
-                        physicalStockHdrRow[10] = DBNull.Value;
+                        collectionHdrRow[10] = DBNull.Value;
                     }
                     if (collectionMaster.COLLECTIONDATE.HasValue && collectionMaster.COLLECTIONDATE != DateTime.MinValue)
                     {
-                        physicalStockHdrRow[11] = collectionMaster.COLLECTIONDATE;
+                        collectionHdrRow[11] = collectionMaster.COLLECTIONDATE;
                     }
                     else
                     {
-                        physicalStockHdrRow[11] = DBNull.Value;
+                        collectionHdrRow[11] = DBNull.Value;
                     }
-                    physicalStockHdrRow[12] = collectionMaster.COLLECTIONAMOUNT;
-                    physicalStockHdrRow[13] = collectionMaster.COLLECTIONSTATUS == null ? 0 : collectionMaster.COLLECTIONSTATUS;
-                    physicalStockHdrRow[14] = collectionMaster.REMARKS;
-                    physicalStockHdrRow[15] = collectionMaster.CREATEDBY;
+                    collectionHdrRow[12] = collectionMaster.COLLECTIONAMOUNT;
+                    collectionHdrRow[13] = collectionMaster.COLLECTIONSTATUS == null ? 0 : collectionMaster.COLLECTIONSTATUS;
+                    collectionHdrRow[14] = collectionMaster.REMARKS;
+                    collectionHdrRow[15] = collectionMaster.CREATEDBY;
                     if (collectionMaster.CREATEDDATE.HasValue && collectionMaster.CREATEDDATE != DateTime.MinValue)
                     {
-                        physicalStockHdrRow[16] = collectionMaster.CREATEDDATE;
+                        collectionHdrRow[16] = collectionMaster.CREATEDDATE;
                     }
                     else
                     {
-                        physicalStockHdrRow[16] = DBNull.Value;
+                        collectionHdrRow[16] = DBNull.Value;
                     }
-                    physicalStockHdrRow[17] = collectionMaster.MODIFIEDBY;
+                    collectionHdrRow[17] = collectionMaster.MODIFIEDBY;
 
                     if (collectionMaster.MODIFIEDDATE.HasValue && collectionMaster.MODIFIEDDATE != DateTime.MinValue)
                     {
-                        physicalStockHdrRow[18] = collectionMaster.MODIFIEDDATE;
+                        collectionHdrRow[18] = collectionMaster.MODIFIEDDATE;
                     }
                     else
                     {
-                        physicalStockHdrRow[18] = DBNull.Value;
+                        collectionHdrRow[18] = DBNull.Value;
                     }
-                    physicalStockHdrRow[19] = collectionMaster.APPROVALREMARK;
-                    physicalStockHdrRow[20] = collectionMaster.DOCUMENTNAME;
-                    physicalStockHdrRow[21] = collectionMaster.DOCUMENTPATH;
-                    collectionMst.Rows.Add(physicalStockHdrRow);
+                    collectionHdrRow[19] = collectionMaster.APPROVALREMARK;
+                    collectionHdrRow[20] = collectionMaster.DOCUMENTNAME;
+                    collectionHdrRow[21] = collectionMaster.DOCUMENTPATH;
+                    collectionMst.Rows.Add(collectionHdrRow);
                 }
 
                 if (collectionDtlMasterList != null)
@@ -219,33 +219,33 @@ namespace DataAccess.Entities
                     collectionDtl.Columns.Add("INVOICEID", typeof(int));
                     foreach (CollectionDtlMaster clctnDtlMaster in collectionDtlMasterList)
                     {
-                        DataRow physicalStockDtlRow1 = collectionDtl.NewRow();
-                        physicalStockDtlRow1[0] = clctnDtlMaster.COLLECTIONDTLID == null ? 0 : clctnDtlMaster.COLLECTIONDTLID;
-                        physicalStockDtlRow1[1] = clctnDtlMaster.ISAMOUNTRECEIVED == null ? "" : clctnDtlMaster.ISAMOUNTRECEIVED;
-                        physicalStockDtlRow1[2] = clctnDtlMaster.RECIVEDAMOUNT;
-                        physicalStockDtlRow1[3] = clctnDtlMaster.CREATEDBY;
+                        DataRow collectionDtlRow = collectionDtl.NewRow();
+                        collectionDtlRow[0] = clctnDtlMaster.COLLECTIONDTLID == null ? 0 : clctnDtlMaster.COLLECTIONDTLID;
+                        collectionDtlRow[1] = clctnDtlMaster.ISAMOUNTRECEIVED == null ? "" : clctnDtlMaster.ISAMOUNTRECEIVED;
+                        collectionDtlRow[2] = clctnDtlMaster.RECIVEDAMOUNT;
+                        collectionDtlRow[3] = clctnDtlMaster.CREATEDBY;
                         if (clctnDtlMaster.CREATEDDATE.HasValue && clctnDtlMaster.CREATEDDATE != DateTime.MinValue)
                         {
-                            physicalStockDtlRow1[4] = clctnDtlMaster.CREATEDDATE;
+                            collectionDtlRow[4] = clctnDtlMaster.CREATEDDATE;
                         }
                         else
                         {
-                            physicalStockDtlRow1[4] = DBNull.Value;
+                            collectionDtlRow[4] = DBNull.Value;
                         }
-                        physicalStockDtlRow1[5] = clctnDtlMaster.MODIFIEDBY;
+                        collectionDtlRow[5] = clctnDtlMaster.MODIFIEDBY;
 
                         if (clctnDtlMaster.MODIFIEDDATE.HasValue && clctnDtlMaster.MODIFIEDDATE != DateTime.MinValue)
                         {
-                            physicalStockDtlRow1[6] = clctnDtlMaster.MODIFIEDDATE;
+                            collectionDtlRow[6] = clctnDtlMaster.MODIFIEDDATE;
                         }
                         else
                         {
-                            physicalStockDtlRow1[6] = DBNull.Value;
+                            collectionDtlRow[6] = DBNull.Value;
                         }
-                        physicalStockDtlRow1[7] = (object)clctnDtlMaster.INVOICEID ?? DBNull.Value;
+                        collectionDtlRow[7] = (object)clctnDtlMaster.INVOICEID ?? DBNull.Value;
 
 
-                        collectionDtl.Rows.Add(physicalStockDtlRow1);
+                        collectionDtl.Rows.Add(collectionDtlRow);
                     }
                 }
                 System.Data.SqlClient.SqlParameter collectionCodeOutput = new System.Data.SqlClient.SqlParameter("@COLLECTIONCODE", SqlDbType.VarChar, 30);
