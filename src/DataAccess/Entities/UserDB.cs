@@ -28,14 +28,14 @@ namespace DataAccess.Entities
                     };
                     lstmenus.Add(objMenu);
                     List<Model.ADM_USERMENU_PERMISSION> lstpermissions = new List<Model.ADM_USERMENU_PERMISSION>();
-                    foreach (var item2 in menupermissionlist.Where(m => m.MENU_ID == menuId))
+                    foreach (var menuPermission in menupermissionlist.Where(m => m.MENU_ID == menuId))
                     {
-                        if (item2.PERMISSION_ID != 0)
+                        if (menuPermission.PERMISSION_ID != 0)
                         {
                             var objpermissions = new Model.ADM_USERMENU_PERMISSION()
                             {
                                 USER_MENU_ID = objMenu.USER_MENU_ID,
-                                PERMISSION_ID = item2.PERMISSION_ID.Value
+                                PERMISSION_ID = menuPermission.PERMISSION_ID.Value
                             };
                             lstpermissions.Add(objpermissions);
                         }
@@ -66,14 +66,14 @@ namespace DataAccess.Entities
                         };
                         lstmenus.Add(objMenu);
                         List<Model.ADM_USERMENU_PERMISSION> lstpermissions = new List<Model.ADM_USERMENU_PERMISSION>();
-                        foreach (var item2 in menupermissionlist.Where(m => m.MENU_ID == menuId))
+                        foreach (var menuPermission in menupermissionlist.Where(m => m.MENU_ID == menuId))
                         {
-                            if (item2.PERMISSION_ID != 0)
+                            if (menuPermission.PERMISSION_ID != 0)
                             {
                                 var objpermissions = new Model.ADM_USERMENU_PERMISSION()
                                 {
                                     USER_MENU_ID = objMenu.USER_MENU_ID,
-                                    PERMISSION_ID = item2.PERMISSION_ID.Value
+                                    PERMISSION_ID = menuPermission.PERMISSION_ID.Value
                                 };
                                 lstpermissions.Add(objpermissions);
                             }
@@ -356,10 +356,10 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
                 List<BusinessObject.NotificationMaster> retobjut;
-                var userlist = unitOfWork.Repository<BusinessObject.NotificationMaster>().GetEntityByExecuteSql("USP_GETALLNOTIFICATION").ToList();
+                var notificationList = unitOfWork.Repository<BusinessObject.NotificationMaster>().GetEntityByExecuteSql("USP_GETALLNOTIFICATION").ToList();
 
                 retobjut = new List<BusinessObject.NotificationMaster>();
-                retobjut = userlist.ToList();
+                retobjut = notificationList.ToList();
                 return retobjut;
             }
         }
