@@ -15,7 +15,7 @@ namespace DataAccess.Entities
         static IMapper mapper = MapperSetting.Current.Setting;
         public List<CollectionMaster> GetAllCollectionByUserId(int userId,DateTime? fromDate, DateTime? toDate,string category)
         {
-            using (IUnitOfWork UnitOfWork = new UnitOfWork())
+            using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
                 try
                 {
@@ -27,7 +27,7 @@ namespace DataAccess.Entities
                     paramtoDate.Value = (object)toDate ?? DBNull.Value;
                     System.Data.SqlClient.SqlParameter paramcategory = new System.Data.SqlClient.SqlParameter("@CATEGORY", SqlDbType.VarChar);
                     paramcategory.Value = (object)category ?? DBNull.Value;
-                    return UnitOfWork.Repository<CollectionMaster>().GetEntityByExecuteSql("USP_GETCOLLECTIONLISTBYUSERID @USERID,@FROMDATE,@TODATE,@CATEGORY", paramUserId, paramfromDate, paramtoDate, paramcategory).ToList();
+                    return unitOfWork.Repository<CollectionMaster>().GetEntityByExecuteSql("USP_GETCOLLECTIONLISTBYUSERID @USERID,@FROMDATE,@TODATE,@CATEGORY", paramUserId, paramfromDate, paramtoDate, paramcategory).ToList();
                 }
                 catch (Exception)
                 {
