@@ -49,8 +49,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                var TransportMode = uow.Repository<CM_DEPARTMENT>().GetById(DepartmentId);
-                return mapper.Map<DepartmentMaster>(TransportMode);
+                var department = uow.Repository<CM_DEPARTMENT>().GetById(DepartmentId);
+                return mapper.Map<DepartmentMaster>(department);
             }
         }
 
@@ -77,9 +77,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                CM_DEPARTMENT mSTPARTICIPANTS = uow.Repository<CM_DEPARTMENT>().GetAll().Where(m => (m.DEPARTMENTNAME == departmentName) && (m.DEPARTMENT_ID != departmentId)).FirstOrDefault();
+                CM_DEPARTMENT department = uow.Repository<CM_DEPARTMENT>().GetAll().Where(m => (m.DEPARTMENTNAME == departmentName) && (m.DEPARTMENT_ID != departmentId)).FirstOrDefault();
                 bool result = false;
-                if (mSTPARTICIPANTS != null)
+                if (department != null)
                 {
                     result = true;
                 }               

@@ -50,8 +50,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                var TransportMode = uow.Repository<CM_DESIGNATION>().GetById(DesignationId);
-                return mapper.Map<DesignationMaster>(TransportMode);
+                var designation = uow.Repository<CM_DESIGNATION>().GetById(DesignationId);
+                return mapper.Map<DesignationMaster>(designation);
             }
         }
 
