@@ -39,12 +39,12 @@ namespace DataAccess.Entities
             {
                 var state = Uow.Repository<CM_STATE>().GetAll();
                 var country = Uow.Repository<CM_COUNTRY>().GetAll();
-                var carsInPeople =
+                var statesWithCountry =
                 from state1 in state
                 join country1 in country on state1.COUNTRY_ID equals country1.COUNTRY_ID
                 where state1.STATE_ID == state_id
                 select new { StateMaster = state1, CountryId = country1.COUNTRY_ID };
-                var record = carsInPeople.FirstOrDefault();
+                var record = statesWithCountry.FirstOrDefault();
 
                 StateMaster stateM = new StateMaster();
                 if (record != null)
@@ -72,11 +72,11 @@ namespace DataAccess.Entities
             {
                 var state = Uow.Repository<CM_STATE>().GetAll();
                 var country = Uow.Repository<CM_COUNTRY>().GetAll();
-                var carsInPeople =
+                var statesWithCountry =
                 from state1 in state
                 join country1 in country on state1.COUNTRY_ID equals country1.COUNTRY_ID
                 select new { StateMaster = state1, CountryName = country1.COUNTRYNAME };
-                var states = carsInPeople.ToList();
+                var states = statesWithCountry.ToList();
 
                 List<StateMaster> listState = new List<StateMaster>();
                 if (states != null)
