@@ -22,12 +22,12 @@ namespace DataAccess.Entities
                 unitOfWork.Save();
               
                     int TerritoryId = Territory.TERRITORY_ID;
-                    foreach (string idList in territory.selectedDistrictIdList)
+                    foreach (string districtId in territory.selectedDistrictIdList)
                     {
                         var districtTerritory = new CM_TERRITORY_DISTRICT()
                         {
                             TERRITORY_ID = TerritoryId,
-                            DISTRICT_ID = Convert.ToInt32(idList)
+                            DISTRICT_ID = Convert.ToInt32(districtId)
                         };
                         unitOfWork.Repository<CM_TERRITORY_DISTRICT>().Insert(districtTerritory);
                         unitOfWork.Save();
@@ -186,7 +186,7 @@ namespace DataAccess.Entities
                               .ToList();
 
 
-                List<TerritoryMaster> languagemasters = new List<TerritoryMaster>();
+                List<TerritoryMaster> territoryMasters = new List<TerritoryMaster>();
                 if (territoryCountryList != null)
                 {
                     foreach (var item in territoryCountryList)
@@ -196,10 +196,10 @@ namespace DataAccess.Entities
                         _territoryMaster.SelectedStateId = item.state;
                         _territoryMaster.CountryName = item.countryName;                      
 
-                        languagemasters.Add(_territoryMaster);
+                        territoryMasters.Add(_territoryMaster);
                     }
                 }
-                return languagemasters;
+                return territoryMasters;
             }
         }
 
