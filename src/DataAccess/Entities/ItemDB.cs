@@ -132,11 +132,11 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
-                var DSRTYPE = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
-                DSRTYPE.TypeName = "[dbo].[PARTSTOCK]";
-                DSRTYPE.Value = dtStock;
+                var tvp = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
+                tvp.TypeName = "[dbo].[PARTSTOCK]";
+                tvp.Value = dtStock;
 
-                unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { DSRTYPE });
+                unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { tvp });
             }
          
         }
@@ -144,15 +144,15 @@ namespace DataAccess.Entities
         
         public string insertSAPart(System.Data.DataTable parttable)
         {
-            var DSRTYPE = new SqlParameter("@SYNCPARTSTG", System.Data.SqlDbType.Structured);
-            DSRTYPE.TypeName = "[dbo].[SYNCPARTSTG]";
-            DSRTYPE.Value = parttable;
+            var tvp = new SqlParameter("@SYNCPARTSTG", System.Data.SqlDbType.Structured);
+            tvp.TypeName = "[dbo].[SYNCPARTSTG]";
+            tvp.Value = parttable;
 
             try
             {
                 using (IUnitOfWork unitOfWork = new UnitOfWork())
                 {
-                    unitOfWork.ExecuteSqlForStringReturn("USP_SYNCPART_STG @SYNCPARTSTG", new object[] { DSRTYPE });
+                    unitOfWork.ExecuteSqlForStringReturn("USP_SYNCPART_STG @SYNCPARTSTG", new object[] { tvp });
                 }
                 return "Successfully saved";
             }
