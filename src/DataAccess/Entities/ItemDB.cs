@@ -16,7 +16,6 @@ namespace DataAccess.Entities
     {
         #region Mapper
         static IMapper mapper = MapperSetting.Current.Setting;
-        static IMapper mapperdb = MapperSetting.Current.Setting;
         #endregion
         public void UpdateItem(PartMaster itemmaster)
         {
@@ -87,7 +86,7 @@ namespace DataAccess.Entities
             {
 
                 var itemList = unitOfWork.Repository<PA_PART>().GetAll();
-                return mapperdb.Map<List<PartMaster>>(itemList);
+                return mapper.Map<List<PartMaster>>(itemList);
             }
         }
         public List<PartMaster> GetAllItemByPlantId(int plantId)
