@@ -18,11 +18,11 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                Model.CM_EMP modelRegion = mapper.Map<Model.CM_EMP>(employee);
+                Model.CM_EMP modelEmployee = mapper.Map<Model.CM_EMP>(employee);
                 List<Model.CM_EMP_AD> modelAddress = mapper.Map<List<Model.CM_EMP_AD>>(addressList);
-                modelRegion.CM_EMP_AD = modelAddress;
+                modelEmployee.CM_EMP_AD = modelAddress;
 
-                unitOfWork.Repository<Model.CM_EMP>().Insert(modelRegion);
+                unitOfWork.Repository<Model.CM_EMP>().Insert(modelEmployee);
                 unitOfWork.Save();
             }
         }
@@ -31,11 +31,11 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                Model.CM_EMP modelRegion = mapper.Map<Model.CM_EMP>(employeemaster);
+                Model.CM_EMP modelEmployee = mapper.Map<Model.CM_EMP>(employeemaster);
 
                 List<Model.CM_EMP_AD> modelAddress = mapper.Map<List<Model.CM_EMP_AD>>(addressList);
 
-                unitOfWork.Repository<Model.CM_EMP>().Update(modelRegion);
+                unitOfWork.Repository<Model.CM_EMP>().Update(modelEmployee);
                 unitOfWork.Save();
                 foreach (Model.CM_EMP_AD modelItem in modelAddress)
                 {
@@ -83,13 +83,13 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
-                var sa = (from emp in unitOfWork.Repository<Model.CM_EMP>().GetAll()
-                          join empad in unitOfWork.Repository<Model.CM_EMP_AD>().GetAll()
-                             on emp.EMP_ID equals empad.EMP_ID
-                          where emp.EMP_ID == EmployeeId && empad.ADDRESSTYPE=="Registered"
-                          select empad).FirstOrDefault();
+                var address = (from emp in unitOfWork.Repository<Model.CM_EMP>().GetAll()
+                               join empad in unitOfWork.Repository<Model.CM_EMP_AD>().GetAll()
+                                  on emp.EMP_ID equals empad.EMP_ID
+                               where emp.EMP_ID == EmployeeId && empad.ADDRESSTYPE=="Registered"
+                               select empad).FirstOrDefault();
 
-                return mapper.Map<Employee_Address>(sa);
+                return mapper.Map<Employee_Address>(address);
             }
         }
 
@@ -138,9 +138,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                var employeeCodeByEmployeeId1 = unitOfWork.Repository<CM_EMP>().GetAll().Where(m => m.EMPCODE == employeeCode && m.EMP_ID != employeeId).FirstOrDefault();
+                var employeeCodeByEmployeeId = unitOfWork.Repository<CM_EMP>().GetAll().Where(m => m.EMPCODE == employeeCode && m.EMP_ID != employeeId).FirstOrDefault();
                 bool isAllow = false;
-                if (employeeCodeByEmployeeId1 != null)
+                if (employeeCodeByEmployeeId != null)
                 {
                     isAllow = true;
                 }
