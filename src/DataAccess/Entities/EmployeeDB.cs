@@ -111,7 +111,6 @@ namespace DataAccess.Entities
                 var em = uow.Repository<EmployeeMaster>().GetEntityByExecuteSql("USP_GETALLEMPBYPLANT @USERID",
                     new SqlParameter("@USERID", userId)).ToList();
 
-                employees = new List<EmployeeMaster>();
                 employees = em;
             }
             return employees;
