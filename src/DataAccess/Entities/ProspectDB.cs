@@ -22,12 +22,12 @@ namespace DataAccess.Entities
                 PROSPECT_HDR objmap = mapper.Map<ProspectMaster, PROSPECT_HDR>(prospect);
 
                 //Add prospect Addresses
-                List<PROSPECT_ADDRESS> proospectaddressmap = mapper.Map<List<ProspectAddressMaster>, List<PROSPECT_ADDRESS>>(prospectAddress);
+                List<PROSPECT_ADDRESS> prospectaddressmap = mapper.Map<List<ProspectAddressMaster>, List<PROSPECT_ADDRESS>>(prospectAddress);
                 //Add prospect Prodcut Category
-                List<PROSPECT_PRODUCTCATEGORY> proospectproductcategorymap = mapper.Map<List<ProspectProductCategoryMaster>, List<PROSPECT_PRODUCTCATEGORY>>(ProspectProduct);
+                List<PROSPECT_PRODUCTCATEGORY> prospectproductcategorymap = mapper.Map<List<ProspectProductCategoryMaster>, List<PROSPECT_PRODUCTCATEGORY>>(ProspectProduct);
 
-                objmap.PROSPECT_ADDRESS = proospectaddressmap;
-                objmap.PROSPECT_PRODUCTCATEGORY = proospectproductcategorymap;
+                objmap.PROSPECT_ADDRESS = prospectaddressmap;
+                objmap.PROSPECT_PRODUCTCATEGORY = prospectproductcategorymap;
                 objmap.APNTD_FLAG = "Y";
 
                 uow.Repository<PROSPECT_HDR>().Insert(objmap);
@@ -55,12 +55,12 @@ namespace DataAccess.Entities
 
 
                 //Add prospect Addresses
-                List<PROSPECT_ADDRESS> proospectaddressmap = mapper.Map<List<ProspectAddressMaster>, List<PROSPECT_ADDRESS>>(prospectAddress);
-                uow.Repository<PROSPECT_ADDRESS>().InsertRange(proospectaddressmap);
+                List<PROSPECT_ADDRESS> prospectaddressmap = mapper.Map<List<ProspectAddressMaster>, List<PROSPECT_ADDRESS>>(prospectAddress);
+                uow.Repository<PROSPECT_ADDRESS>().InsertRange(prospectaddressmap);
 
                 //Add prospect Prodcut Category
-                List<PROSPECT_PRODUCTCATEGORY> proospectproductcategorymap = mapper.Map<List<ProspectProductCategoryMaster>, List<PROSPECT_PRODUCTCATEGORY>>(ProspectProduct);
-                uow.Repository<PROSPECT_PRODUCTCATEGORY>().InsertRange(proospectproductcategorymap);
+                List<PROSPECT_PRODUCTCATEGORY> prospectproductcategorymap = mapper.Map<List<ProspectProductCategoryMaster>, List<PROSPECT_PRODUCTCATEGORY>>(ProspectProduct);
+                uow.Repository<PROSPECT_PRODUCTCATEGORY>().InsertRange(prospectproductcategorymap);
 
 
                 uow.Save();
@@ -80,16 +80,16 @@ namespace DataAccess.Entities
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 CM_PROSPECT_TYPE objprospecttype = uow.Repository<CM_PROSPECT_TYPE>().GetById(ProspectTypeId);
-                ProspectTypeMaster objList = mapper.Map<CM_PROSPECT_TYPE, ProspectTypeMaster>(objprospecttype);
+                ProspectTypeMaster prospectType = mapper.Map<CM_PROSPECT_TYPE, ProspectTypeMaster>(objprospecttype);
                 int prospectcount;
                 using (IUnitOfWork uow1 = new UnitOfWork())
                 {
                     prospectcount = uow1.Repository<PROSPECT_HDR>().GetAll()
                     .Join(uow1.Repository<CM_PROSPECT_TYPE>().GetAll(),
                     p => p.PROSPECTTYPE_ID, pt => pt.PROSPECTTYPE_ID, (p, pt) => new { p, pt })
-                    .Where(h => h.pt.PROSPECTTYPECODE == objList.PROSPECTTYPECODE).Select(t => new { t.p.PROSPECTCODE }).ToList().Count();
+                    .Where(h => h.pt.PROSPECTTYPECODE == prospectType.PROSPECTTYPECODE).Select(t => new { t.p.PROSPECTCODE }).ToList().Count();
                 }
-                return objList.PROSPECTTYPECODE + "_" + (prospectcount + 1);
+                return prospectType.PROSPECTTYPECODE + "_" + (prospectcount + 1);
             }
         }
         public List<ProspectMaster> GetAllProspectList()
@@ -257,9 +257,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                var paramCINO = new SqlParameter("@CITYID", CityId);
+                var paramCityId = new SqlParameter("@CITYID", CityId);
                 var paramUserType = new SqlParameter("@USERTYPE", prospectTypeId);
-                return uow.Repository<ProspectMaster>().GetEntityByExecuteSql("USP_GETCUSTOMERSBYUSERTYPECITY @CITYID,@USERTYPE", paramCINO, paramUserType).ToList();
+                return uow.Repository<ProspectMaster>().GetEntityByExecuteSql("USP_GETCUSTOMERSBYUSERTYPECITY @CITYID,@USERTYPE", paramCityId, paramUserType).ToList();
             }
         }
         public List<ProspectMaster> GetCustomerByCityIds(string datafor, string cityids, int ProspectTypeId, int userId)
@@ -278,9 +278,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork uow = new UnitOfWork())
             {
-                var paramCINO = new SqlParameter("@CITYID", CityId);
+                var paramCityId = new SqlParameter("@CITYID", CityId);
                 var paramUserType = new SqlParameter("@USERTYPE", UserType);
-                return uow.Repository<Customer>().GetEntityByExecuteSql("USP_GETCUSTOMERSBYUSERTYPECITY @CITYID,@USERTYPE", paramCINO, paramUserType).ToList();
+                return uow.Repository<Customer>().GetEntityByExecuteSql("USP_GETCUSTOMERSBYUSERTYPECITY @CITYID,@USERTYPE", paramCityId, paramUserType).ToList();
             }
         }
     }
