@@ -201,8 +201,8 @@ namespace DataAccess.Entities
         {
             using (var unitOfWork = new UnitOfWork())
             {
-                var TravelNormDTLList = unitOfWork.Repository<TRAVELNORMS_MODEMAP>().GetAll().Where(m => m.TRAVELNORMSID == TravelNorId).ToList();
-                return mapper.Map<List<TRAVELNORMS_MODEMAP>, List<TravelNorms_ModeMapMaster>>(TravelNormDTLList);
+                var TravelNormModeMapList = unitOfWork.Repository<TRAVELNORMS_MODEMAP>().GetAll().Where(m => m.TRAVELNORMSID == TravelNorId).ToList();
+                return mapper.Map<List<TRAVELNORMS_MODEMAP>, List<TravelNorms_ModeMapMaster>>(TravelNormModeMapList);
             }
         }
 
@@ -211,12 +211,12 @@ namespace DataAccess.Entities
             using (var unitOfWork = new UnitOfWork())
             {
                 List<TravelComponentMaster> TravelCompmasterList = new List<TravelComponentMaster>();
-                var tenureData = (from travelcomp in unitOfWork.Repository<MST_TRAVELCOMPONENT>().GetAll()
-                                  join traveldtl in unitOfWork.Repository<TRAVELNORMS_DTL>().GetAll() on travelcomp.TRAVELCOMPID equals traveldtl.TRAVELCOMPID
-                                  where traveldtl.TRAVELNORMSID == TravelNormId && travelcomp.ISCITYCLASSCOMP == IsCityClass
-                                  select new { TravelCompList = travelcomp, TravelAmount = traveldtl.TRAVELAMOUNT }).ToList();
+                var travelComps = (from travelcomp in unitOfWork.Repository<MST_TRAVELCOMPONENT>().GetAll()
+                                   join traveldtl in unitOfWork.Repository<TRAVELNORMS_DTL>().GetAll() on travelcomp.TRAVELCOMPID equals traveldtl.TRAVELCOMPID
+                                   where traveldtl.TRAVELNORMSID == TravelNormId && travelcomp.ISCITYCLASSCOMP == IsCityClass
+                                   select new { TravelCompList = travelcomp, TravelAmount = traveldtl.TRAVELAMOUNT }).ToList();
 
-                foreach (var TravelComp in tenureData)
+                foreach (var TravelComp in travelComps)
                 {
                     var TravelCompData = mapper.Map<MST_TRAVELCOMPONENT, TravelComponentMaster>(TravelComp.TravelCompList);
                     if (TravelComp.TravelAmount != null)
