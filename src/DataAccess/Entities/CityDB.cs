@@ -86,7 +86,7 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                CM_CITY CM_CITY = (CM_CITY)unitOfWork.Repository<CM_CITY>().GetAll().Where(m => m.CITYNAME == cityName && m.CITY_ID != cityId).FirstOrDefault();
+                CM_CITY CM_CITY = unitOfWork.Repository<CM_CITY>().GetAll().Where(m => m.CITYNAME == cityName && m.CITY_ID != cityId).FirstOrDefault();
                 bool returnValue = true;
                 if (CM_CITY != null)
                 {
