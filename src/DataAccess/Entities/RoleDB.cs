@@ -156,12 +156,12 @@ namespace DataAccess.Entities
             using (IUnitOfWork uow = new UnitOfWork())
             {
                 var result = uow.Repository<ADM_ROLE>().GetAll().Where(m => m.ROLENAME == roleName && m.ROLE_ID != roleId).FirstOrDefault();
-                bool ResultUnit = false;
+                bool ResultRole = false;
                 if (result != null)
                 {
-                    ResultUnit = true;
+                    ResultRole = true;
                 }
-                return ResultUnit;
+                return ResultRole;
             }
         }
 
