@@ -100,8 +100,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork dsrhdrMDB = new UnitOfWork())
             {
-                var statusParam = new SqlParameter("@DSRNO", System.Data.SqlDbType.VarChar, 30);
-                statusParam.Direction = System.Data.ParameterDirection.Output;
+                var dsrNoParam = new SqlParameter("@DSRNO", System.Data.SqlDbType.VarChar, 30);
+                dsrNoParam.Direction = System.Data.ParameterDirection.Output;
 
                 var p_PLANID = new SqlParameter("@PLANTID", System.Data.SqlDbType.VarChar, 100);
                 p_PLANID.Value = PLANID;
@@ -117,7 +117,7 @@ namespace DataAccess.Entities
                 p_CREATEDBY.Value = CREATEDBY;
 
                 var output = dsrhdrMDB.ExecuteSqlForStringReturn("USP_DSR_RESCHEDULE @PLANTID,@PLANDATE,@PLANINTIME,@PLANTOUTTIME,@DAYTYPEID,@CREATEDBY, @DSRNO OUTPUT"
-                   , p_PLANID, p_PLANDATE, p_PLANINTIME, p_PLANTOUTTIME, p_DAYTYPEID, p_CREATEDBY, statusParam);
+                   , p_PLANID, p_PLANDATE, p_PLANINTIME, p_PLANTOUTTIME, p_DAYTYPEID, p_CREATEDBY, dsrNoParam);
 
                 return output["@DSRNO"];
             }
@@ -201,9 +201,9 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork citymdb = new UnitOfWork())
             {
-                var mappedCitie = citymdb.Repository<DSR_PLANEDCITIES>().GetById(planedCityId);
+                var mappedCity = citymdb.Repository<DSR_PLANEDCITIES>().GetById(planedCityId);
 
-                DSRPlannedCity dsrPlannedCity = mapper.Map<DSRPlannedCity>(mappedCitie);
+                DSRPlannedCity dsrPlannedCity = mapper.Map<DSRPlannedCity>(mappedCity);
 
                 return dsrPlannedCity;
             }
