@@ -180,17 +180,17 @@ namespace DataAccess.Entities
                 p => p.PRODUCTCATEGORY_ID, ps => ps.PRODUCTCATEGORY_ID, (p, ps) => new { p, ps })
                 .SelectMany(
                 h => h.ps.Where(f => f.PROSPECT_ID == ProspectId).DefaultIfEmpty(),
-                (x, t) => new { ProspectList = x.p, CategoryDiscount = t.DISCOUNTPERCENTAGE, ProspectProdCategory_Id = (int?)t.PROSPECTPRODCATEGORY_ID })
+                (x, t) => new { ProductCategory = x.p, CategoryDiscount = t.DISCOUNTPERCENTAGE, ProspectProdCategory_Id = (int?)t.PROSPECTPRODCATEGORY_ID })
                 .ToList().Distinct();
 
                 List<ProspectProductCategoryMaster> objCatList = new List<ProspectProductCategoryMaster>();
                 foreach (var item in objProperCatList)
                 {
-                    if (item.ProspectList != null)
+                    if (item.ProductCategory != null)
                     {
                         ProspectProductCategoryMaster objCat = new ProspectProductCategoryMaster();
-                        objCat.ProductCategory_Id = item.ProspectList.PRODUCTCATEGORY_ID;
-                        objCat.CategoryName = item.ProspectList.CATEGORYNAME;
+                        objCat.ProductCategory_Id = item.ProductCategory.PRODUCTCATEGORY_ID;
+                        objCat.CategoryName = item.ProductCategory.CATEGORYNAME;
                         objCat.DiscountPercentage = item.CategoryDiscount == null ? 0 : item.CategoryDiscount.Value;
                         objCat.ProspectProdCategory_Id = item.ProspectProdCategory_Id == null ? 0 : item.ProspectProdCategory_Id.Value;
                         objCatList.Add(objCat);
@@ -242,12 +242,12 @@ namespace DataAccess.Entities
                 .Where(h => h.prospect.ISACTIVE == "Y")
                 .Select(p => new
                 {
-                    ProspectList = p.prospect
+                    ProspectType = p.prospect
                 }).ToList();
                 List<ProspectTypeMaster> objProspectType = new List<ProspectTypeMaster>();
                 foreach (var prospecttype in prospecttypelist)
                 {
-                    ProspectTypeMaster objlist = mapper.Map<DataAccess.Model.CM_PROSPECT_TYPE, ProspectTypeMaster>(prospecttype.ProspectList);
+                    ProspectTypeMaster objlist = mapper.Map<DataAccess.Model.CM_PROSPECT_TYPE, ProspectTypeMaster>(prospecttype.ProspectType);
                     objProspectType.Add(objlist);
                 }
                 return objProspectType;
