@@ -54,7 +54,7 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                var marketVisitListDB = unitOfWork.Repository<MST_MARKETVISITTYPE>().GetAll().Where(m=>m.IS_ACTIVE== "Y").ToList(); ;
+                var marketVisitListDB = unitOfWork.Repository<MST_MARKETVISITTYPE>().GetAll().Where(m=>m.IS_ACTIVE== "Y").ToList();
 
                 return mapper.Map<List<MST_MARKETVISITTYPE>, List<MarketVisitTypeMaster>>(marketVisitListDB);
             }
