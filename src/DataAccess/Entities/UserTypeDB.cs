@@ -14,8 +14,8 @@ namespace DataAccess.Entities
         {
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
-                Model.ADM_USER_TYPE user = mapper.Map<BusinessObject.UserTypeMaster, Model.ADM_USER_TYPE>(usertype);
-                unitOfWork.Repository<Model.ADM_USER_TYPE>().Insert(user);
+                Model.ADM_USER_TYPE model = mapper.Map<BusinessObject.UserTypeMaster, Model.ADM_USER_TYPE>(usertype);
+                unitOfWork.Repository<Model.ADM_USER_TYPE>().Insert(model);
                 unitOfWork.Save();
             }
         }
