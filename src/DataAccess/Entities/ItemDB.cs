@@ -16,7 +16,6 @@ namespace DataAccess.Entities
     {
         #region Mapper
         static IMapper mapper = MapperSetting.Current.Setting;
-        static IMapper mapperdb = MapperSetting.Current.Setting;
         #endregion
         public void UpdateItem(PartMaster itemmaster)
         {
@@ -87,7 +86,7 @@ namespace DataAccess.Entities
             {
 
                 var itemList = unitOfWork.Repository<PA_PART>().GetAll();
-                return mapperdb.Map<List<PartMaster>>(itemList);
+                return mapper.Map<List<PartMaster>>(itemList);
             }
         }
         public List<PartMaster> GetAllItemByPlantId(int plantId)
@@ -132,11 +131,11 @@ namespace DataAccess.Entities
             using (IUnitOfWork unitOfWork = new UnitOfWork())
             {
 
-                var DSRTYPE = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
-                DSRTYPE.TypeName = "[dbo].[PARTSTOCK]";
-                DSRTYPE.Value = dtStock;
+                var tvp = new SqlParameter("@PARTSTOCK", System.Data.SqlDbType.Structured);
+                tvp.TypeName = "[dbo].[PARTSTOCK]";
+                tvp.Value = dtStock;
 
-                unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { DSRTYPE });
+                unitOfWork.ExecuteSqlForStringReturn("UPDATEPARTSTOCK @PARTSTOCK", new object[] { tvp });
             }
          
         }
@@ -144,15 +143,15 @@ namespace DataAccess.Entities
         
         public string insertSAPart(System.Data.DataTable parttable)
         {
-            var DSRTYPE = new SqlParameter("@SYNCPARTSTG", System.Data.SqlDbType.Structured);
-            DSRTYPE.TypeName = "[dbo].[SYNCPARTSTG]";
-            DSRTYPE.Value = parttable;
+            var tvp = new SqlParameter("@SYNCPARTSTG", System.Data.SqlDbType.Structured);
+            tvp.TypeName = "[dbo].[SYNCPARTSTG]";
+            tvp.Value = parttable;
 
             try
             {
                 using (IUnitOfWork unitOfWork = new UnitOfWork())
                 {
-                    unitOfWork.ExecuteSqlForStringReturn("USP_SYNCPART_STG @SYNCPARTSTG", new object[] { DSRTYPE });
+                    unitOfWork.ExecuteSqlForStringReturn("USP_SYNCPART_STG @SYNCPARTSTG", new object[] { tvp });
                 }
                 return "Successfully saved";
             }
