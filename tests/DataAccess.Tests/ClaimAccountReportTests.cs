@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DataAccess.Tests
 {
-    // ReportMasterDB's claim, account, DSR, travel and scheme reports, on rows that the other jobs wrote.
+    // ReportMasterDB's claim, account, DSR, travel and scheme reports, on rows that other classes wrote.
     [Collection("SAP staging")]
     public class ClaimAccountReportTests
     {

@@ -12,7 +12,7 @@ namespace DataAccess.Tests
     [Collection("SAP staging")]
     public class ClaimTests
     {
-        // A product category with two sub-categories (sub-categories by plain SQL: no job writes them).
+        // A product category with two sub-categories (sub-categories by plain SQL: no method writes them).
         private static (int category, int first, int second, string secondCode) NewSubCategories()
         {
             string segment = GeographyTests.Unique("Segment"), category = GeographyTests.Unique("Category");

@@ -13,7 +13,7 @@ namespace DataAccess.Tests
     // called as the DMS web site and app call them.
     public class ComplaintTests
     {
-        // Plain SQL for reference rows that no job of CaseTypeMasterDB writes; returns the first column of the first row.
+        // Plain SQL for reference rows that CaseTypeMasterDB does not write; returns the first column of the first row.
         internal static int Sql(string sql)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))

@@ -9,7 +9,7 @@ using Xunit;
 namespace DataAccess.Tests
 {
     // Sale reports and dashboards, called as the DMS web site and its app call them, over orders, invoices, targets,
-    // DA rows, complaints, attendance and DSR plans made by the library's own jobs. Invoices go through the SAP staging moves.
+    // DA rows, complaints, attendance and DSR plans made through the library. Invoices go through the SAP staging moves.
     [Collection("SAP staging")]
     public class DashboardTests
     {

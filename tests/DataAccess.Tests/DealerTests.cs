@@ -16,7 +16,7 @@ namespace DataAccess.Tests
     {
         static string Unique(string prefix) => GeographyTests.Unique(prefix);
 
-        // Plain SQL for reference rows that no job of the library writes: plants, prospect and dealer
+        // Plain SQL for reference rows that the library does not write: plants, prospect and dealer
         // categories, a user's areas (their procedure belongs to UserAreaDB); returns the first column.
         internal static int Sql(string sql, params object[] args)
         {

@@ -12,7 +12,7 @@ namespace DataAccess.Tests
     // Employees, the approval hierarchy, menus, permissions and mails, called as the DMS web site calls them.
     public class EmployeeTests
     {
-        // Runs plain SQL for reference rows that no job of these classes writes; returns the first value.
+        // Runs plain SQL for reference rows that these classes do not write; returns the first value.
         internal static int Sql(string sql, params object[] values)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))

@@ -7,7 +7,7 @@ using System.Configuration;
 using System.Linq;
 using Xunit;
 
-// The tests share one database, and some jobs read the latest row of a whole table: run them one at a time.
+// The tests share one database, and some methods read the latest row of a whole table: run them one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace DataAccess.Tests
@@ -45,7 +45,7 @@ namespace DataAccess.Tests
             return new CityDB().GetAllCityByDistrictId(districtId).Single(c => c.CITYNAME == name).CITY_ID;
         }
 
-        // Plain SQL for reference rows that no job of the library writes; returns the first column of the first row.
+        // Plain SQL for reference rows that the library does not write; returns the first column of the first row.
         internal static int Sql(string sql)
         {
             using (var con = new Npgsql.NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))
@@ -211,7 +211,7 @@ namespace DataAccess.Tests
             Assert.Equal(new[] { id }, new CityDB().GetAllCityByTerritoryId(territoryId).Select(c => c.CITY_ID));
             Assert.Equal(new[] { districtId }, new DistrictDB().GetAllDistrictByZoneId(zoneId).Select(d => d.DISTRICT_ID));
 
-            // A user's areas and a dealer's default address (rows that no job of the library writes).
+            // A user's areas and a dealer's default address (rows that the library does not write).
             int userId = Sql("select coalesce(max(user_id), 0) + 1000 from dbo.adm_user_area");
             Sql($"insert into dbo.adm_user_area (city_id, user_id, isactive) values ({id}, {userId}, 'Y'), ({NewCity(districtId)}, {userId}, 'N')");
             Assert.Equal(new[] { id }, new CityDB().GetAllCityByUserId(userId).Select(c => c.CITY_ID));

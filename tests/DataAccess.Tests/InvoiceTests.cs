@@ -15,7 +15,7 @@ namespace DataAccess.Tests
     [Collection("SAP staging")]
     public class InvoiceTests
     {
-        // Plain SQL for reference rows that no job of the library writes (SAP staging rows, users, deposit types).
+        // Plain SQL for reference rows that the library does not write (SAP staging rows, users, deposit types).
         internal static object Sql(string sql, params object[] args)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))

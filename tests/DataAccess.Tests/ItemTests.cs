@@ -14,7 +14,7 @@ namespace DataAccess.Tests
     // Parts (ItemDB) and item groups with the catalogue (ItemGroupMasterDB), called as the DMS web site calls them.
     public class ItemTests
     {
-        // Runs plain SQL for reference rows that no job writes; returns the first value.
+        // Runs plain SQL for reference rows that no method writes; returns the first value.
         internal static object Sql(string sql)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))
@@ -25,7 +25,7 @@ namespace DataAccess.Tests
             }
         }
 
-        // A plant with a segment, product category (through their jobs), sub-category, part family, OEM, unit,
+        // A plant with a segment, product category (through the library), sub-category, part family, OEM, unit,
         // vehicle type and a user of the plant (plain SQL), and two parts synced from SAP.
         internal class Catalogue
         {

@@ -87,7 +87,7 @@ namespace DataAccess.Tests
             Assert.Equal("N", new SegmentDB().GetBySegmentId(id).ISACTIVE);
             Assert.DoesNotContain(new SegmentDB().GetAllSegmentByStatus("Y"), s => s.SEGMENT_ID == id);
 
-            // Main segments (rows that no job of the library writes) by status; the plant is not used by the code.
+            // Main segments (rows that the library does not write) by status; the plant is not used by the code.
             int main = Sql("insert into dbo.cm_mainsegment (mainsegmentname, isactive) values ('Main', 'Y') returning mainsegmentid");
             Assert.Contains(new SegmentDB().GetAllSegmentByStatus_DMS("Y", 1), s => s.MAINSEGMENTID == main);
             Assert.DoesNotContain(new SegmentDB().GetAllSegmentByStatus_DMS("N", 1), s => s.MAINSEGMENTID == main);
@@ -138,7 +138,7 @@ namespace DataAccess.Tests
             new DaytypeDB().Update(daytype);
             Assert.Equal("N", new DaytypeDB().GetBydaytypeId(id).ISCITYDISPLAY);
 
-            // Market visit types (rows that no job of the library writes): only the active ones.
+            // Market visit types (rows that the library does not write): only the active ones.
             string visit = Unique("Visit");
             int active = Sql($"insert into dbo.mst_marketvisittype (typename, is_active) values ('{visit}', 'Y') returning id");
             Sql($"insert into dbo.mst_marketvisittype (typename, is_active) values ('{visit}', 'N') returning id");

@@ -13,7 +13,7 @@ namespace DataAccess.Tests
     // Sales orders, the cart, delivery schedules and schemes, called as the DMS web site calls them.
     public class SalesOrderTests
     {
-        // Plain SQL for reference rows that no job of the library writes (plants, users, dealers, parts, SAP rows).
+        // Plain SQL for reference rows that the library does not write (plants, users, dealers, parts, SAP rows).
         internal static int Sql(string sql)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))

@@ -12,7 +12,7 @@ namespace DataAccess.Tests
     // Users, roles and user areas, called as the DMS web site and app call them.
     public class UserTests
     {
-        // Plain SQL for reference rows that no job writes (plants, menus, permissions, notifications...).
+        // Plain SQL for reference rows that no method writes (plants, menus, permissions, notifications...).
         internal static int Sql(string sql)
         {
             using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["DraledexEntities"].ConnectionString))
