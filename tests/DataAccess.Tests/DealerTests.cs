@@ -402,7 +402,7 @@ namespace DataAccess.Tests
             Sync(plant, place, deletionFlag: "X");
             int user = NewUser(plantId);
 
-            // By city ids and by the district (area type 5): the user's plant's active dealers, a row each.
+            // By city ids and by the district (area type 4): the user's plant's active dealers, a row each.
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllPartyDTLByFilterid(6, "PARTYGROUP", place.City + "," + second.City + "," + empty.City, user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllDealerDTLAreaByFilterid(4, "DEALER", place.District.ToString(), user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllDealerDTLAreaByFilterid(1, "PARTYGROUP", place.Country.ToString(), user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
