@@ -317,7 +317,7 @@ namespace DataAccess.Tests
             Place place = NewCity();
             int typeId = NewProspectType(out _);
             var names = new[] { "Alpha", "Beta", "Gamma" }.Select(n => AddProspect(typeId, plant, place, Unique(n)).PROSPECTNAME).ToList();
-            AddProspect(typeId, NewPlant(out string _other).ToString(), place);
+            AddProspect(typeId, NewPlant(out _).ToString(), place);
             int user = NewUser(plantId);
 
             var request = new DataTablesRequest { Start = 1, Length = 1 };
