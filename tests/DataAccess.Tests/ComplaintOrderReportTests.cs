@@ -60,7 +60,7 @@ namespace DataAccess.Tests
             Assert.Equal(3, (int)Rows(Reports.GetHitandMissSummaryReportByFilter(new ReportMaster { USER_ID = s.Approver1, CaseTypeId = s.CaseTypeId, FROMDATE = DateTime.Today.AddDays(-5), TODATE = DateTime.Today })).Single()["total"]);
             Assert.Equal(5, (int)Rows(Reports.GetCustomerComplaintReportByFilter(new ReportMaster { USER_ID = s.Approver1, CaseTypeId = s.CaseTypeId, AREATYPEID = 6, AREAID = s.CityId })).Single()["total"]);
             Assert.Empty(Rows(Reports.GetCustomerComplaintReportByFilter(new ReportMaster { USER_ID = s.Approver1, CaseTypeId = s.CaseTypeId, AREATYPEID = 6, AREAID = s.CityId + 1 })));
-            Assert.Equal(0, (int)Rows(Reports.GetComplaintStatusSummaryReportByFilter(new ReportMaster { USER_ID = ComplaintTests.NewUser(ComplaintTests.NewPlant(), out _), CaseTypeId = s.CaseTypeId })).Sum(r => (int)r["total"]));
+            Assert.Equal(0, Rows(Reports.GetComplaintStatusSummaryReportByFilter(new ReportMaster { USER_ID = ComplaintTests.NewUser(ComplaintTests.NewPlant(), out _), CaseTypeId = s.CaseTypeId })).Sum(r => (int)r["total"]));
         }
 
         [Fact]
