@@ -16,7 +16,7 @@ namespace DataAccess.Tests
     {
         static string Unique(string prefix) => GeographyTests.Unique(prefix);
 
-        // Plain SQL for reference rows that no job of the library writes: plants, prospect and dealer
+        // Plain SQL for reference rows that the library does not write: plants, prospect and dealer
         // categories, a user's areas (their procedure belongs to UserAreaDB); returns the first column.
         internal static int Sql(string sql, params object[] args)
         {
@@ -317,7 +317,7 @@ namespace DataAccess.Tests
             Place place = NewCity();
             int typeId = NewProspectType(out _);
             var names = new[] { "Alpha", "Beta", "Gamma" }.Select(n => AddProspect(typeId, plant, place, Unique(n)).PROSPECTNAME).ToList();
-            AddProspect(typeId, NewPlant(out string _other).ToString(), place);
+            AddProspect(typeId, NewPlant(out _).ToString(), place);
             int user = NewUser(plantId);
 
             var request = new DataTablesRequest { Start = 1, Length = 1 };
@@ -402,7 +402,7 @@ namespace DataAccess.Tests
             Sync(plant, place, deletionFlag: "X");
             int user = NewUser(plantId);
 
-            // By city ids and by the district (area type 5): the user's plant's active dealers, a row each.
+            // By city ids and by the district (area type 4): the user's plant's active dealers, a row each.
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllPartyDTLByFilterid(6, "PARTYGROUP", place.City + "," + second.City + "," + empty.City, user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllDealerDTLAreaByFilterid(4, "DEALER", place.District.ToString(), user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
             Assert.Equal(Ids(new[] { a, b }), new PartyGroupDB().GetAllDealerDTLAreaByFilterid(1, "PARTYGROUP", place.Country.ToString(), user).Select(p => p.PARTY_ID.Value).OrderBy(i => i));
