@@ -21,16 +21,16 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID",SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID",SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
-                DataSet ds = uow.GetDataSetByExecuteSql("USP_DASHBOARD_GETSALEORDERDETAILS", pfromdate, ptodate, puserid, pareaid, pSubAreaId, pDataFor);
+                DataSet ds = uow.GetDataSetByExecuteSql("USP_DASHBOARD_GETSALEORDERDETAILS", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId, pDataFor);
                 return ds;
             }
         }
@@ -49,16 +49,16 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
-                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_ORDERVSSALE]", pfromdate, ptodate, puserid, pareaid, pSubAreaId);
+                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_ORDERVSSALE]", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId);
                 return ds;
             }
         }
@@ -77,16 +77,16 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
-                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_TGTVSACH]", pfromdate, ptodate, puserid, pareaid, pSubAreaId);
+                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_TGTVSACH]", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId);
                 return ds;
             }
         }
@@ -105,16 +105,16 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
-                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_PRODUCTWISESALE]", pfromdate, ptodate, puserid, pareaid, pSubAreaId);
+                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_PRODUCTWISESALE]", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId);
                 return ds;
             }
         }
@@ -133,17 +133,17 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
 
-                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_SALEREGISTER]", pfromdate, ptodate, puserid, pareaid, pSubAreaId);
+                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_SALEREGISTER]", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId);
                 return ds;
             }
         }
@@ -179,17 +179,17 @@ namespace DataAccess.Entities
                 SqlParameter puserid = new SqlParameter("@USERID", SqlDbType.Int);
                 puserid.Value = userId == null ? (object)DBNull.Value : userId;
 
-                SqlParameter pareaid = new SqlParameter("@AREATYPEID", SqlDbType.Int);
-                pareaid.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
+                SqlParameter pAreaTypeId = new SqlParameter("@AREATYPEID", SqlDbType.Int);
+                pAreaTypeId.Value = areaTypeID == null ? (object)DBNull.Value : areaTypeID;
 
-                SqlParameter pSubAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
-                pSubAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
+                SqlParameter pAreaId = new SqlParameter("@AREAID", SqlDbType.VarChar);
+                pAreaId.Value = areaId == null ? (object)DBNull.Value : areaId;
 
                 SqlParameter pDataFor = new SqlParameter("@DATAFOR", SqlDbType.VarChar);
                 pDataFor.Value = dataFor == null ? "" : dataFor;
 
 
-                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_PENDINGDA]", pfromdate, ptodate, puserid, pareaid, pSubAreaId);
+                DataSet ds = uow.GetDataSetByExecuteSql("[USP_DASHBOARD_PENDINGDA]", pfromdate, ptodate, puserid, pAreaTypeId, pAreaId);
                 return ds;
             }
         }
